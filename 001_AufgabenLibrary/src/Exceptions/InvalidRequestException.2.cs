@@ -1,0 +1,28 @@
+using System;
+
+namespace AufgabenLibrary.Exceptions
+{
+    /// <summary>
+    /// Diese Exception kann vom Server geworfen werden, wenn die vorgesehene Operation auf dem selben Protokoll nicht unterstützt wird.
+    /// </summary>
+    [Serializable]
+    public class InvalidRequestException : Exception
+    {
+        private const string error_message = "Die angeforderte Operation kann vom Server nicht durchgeführt werden. Bitte aktualisieren Sie den Client und den Server auf die selbe Version.";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidRequestException"/> class.
+        /// </summary>
+        public InvalidRequestException()
+            : base(error_message)
+        { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidRequestException"/> class.
+        /// </summary>
+        /// <param name="inner">Innere Exception.</param>
+        public InvalidRequestException(Exception inner)
+            : base(error_message, inner)
+        { }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace AufgabenLibrary.Exceptions
+{
+    public class LoginFailedException : Exception
+    {
+        public LoginFailedException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace AufgabenPlanung
+{
+    public enum Auslöser : int
+    {
+        Zeit,
+        AnzahlAufgaben
+    }
+}

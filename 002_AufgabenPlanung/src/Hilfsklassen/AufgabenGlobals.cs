@@ -1,0 +1,11 @@
+using AufgabenLibrary;
+
+namespace AufgabenPlanung.Hilfsklassen
+{
+    internal class AufgabenGlobals
+    {
+        public static bool ShowingFiveStarWarning = false;
+
+        internal static EmailHandler emailHandler = new EmailHandler();
+    }
+}

@@ -1,0 +1,170 @@
+namespace AufgabenPlanung
+{
+    partial class Projekte_AufgabenNode_UC
+    {
+        /// <summary> 
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Verwendete Ressourcen bereinigen.
+        /// </summary>
+        /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Vom Komponenten-Designer generierter Code
+
+        /// <summary> 
+        /// Erforderliche Methode für die Designerunterstützung. 
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.labelAn = new System.Windows.Forms.Label();
+            this.labelBis = new System.Windows.Forms.Label();
+            this.labelVon = new System.Windows.Forms.Label();
+            this.labelTitel = new System.Windows.Forms.LinkLabel();
+            this.wichtigkeit = new DevComponents.DotNetBar.Controls.RatingStar();
+            this.labelDauer = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // labelAn
+            // 
+            this.labelAn.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
+            this.labelAn.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelAn.AutoSize = true;
+            this.labelAn.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelAn.Location = new System.Drawing.Point(4, 92);
+            this.labelAn.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelAn.Name = "labelAn";
+            this.labelAn.Size = new System.Drawing.Size(33, 17);
+            this.labelAn.TabIndex = 9;
+            this.labelAn.Text = "An:";
+            this.labelAn.Click += new System.EventHandler(this.LabelVon_Click);
+            this.labelAn.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // labelBis
+            // 
+            this.labelBis.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
+            this.labelBis.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelBis.AutoSize = true;
+            this.labelBis.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelBis.Location = new System.Drawing.Point(4, 71);
+            this.labelBis.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelBis.Name = "labelBis";
+            this.labelBis.Size = new System.Drawing.Size(35, 17);
+            this.labelBis.TabIndex = 8;
+            this.labelBis.Text = "Bis:";
+            this.labelBis.Click += new System.EventHandler(this.LabelVon_Click);
+            this.labelBis.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // labelVon
+            // 
+            this.labelVon.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
+            this.labelVon.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelVon.AutoSize = true;
+            this.labelVon.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelVon.Location = new System.Drawing.Point(4, 50);
+            this.labelVon.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelVon.Name = "labelVon";
+            this.labelVon.Size = new System.Drawing.Size(41, 17);
+            this.labelVon.TabIndex = 7;
+            this.labelVon.Text = "Von:";
+            this.labelVon.Click += new System.EventHandler(this.LabelVon_Click);
+            this.labelVon.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // labelTitel
+            // 
+            this.labelTitel.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.labelTitel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.labelTitel.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelTitel.Location = new System.Drawing.Point(0, 0);
+            this.labelTitel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelTitel.Name = "labelTitel";
+            this.labelTitel.Size = new System.Drawing.Size(184, 50);
+            this.labelTitel.TabIndex = 5;
+            this.labelTitel.TabStop = true;
+            this.labelTitel.Text = "labelTitel";
+            this.labelTitel.Click += new System.EventHandler(this.LabelTitel_Click);
+            this.labelTitel.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // wichtigkeit
+            // 
+            this.wichtigkeit.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
+            this.wichtigkeit.AutoSize = true;
+            this.wichtigkeit.AverageRating = 3D;
+            this.wichtigkeit.BackColor = System.Drawing.Color.Transparent;
+            // 
+            // 
+            // 
+            this.wichtigkeit.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.wichtigkeit.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.wichtigkeit.ForeColor = System.Drawing.Color.Black;
+            this.wichtigkeit.IsEditable = false;
+            this.wichtigkeit.Location = new System.Drawing.Point(99, 92);
+            this.wichtigkeit.Margin = new System.Windows.Forms.Padding(5);
+            this.wichtigkeit.Name = "wichtigkeit";
+            this.wichtigkeit.Size = new System.Drawing.Size(68, 15);
+            this.wichtigkeit.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.wichtigkeit.TabIndex = 104;
+            this.wichtigkeit.TabStop = false;
+            this.wichtigkeit.TextColor = System.Drawing.Color.Empty;
+            this.wichtigkeit.Click += new System.EventHandler(this.LabelVon_Click);
+            this.wichtigkeit.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // labelDauer
+            // 
+            this.labelDauer.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
+            this.labelDauer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelDauer.AutoSize = true;
+            this.labelDauer.Font = new System.Drawing.Font("Verdana", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelDauer.Location = new System.Drawing.Point(131, 50);
+            this.labelDauer.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.labelDauer.Name = "labelDauer";
+            this.labelDauer.Size = new System.Drawing.Size(49, 17);
+            this.labelDauer.TabIndex = 105;
+            this.labelDauer.Text = "xxx h";
+            this.labelDauer.Click += new System.EventHandler(this.LabelVon_Click);
+            this.labelDauer.DoubleClick += new System.EventHandler(this.LabelTitel_DoubleClick);
+            // 
+            // Projekte_AufgabenNode_UC
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(120F, 120F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
+            this.Controls.Add(this.labelDauer);
+            this.Controls.Add(this.wichtigkeit);
+            this.Controls.Add(this.labelAn);
+            this.Controls.Add(this.labelBis);
+            this.Controls.Add(this.labelVon);
+            this.Controls.Add(this.labelTitel);
+            this.Margin = new System.Windows.Forms.Padding(4, 2, 4, 2);
+            this.Name = "Projekte_AufgabenNode_UC";
+            this.Size = new System.Drawing.Size(184, 116);
+            this.Click += new System.EventHandler(this.LabelVon_Click);
+            this.DoubleClick += new System.EventHandler(this.Projekt_AnzeigeNode_DoubleClick);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+        private System.Windows.Forms.Label labelAn;
+        private System.Windows.Forms.Label labelBis;
+        private System.Windows.Forms.Label labelVon;
+        private System.Windows.Forms.LinkLabel labelTitel;
+        private DevComponents.DotNetBar.Controls.RatingStar wichtigkeit;
+        private System.Windows.Forms.Label labelDauer;
+    }
+}

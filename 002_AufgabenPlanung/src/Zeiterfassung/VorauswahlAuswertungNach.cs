@@ -1,0 +1,9 @@
+namespace AufgabenPlanung.Zeiterfassung
+{
+    public enum VorauswahlAuswertungNach
+    {
+        Aufgabe,
+        Mitarbeiter,
+        Kundennummer
+    }
+}

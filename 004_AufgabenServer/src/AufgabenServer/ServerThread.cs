@@ -1,0 +1,1129 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using AufgabenLibrary;
+using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
+using FirebirdSql.Data.FirebirdClient;
+using GalbeNia.Library;
+using timer = System.Timers.Timer;
+
+namespace AufgabenServer
+{
+	/// <summary>
+	/// Thread-Session des Servers.
+	/// </summary>
+	internal sealed class ServerThread
+	{
+		#region Privates Membervariabeln
+        private Thread mainThread;
+
+	    /// <summary>
+	    /// Gibt an, ob der User eingeloggt ist.
+	    /// </summary>
+	    private bool istEingeloggt = false;
+        #endregion
+
+		#region ÖffentlicheMembervariabeln
+
+	    public bool IsConnected
+	    {
+            get
+            {
+                try
+                {
+                    if (Connection == null || !Connection.Connected) return false;
+                    if (Connection.Poll(0, SelectMode.SelectRead))
+                    {
+                        byte[] buff = new byte[1];
+                        if (Connection.Receive(buff, SocketFlags.Peek) == 0)
+                        {
+                            // Client hat Verbindung getrennt
+                            return false;
+                        }
+
+                        return true;
+                    }
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Wird aufgerufen, wenn sich ein Client getrennt hat.
+        /// </summary>
+        public event ClientEventHandler ClientDisconnected;
+
+        /// <summary>
+        /// Die IP-Adresse des Client.
+        /// </summary>
+        public IPAddress IP { get; private set;  }
+
+
+		/// <summary>
+		/// Der vom Client gesendete PC-Name
+		/// </summary>
+		public string PC_NAME { get; private set; }
+
+		/// <summary>
+		/// Gibt die ID des im Client verwendeten Datenbank-Users.
+		/// </summary>
+		public int USER_ID { get; private set; }
+
+        /// <summary>
+		/// Das Mitarbeiter-Objekt, welcher mit diesem Thread verbunden ist
+		/// </summary>
+		internal ServerMitarbeiter DieserMitarbeiter { get; private set; }
+
+		/// <summary>
+		/// Die verwendete Protokoll-Version der Verbindung
+		/// </summary>
+		public Version ProtokollVersion { get; private set; }
+
+		/// <summary>
+		/// Verbindungsid
+		/// </summary>
+		public int VerbindungsID { get; private set; }
+
+	    private bool RtfModeEnabled { get; set; } = true;
+        #endregion
+
+		#region Öffentliche Klassenvariabeln
+		/// <summary>
+		/// Wird der Thread noch benötigt?
+		/// </summary>
+		public bool stop = false;
+
+	    /// <summary>
+		/// Wird gerade eine Nachricht empfangen?
+		/// </summary>
+		public bool isReceivingData = false;
+
+	    /// <summary>
+		/// Wird gerade eine Nachricht aufgereiht?
+		/// </summary>
+		public bool isSendingData = false;
+
+		internal static bool isSendingVerwaltung = false;
+	    #endregion
+
+		#region Clientvariabeln
+		internal readonly Socket Connection = null;
+		#endregion
+
+		#region Konstruktor und Variabeln
+	    private bool _connected = true;
+	    internal System.Timers.Timer FiveStarTimer = new timer();
+	    public bool IstEingeloggt
+	    {
+	        get { return istEingeloggt; }
+	        private set
+	        {
+	            istEingeloggt = value;
+	            FiveStarTimer.Enabled = value;
+	            if (FiveStarTimer.Enabled) FiveStarTimer.Start();
+	            else FiveStarTimer.Stop();
+            }
+	    }
+	    public DateTime verbundenSeit = new DateTime();
+
+        /// <summary>
+		/// Neue Session für einen Client erstellen
+		/// </summary>
+		public ServerThread(Socket connection)
+		{
+		    
+			Connection = connection;
+			VerbindungsID = ServerHilfsklasse.verbindungsID;
+			ServerHilfsklasse.verbindungsID++;
+			DieserMitarbeiter = new ServerMitarbeiter(ServerHilfsklasse.FBConnectionString);
+			IP = ((IPEndPoint)connection.RemoteEndPoint).Address;
+
+	        mainThread = new Thread(new ThreadStart(Run));
+			mainThread.Start();
+		    verbundenSeit = DateTime.Now;
+	        Random rnd = new Random();
+            FiveStarTimer.Interval = rnd.Next(30, 60) * 60000;
+	        FiveStarTimer.Elapsed += FiveStarTimer_Elapsed;
+	        FiveStarTimer.AutoReset = true;
+	        FiveStarTimer.Start();
+	    }
+        #endregion
+        private void FiveStarTimer_Elapsed(object sender, EventArgs e)
+	    {
+            bool Send = ServerFunktionen.UserHasFiveStarWarning(DieserMitarbeiter.USER_ID);
+            if (Send)
+            {
+                //послать сообщение на клиент, что надо проверить
+                ServerProtokoll<ServerNachricht> result = new ServerProtokoll<ServerNachricht>(new ServerNachricht());
+                result.Send(Connection);
+            }
+        }
+
+	    /// <summary>
+		/// Wird aufgerufen, wenn eine neue Nachricht empfangen wird.
+		/// </summary>
+		/// <param name="data">Die empfangenen Bytes</param>
+		private void OnMessageArrived(byte[] data)
+		{
+			isReceivingData = false;
+			string message = Encoding.UTF8.GetString(data);
+            if (istEingeloggt) AufgabenService.ServerLog.WriteLine("Nachricht von " + DieserMitarbeiter.USERNAME + " empfangen.", LogTyp.NORMAL, false);
+            else AufgabenService.ServerLog.WriteLine("Nachricht von " + IP?.ToString() + " empfangen.", LogTyp.NORMAL, false);
+
+
+
+            if (!string.IsNullOrWhiteSpace(message))
+			{
+				IAufgabenApiProtokoll result = null;
+				IAufgabenApiProtokoll update = null;
+
+				bool deserialized = true;
+				object nachricht = new Object();
+				try
+				{
+                    nachricht = NachrichtenSerializer.DeserializeObject(message);
+				}
+				catch (Exception ex)
+				{
+				    ServerHilfsklasse.eventLog.WriteEventLog("Fehler beim Deserialisieren des NachrichtenObjekts." + Environment.NewLine + ex.Message, EventLogEntryType.Error, 500);
+
+				    if (istEingeloggt) AufgabenService.ServerLog.WriteLine("Nachricht von " + DieserMitarbeiter.USERNAME + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.ERROR);
+				    else AufgabenService.ServerLog.WriteLine("Nachricht von " + IP?.ToString() + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.ERROR);
+				    result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, ex));
+                    deserialized = false;
+				}
+
+                if (deserialized)
+                {
+				if (nachricht is ClientProtokoll<AufgabenNachricht>)
+				{
+                    ClientProtokoll<AufgabenNachricht> clientProtokoll = (nachricht as ClientProtokoll<AufgabenNachricht>);
+                    if (istEingeloggt)
+					{
+                        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Aufgabe);
+                        Aufgabe.EnableRtfText = RtfModeEnabled;
+                        switch (clientProtokoll.Nachricht.Aktion)
+                        {
+                            case AufgabeAktion.INSERT:
+                                try
+                                {
+                                    Aufgabe.InsertAufgabe();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    string s = "#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message;
+                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+
+                                break;
+                            case AufgabeAktion.UPDATE:
+                                try
+                                {
+                                    Aufgabe.UpdateAufgabe();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine($"#UpdateAufgabe1 - Die Aufgabe {Aufgabe.A_NR} konnte nicht upgedatet werden {ex.Message}", LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+                            case AufgabeAktion.DELETE:
+                                bool DarfGelöschtWerden = true;
+
+                                if (Aufgabe.AUFGABE_EXISTIERT) DarfGelöschtWerden = Aufgabe.AufgabeDarfGelöschtWerden();
+                                if (DarfGelöschtWerden)
+                                {
+                                    bool deleted = false;
+                                    try
+                                    {
+                                        deleted = Aufgabe.DeleteAufgabe();
+                                        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                    }
+                                    catch (FbException ex)
+                                    {
+                                        AufgabenService.ServerLog.WriteLine($"#DeleteAufgabe2 - Die Aufgabe {Aufgabe.A_NR} konnte nicht gelöscht werden. Fehler: {ex.Message}", LogTyp.ERROR);
+                                        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                    }
+                                }
+                                break;
+                            case AufgabeAktion.ERLEDIGT:
+                                bool erledigt = false;
+                                try
+                                {
+                                    erledigt = Aufgabe.AufgabeErledigt();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+
+                            case AufgabeAktion.UNERLEDIGT:
+                                try
+                                {
+                                    Aufgabe.AufgabeAufUnErledigt();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeAufUnErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+
+                            case AufgabeAktion.ZUWEISEN:
+                                try
+                                {
+                                    Aufgabe.AufgabeZuweisen(Aufgabe.BEARBEITET_USERID, true);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Aufgabe konnte nicht zugewiesen werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+                            case AufgabeAktion.GRUPPENZUWEISUNGZURÜCKSETZEN:
+                                try
+                                {
+                                    Aufgabe.GruppenZuweisungZurücksetzen();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Zuweisung der Aufgabe konnte nicht zurückgesetzt werden Fehler: " + ex.Message, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+                        }
+                        
+					    ServerFunktionen.UpdateKonfigurationTimes(true);
+					    AufgabenService.ServerLog.WriteLine("Aufgabe " + Aufgabe.A_NR.ToString() + " Aktion: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
+						update = new ServerProtokoll<AufgabenNachricht>(clientProtokoll.Nachricht);
+					}
+				}
+				else if (nachricht is ClientProtokoll<BearbeitenAnfrageNachricht>)
+				{
+				    try
+				    {
+
+				        ClientProtokoll<BearbeitenAnfrageNachricht> clientProtokoll = (nachricht as ClientProtokoll<BearbeitenAnfrageNachricht>);
+				        bool isDelete = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.DELETE);
+				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, isDelete);
+				        Aufgabe.EnableRtfText = RtfModeEnabled;
+
+				        AufgabenService.ServerLog.WriteLine("Aufgabe angefordert von " + DieserMitarbeiter.USERNAME + " Aktion: " + clientProtokoll.Nachricht.AnfrageAktion.ToString(), LogTyp.NORMAL, true);
+				        int UserID = 0;
+				        bool wannNachHause = false;
+				        if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				        {
+				            ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
+				            UserID = DieserMitarbeiter.USER_ID;
+                            wannNachHause = true;
+                        }
+				        else
+				        {
+				            ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
+				            UserID = user.USER_ID;
+				        }
+                        result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), wannNachHause, clientProtokoll.Nachricht.AnfrageAktion, UserID),
+                            clientProtokoll.AnfrageId);
+
+                    }
+                    catch (Exception ex)
+				    {
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived8 - " + ex.Message, LogTyp.ERROR);
+				        throw;
+				    }
+				}
+				else if (nachricht is ClientProtokoll<BearbeitenFreigebenNachricht>)
+				{
+				    try
+				    {
+				        ClientProtokoll<BearbeitenFreigebenNachricht> clientProtokoll = (nachricht as ClientProtokoll<BearbeitenFreigebenNachricht>);
+				        if (ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				            ServerHilfsklasse.aufgabenInBearbeitung.Remove(clientProtokoll.Nachricht.A_NR);
+				        AufgabenService.ServerLog.WriteLine("Aufgabe " + clientProtokoll.Nachricht.A_NR.ToString() + " zur Bearbeitung freigegeben.", LogTyp.NORMAL, true);
+				    }
+				    catch (Exception ex)
+				    {
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived9 - " + ex.Message, LogTyp.ERROR);
+				        throw;
+				    }
+                }
+                else if (nachricht is ClientProtokoll<ChatNachricht>)
+                {
+                    try
+                    {
+                        ClientProtokoll<ChatNachricht> clientProtokoll = (nachricht as ClientProtokoll<ChatNachricht>);
+                        AufgabenService.ServerLog.WriteLine($"Chatnachricht für (ID: {clientProtokoll.Nachricht.EmpfängerId}) von (ID: {clientProtokoll.Nachricht.AbsenderId})", LogTyp.NORMAL, true);
+                        ServerFunktionen.SendeChatNachricht(new ServerProtokoll<ChatNachricht>(clientProtokoll.Nachricht));
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived11 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                }
+                else if (nachricht is ClientProtokoll<ClientDataNachricht>)
+                {
+                    ClientProtokoll<ClientDataNachricht> clientProtokoll = (nachricht as ClientProtokoll<ClientDataNachricht>);
+                    ClientDataNachricht clientDataNachricht = new ClientDataNachricht();
+
+                    string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client");
+                    string[] allowedFileNames = new string[] { "AufgabenUpdate.exe", "AufgabenUpdate.exe.config" };
+
+                    foreach (string file in Directory.EnumerateFiles(dir, "*.*", SearchOption.AllDirectories))
+                    {
+                        if (allowedFileNames.Contains(Path.GetFileName(file)))
+                        {    
+                            continue;
+                        }
+                        string relativeFilePath = file.Replace(dir, "");
+                        relativeFilePath = relativeFilePath.Substring(1);
+                        clientDataNachricht.FileData.Add(relativeFilePath, File.ReadAllBytes(file));
+                    }
+                    result = new ServerProtokoll<ClientDataNachricht>(clientDataNachricht, clientProtokoll.AnfrageId);
+                }
+                else if (nachricht is ClientProtokoll<DatenbankbereinigungNachricht>)
+                {
+
+                    try
+                    {
+                        Console.ForegroundColor = ConsoleColor.Yellow;
+                        ClientProtokoll<DatenbankbereinigungNachricht> clientProtokoll = (nachricht as ClientProtokoll<DatenbankbereinigungNachricht>);
+                        AufgabenService.ServerLog.WriteLine("Neue Datenbankbereinigungsanfrage: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
+                        switch (clientProtokoll.Nachricht.Aktion)
+                        {
+                            case ReinigungsAktion.BereinigePunkte:
+                                ServerFunktionen.PunkteBereinigen(clientProtokoll.Nachricht.LöschenBis);
+                                AufgabenService.ServerLog.WriteLine("Alle Punkte vor dem " + clientProtokoll.Nachricht.LöschenBis.ToShortDateString() + " wurde erfolgreich bereinigt.", LogTyp.NORMAL, true);
+                                break;
+                            case ReinigungsAktion.BereinigeErledigte:
+                                ServerFunktionen.ErledigteAufgabenLöschen(clientProtokoll.Nachricht.LöschenBis);
+                                AufgabenService.ServerLog.WriteLine("Alle erledigten Aufgaben vor dem " + clientProtokoll.Nachricht.LöschenBis.ToShortDateString() + " wurde erfolgreich bereinigt.", LogTyp.NORMAL, true);
+                                break;
+                            case ReinigungsAktion.BereinigeMitarbeiter:
+                                ServerFunktionen.InaktiveMitarbeiterLöschen(clientProtokoll.Nachricht.InaktiverMitarbeiter.USER_ID, DieserMitarbeiter.USER_ID);
+                                AufgabenService.ServerLog.WriteLine("Der Mitarbeiter " + clientProtokoll.Nachricht.InaktiverMitarbeiter.USERNAME + " wurde erfolgreich aus der Datenbank entfernt.", LogTyp.NORMAL, true);
+                                break;
+                            default:
+                                break;
+                        }
+
+
+                        ServerFunktionen.SendVerwaltung();
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived20 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                }
+                else if (nachricht is ClientProtokoll<GetKundenNachricht>)
+                {
+                    ClientProtokoll<GetKundenNachricht> clientProtokoll = (nachricht as ClientProtokoll<GetKundenNachricht>);
+                    clientProtokoll.Nachricht.Result = ServerFunktionen.GetKunden(clientProtokoll.Nachricht.Zeitraum, clientProtokoll.Nachricht.NurAbzurechnende);
+
+                    result = new ServerProtokoll<GetKundenNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+                }
+                else if (nachricht is ClientProtokoll<GetZeitenNachricht>)
+                {
+                    ClientProtokoll<GetZeitenNachricht> clientProtokoll = (nachricht as ClientProtokoll<GetZeitenNachricht>);
+                    clientProtokoll.Nachricht.Result = ServerFunktionen.GetZeiten(clientProtokoll.Nachricht);
+
+                    result = new ServerProtokoll<GetZeitenNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+                }
+                else if (nachricht is ClientProtokoll<GetZeiterfassungNachricht>)
+                {
+                    ClientProtokoll<GetZeiterfassungNachricht> clientProtokoll = (nachricht as ClientProtokoll<GetZeiterfassungNachricht>);
+                    Zeiterfassung zeiten = ServerZeiterfassung.GetZeiterfassungById(clientProtokoll.Nachricht.Z_IDX);
+                    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(zeiten, ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG), clientProtokoll.AnfrageId);
+                }
+                else if (nachricht is ClientProtokoll<GruppenNachricht>)
+                {
+                    try
+                    {
+                        ClientProtokoll<GruppenNachricht> clientProtokoll = (nachricht as ClientProtokoll<GruppenNachricht>);
+                        ServerArbeitsgruppe Gruppe = new ServerArbeitsgruppe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Gruppe);
+                        switch (clientProtokoll.Nachricht.Aktion)
+                        {
+                            case GruppenAktion.INSERT:
+                                Gruppe.InsertArbeitsgruppe();
+                                break;
+                            case GruppenAktion.UPDATE:
+
+                                Gruppe.UpdateArbeitsgruppe();
+                                break;
+                            case GruppenAktion.DELETE:
+                                Gruppe.DeleteArbeitsgruppe();
+                                break;
+                            default:
+                                break;
+                        }
+
+                        ServerFunktionen.UpdateKonfigurationTimes(false);
+                        AufgabenService.ServerLog.WriteLine("Arbeitsgruppen Aktion: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
+                        ServerFunktionen.SendVerwaltung();
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived13 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                    
+                }
+                else if (nachricht is ClientProtokoll<KarusselAnfrageAntwortNachricht>)
+                {
+                    try
+                    {
+                        ClientProtokoll<KarusselAnfrageAntwortNachricht> clientProtokoll =
+                            (nachricht as ClientProtokoll<KarusselAnfrageAntwortNachricht>);
+                        long a_nr = clientProtokoll.Nachricht.A_NR;
+                        ServerAufgabe temp = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, a_nr, true);
+                        if (clientProtokoll.Nachricht.Angenommen)
+                        {
+                            temp.AufgabeZuweisen(DieserMitarbeiter.USER_ID, true);
+                            update = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(temp),
+                                AufgabeAktion.UPDATE));
+                        }
+                        else
+                        {
+                            temp.DENYCOUNT++;
+                            temp.UpdateAufgabe();
+                            if (ServerHilfsklasse.KarusselAngefragt.Contains(new Angefragt { UserId = DieserMitarbeiter.USER_ID }))
+                                ServerHilfsklasse.KarusselAngefragt.Remove(new Angefragt
+                                { UserId = DieserMitarbeiter.USER_ID }); // Angefragt aus Liste löschen...
+
+                        }
+
+                        if (ServerHilfsklasse.KarusselAngefragt.Contains(new Angefragt { UserId = DieserMitarbeiter.USER_ID }))
+                            ServerHilfsklasse.KarusselAngefragt.Remove(new Angefragt
+                            { UserId = DieserMitarbeiter.USER_ID }); // Angefragt aus Liste löschen...
+
+                        if (ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(a_nr))
+                            ServerHilfsklasse.aufgabenInBearbeitung.Remove(a_nr);
+                        AufgabenService.ServerLog.WriteLine("Mitarbeiter: " + DieserMitarbeiter.USERNAME + " Karusselaufgabe: " + a_nr.ToString() + " Angenommen: " + clientProtokoll.Nachricht.Angenommen.ToString(), LogTyp.NORMAL, true);
+
+
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived12 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                }
+                else if (nachricht is ClientProtokoll<KommentarNachricht>)
+                {
+                    try
+                    {
+                        ClientProtokoll<KommentarNachricht> clientProtokoll = (nachricht as ClientProtokoll<KommentarNachricht>);
+                        ServerKommentar Kommentar = new ServerKommentar(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Kommentar);
+                        switch (clientProtokoll.Nachricht.Aktion)
+                        {
+                            case KommentarAktion.INSERT:
+                                try
+                                {
+                                    Kommentar.InsertKommentar();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    AufgabenService.ServerLog.WriteLine("#InsertKommentar2 - " + ex.Message, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+                            case KommentarAktion.DELETE:
+                                try
+                                {
+                                    Kommentar.DeleteKommentar();
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                }
+                                catch (FbException ex)
+                                {
+                                    string s = "#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message;
+                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.ERROR);
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                                }
+                                break;
+                            default:
+                                AufgabenService.ServerLog.WriteLine("#DeleteKommentar4 - Fehler: unbekannte Aktion", LogTyp.ERROR);
+                                result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                                break;
+                        }
+
+                        AufgabenService.ServerLog.WriteLine("KommentarAktion: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived7 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+
+                }
+				else if (nachricht is ClientProtokoll<KundenNachricht>)
+				{
+					ClientProtokoll<KundenNachricht> clientProtokoll = (nachricht as ClientProtokoll<KundenNachricht>);
+					switch (clientProtokoll.Nachricht.Aktion)
+					{
+						case KundenAktion.INSERT:
+						    if (ServerKunde.IstKundennummerFrei(clientProtokoll.Nachricht.Kunde.Kundennummer))
+						    {
+						        try
+						        {
+						            ServerKunde.InsertKunde(clientProtokoll.Nachricht.Kunde);
+						            result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+						        }
+						        catch (FbException ex)
+						        {
+						            result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+						        }
+						    }
+						    else
+						    {
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(500), clientProtokoll.AnfrageId);
+						    }
+						    break;
+						case KundenAktion.UPDATE:
+						    try
+						    {
+						        ServerKunde.UpdateKunde(clientProtokoll.Nachricht.Kunde);
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+						    }
+						    catch (FbException ex)
+						    {
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+						    }
+						    break;
+						case KundenAktion.DELETE:
+						    if (ServerKunde.KundeKannGelöschtWerden(clientProtokoll.Nachricht.Kunde))
+						    {
+						        try
+						        {
+						            ServerKunde.DeleteKunde(clientProtokoll.Nachricht.Kunde);
+						            result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+						        }
+						        catch (FbException ex)
+						        {
+						            result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+						        }
+						    }
+						    else
+						    {
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(501), clientProtokoll.AnfrageId);
+
+                            }
+						    break;
+						case KundenAktion.SELECT:
+						    result =
+						        new ServerProtokoll<ObjectNachricht>(
+						            new ObjectNachricht(
+						                ServerKunde.SelectKunde(clientProtokoll.Nachricht.Kunde.Kundennummer),
+						                ObjectNachricht.ObjektType.KUNDE), clientProtokoll.AnfrageId);
+						    break;
+						default:
+						    break;
+					}
+				    AufgabenService.ServerLog.WriteLine($"Kundennummer:{clientProtokoll.Nachricht.Kunde.Kundennummer} Kundenname:{clientProtokoll.Nachricht.Kunde.Kundenname} Kundenaktion: {clientProtokoll.Nachricht.Aktion}", LogTyp.NORMAL, true);
+                }
+				else if (nachricht is ClientProtokoll<LoginNachricht>)
+				{
+					
+						ClientProtokoll<LoginNachricht> clientProtokoll = (nachricht as ClientProtokoll<LoginNachricht>);
+						
+						PC_NAME = clientProtokoll.Nachricht.PcName;
+						ProtokollVersion = clientProtokoll.Nachricht.ProtokollVersion;
+
+						if (clientProtokoll.Nachricht.IsDomainLogin)
+						{
+							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username);
+                            AufgabenService.ServerLog.WriteLine("Neue Domainloginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
+                        }
+						else
+						{
+							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username, clientProtokoll.Nachricht.Passwort);
+                            AufgabenService.ServerLog.WriteLine("Neue Loginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
+                        }
+
+						if (istEingeloggt)
+						{
+
+						    if (!ServerHilfsklasse.VerbundeneMitarbeiter.Contains(DieserMitarbeiter.USER_ID))
+						    {
+						        DieserMitarbeiter.IsOnline= true;
+						        ServerHilfsklasse.VerbundeneMitarbeiter.Add(DieserMitarbeiter);
+						    }
+
+						    try
+						    {
+						        USER_ID = DieserMitarbeiter.USER_ID;
+						        DieserMitarbeiter.UpdateLastonline();
+
+						        AufgabenService.ServerLog.WriteLine(DieserMitarbeiter.USERNAME + " hat sich eingeloggt - PC-NAME: " + PC_NAME + " - Protokollversion: " + ProtokollVersion, LogTyp.NORMAL, true);
+						        ServerHilfsklasse.DerzeitEingeloggt++;
+						        while (ServerHilfsklasse.verwaltungsThread != null && ServerHilfsklasse.verwaltungsThread.IsAlive)
+						            System.Threading.Thread.Sleep(100);
+
+						        ServerFunktionen.SendVerwaltung();
+						    }
+						    catch (Exception ex)
+						    {
+						        AufgabenService.ServerLog.WriteLine("#OnMessageReceived10 - " + ex.Message, LogTyp.ERROR);
+						    }
+						}
+
+					    try
+					    {
+					        result = new ServerProtokoll<LoginStatusNachricht>(new LoginStatusNachricht(new Mitarbeiter(DieserMitarbeiter), istEingeloggt), clientProtokoll.AnfrageId);
+					    }
+					    catch (Exception ex)
+					    {
+					        AufgabenService.ServerLog.WriteLine("#OnMessageReceived1110 - " + ex.Message, LogTyp.ERROR);
+					        throw;
+					    }
+					
+				}
+				else if (nachricht is ClientProtokoll<MitarbeiterNachricht>)
+				{
+                    try
+                    {
+                        ClientProtokoll<MitarbeiterNachricht> clientProtokoll = (nachricht as ClientProtokoll<MitarbeiterNachricht>);
+                        ServerMitarbeiter mitarbeiter = new ServerMitarbeiter(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Mitarbeiter);
+                        switch (clientProtokoll.Nachricht.Aktion)
+                        {
+                            case MitarbeiterNachricht.MitarbeiterAktion.INSERT:
+                                mitarbeiter.InsertMitarbeiter();
+                                break;
+                            case MitarbeiterNachricht.MitarbeiterAktion.UPDATE:
+                                mitarbeiter.UpdateMitarbeiter();
+                                break;
+                            case MitarbeiterNachricht.MitarbeiterAktion.DELETE:
+                                ServerFunktionen.InaktiveMitarbeiterLöschen(mitarbeiter.USER_ID, DieserMitarbeiter.USER_ID);
+                                break;
+                            case MitarbeiterNachricht.MitarbeiterAktion.GRUPPENZUWEISEN:
+                                mitarbeiter.GruppenZuweisen();
+                                break;
+                            default:
+                                break;
+                        }
+
+                        ServerFunktionen.UpdateKonfigurationTimes(false);
+                        AufgabenService.ServerLog.WriteLine("Mitarbeiter Aktion: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
+                        ServerFunktionen.SendVerwaltung();
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived14 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                    
+                }
+				else if (nachricht is ClientProtokoll<ObjectNachricht>)
+				{
+					ClientProtokoll<ObjectNachricht> clientProtokoll = (nachricht as ClientProtokoll<ObjectNachricht>);
+					switch (clientProtokoll.Nachricht.Type)
+					{
+						case ObjectNachricht.ObjektType.ARBEITSGRUPPEN:
+							result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.GetArbeitsgruppen(),
+								ObjectNachricht.ObjektType.ARBEITSGRUPPEN), clientProtokoll.AnfrageId);
+							break;
+						case ObjectNachricht.ObjektType.EINSTELLUNGEN:
+							result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(GlobaleVariabeln.Einstellungen,
+								ObjectNachricht.ObjektType.EINSTELLUNGEN), clientProtokoll.AnfrageId);
+							break;
+						case ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER:
+						    try
+						    {
+						        result = new ServerProtokoll<ObjectNachricht>(
+						            new ObjectNachricht(ServerFunktionen.GetMitarbeiter(true),
+						                ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER), clientProtokoll.AnfrageId);
+						    }
+						    catch (Exception ex)
+						    {
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+						    }
+						    break;
+						case ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER_OHNE_EINSTELLUNGEN:
+						    try
+						    {
+						        result = new ServerProtokoll<ObjectNachricht>(
+						            new ObjectNachricht(ServerFunktionen.GetMitarbeiter(false),
+						                ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER_OHNE_EINSTELLUNGEN), clientProtokoll.AnfrageId);
+						    }
+						    catch (Exception ex)
+						    {
+						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+						    }
+
+						    break;
+						case ObjectNachricht.ObjektType.SYSTEMPROTOKOLLE:
+							result = new ServerProtokoll<ProtokollNachricht>(new ProtokollNachricht(), clientProtokoll.AnfrageId);
+							break;
+						case ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG:
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(
+						            DieserMitarbeiter != null
+						                ? ServerZeiterfassung.GetCurrentZeiterfassungForPersonal(
+						                    DieserMitarbeiter.USER_ID)
+						                : null, ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG),
+						        clientProtokoll.AnfrageId);
+						    break;
+						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE:
+						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE_KAROUSSEL:
+						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE_GRUPPE:
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.GetVergesseneAufgaben(clientProtokoll.Nachricht.Type, DieserMitarbeiter),
+						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
+						    break;
+						case ObjectNachricht.ObjektType.SYSTEMKONFIGURIERT:
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.IsConfigured(),
+						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
+                            break;
+						case ObjectNachricht.ObjektType.SERVERVERSION:
+						    FileVersionInfo ServerVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
+
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(ServerVersion.ProductVersion),
+						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
+						    break;
+						default:
+							break;
+					}
+				}
+				else if (nachricht is ClientProtokoll<ProtokollNachricht>)
+				{
+					result = new ServerProtokoll<ProtokollNachricht>(new ProtokollNachricht(), (nachricht as ClientProtokoll<ProtokollNachricht>).AnfrageId);
+				}
+				else if (nachricht is ClientProtokoll<RequestAufgabeNachricht>)
+				{
+                    try
+                    {
+                        ClientProtokoll<RequestAufgabeNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestAufgabeNachricht>);
+                        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, clientProtokoll.Nachricht.IstErledigteAufgabe);
+                        Aufgabe.EnableRtfText = RtfModeEnabled;
+                        AufgabenService.ServerLog.WriteLine("Daten zur Aufgabe " + Aufgabe.A_NR.ToString() + " angefordert...", LogTyp.NORMAL, true);
+                        result = new ServerProtokoll<ObjectNachricht>(
+                        new ObjectNachricht(new Aufgabe(Aufgabe), ObjectNachricht.ObjektType.AUFGABENDATEN), clientProtokoll.AnfrageId);
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived17 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                }
+				else if (nachricht is ClientProtokoll<RequestDataNachricht>)
+				{
+					ClientProtokoll<RequestDataNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestDataNachricht>);
+					DataTable table = new DataTable();
+					using (var conn = new FbConnection(ServerHilfsklasse.FBConnectionString))
+					{
+						conn.Open();
+						using (FbCommand cmd = new FbCommand(clientProtokoll.Nachricht.Sql, conn))
+						{
+							for (int i = 0; i < clientProtokoll.Nachricht.Parameters.Length; i++)
+								cmd.Parameters.AddWithValue(clientProtokoll.Nachricht.Parameters[i].Name, clientProtokoll.Nachricht.Parameters[i].Value);
+							
+
+							using (FbDataAdapter adp = new FbDataAdapter(cmd))
+							{
+							    try
+							    {
+							        adp.Fill(table);
+							    }
+							    catch (FbException ex)
+							    {
+							        AufgabenService.ServerLog.WriteLine(ex.Message, LogTyp.ERROR);
+							    }
+							}
+						}
+						conn.Close();
+					}
+					clientProtokoll.Nachricht.Result = table;
+					result = new ServerProtokoll<RequestDataNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+				}
+				else if (nachricht is ClientProtokoll<RequestGruppenAufgabenNachricht>)
+				{
+				    try
+				    {
+				        AufgabenService.ServerLog.WriteLine("Gruppenaufgaben angefordert...", LogTyp.NORMAL, true);
+
+				        ClientProtokoll<RequestGruppenAufgabenNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestGruppenAufgabenNachricht>);
+				        ServerArbeitsgruppe Gruppe = new ServerArbeitsgruppe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Gruppe);
+
+				        result =
+				            new ServerProtokoll<RequestAntwortGruppenAufgabenNachricht>(new RequestAntwortGruppenAufgabenNachricht(new Arbeitsgruppe(Gruppe), Gruppe.GetGruppenaufgaben().ConvertAll(x => (Aufgabe)x).ToArray()),
+				                    clientProtokoll.AnfrageId);
+				    }
+				    catch (Exception ex)
+				    {
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived18 - " + ex.Message, LogTyp.ERROR);
+				        throw;
+				    }
+				}
+                else if (nachricht is ClientProtokoll<RequestKundenAufgaben>)
+                {
+                    ClientProtokoll<RequestKundenAufgaben> clientProtokoll = (nachricht as ClientProtokoll<RequestKundenAufgaben>);
+
+                    result =
+                                    new ServerProtokoll<ObjectNachricht>(
+                                        new ObjectNachricht(ServerFunktionen.GetKundenAufgaben(clientProtokoll.Nachricht.Kundennummer), ObjectNachricht.ObjektType.KUNDENAUFGABE), clientProtokoll.AnfrageId);
+                }
+				else if (nachricht is ClientProtokoll<RequestKundenImportNachricht>)
+				{
+				    ClientProtokoll<RequestKundenImportNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestKundenImportNachricht>);
+
+				    if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll")))
+				    {
+				        result = new ServerProtokoll<OperationFailedNachricht>(
+				            new OperationFailedNachricht(data, new FileNotFoundException()),
+				            clientProtokoll.AnfrageId);
+				    }
+				    else
+				    {
+				        List<IKunde> errors = new List<IKunde>();
+				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
+				        Assembly assembly = Assembly.LoadFrom(fileName);
+
+				        Type[] types = assembly.GetTypes();
+				        foreach (var importType in types)
+				        {
+				            try
+				            {
+				                var ki = Activator.CreateInstance(importType) as IKundenImport;
+				                errors = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
+				                result = new ServerProtokoll<ObjectNachricht>(
+				                    new ObjectNachricht(errors, ObjectNachricht.ObjektType.KUNDENIMPORT), clientProtokoll.AnfrageId);
+
+				            }
+				            catch (Exception ex)
+				            {
+				                result = new ServerProtokoll<OperationFailedNachricht>(
+				                    new OperationFailedNachricht(data, ex),
+				                    clientProtokoll.AnfrageId);
+				            }
+
+				            break;
+				        }
+				    }
+				}
+				else if (nachricht is ClientProtokoll<RequestPunkteNachricht>)
+				{
+                    try
+                    {
+                        ClientProtokoll<RequestPunkteNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestPunkteNachricht>);
+                        ServerMitarbeiter currentMitarbeiter = new ServerMitarbeiter(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.DieserMitarbeiter);
+                        AufgabenService.ServerLog.WriteLine("Punkte von " + currentMitarbeiter.USERNAME + " angefordert...", LogTyp.NORMAL, true);
+                        clientProtokoll.Nachricht.PunkteZeitraum = currentMitarbeiter.GetPunkte(clientProtokoll.Nachricht.StartDatum, clientProtokoll.Nachricht.EndeDatum);
+                        clientProtokoll.Nachricht.PunkteGesamt = currentMitarbeiter.GUTHABEN;
+                        clientProtokoll.Nachricht.AnzahlAufgabenVergütet = currentMitarbeiter.GetAnzahlAufgaben(clientProtokoll.Nachricht.StartDatum, clientProtokoll.Nachricht.EndeDatum);
+                        clientProtokoll.Nachricht.PunkteVerlauf = currentMitarbeiter.GetPunkteVerlauf(clientProtokoll.Nachricht.StartDatum, clientProtokoll.Nachricht.EndeDatum);
+                        result = new ServerProtokoll<RequestPunkteNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+                    }
+                    catch (Exception ex)
+                    {
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived19 - " + ex.Message, LogTyp.ERROR);
+                        throw;
+                    }
+                    
+                }
+				else if (nachricht is ClientProtokoll<RtfModeNachricht>)
+				{
+					ClientProtokoll<RtfModeNachricht> clientProtokoll = (nachricht as ClientProtokoll<RtfModeNachricht>);
+				    RtfModeEnabled = clientProtokoll.Nachricht.EnableRtf;
+
+				    result = new ServerProtokoll<RtfModeNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+				}
+				else if (nachricht is ClientProtokoll<SearchAufgabenIdNachricht>)
+				{
+					ClientProtokoll<SearchAufgabenIdNachricht> clientProtokoll = (nachricht as ClientProtokoll<SearchAufgabenIdNachricht>);
+				    clientProtokoll.Nachricht.Result = ServerFunktionen.SucheAufgabenIdsNachTitel(clientProtokoll.Nachricht.AufgabenTitle, clientProtokoll.Nachricht.NurAufgabenMitZeiterfassung);
+				    result = new ServerProtokoll<SearchAufgabenIdNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+				}
+                else if (nachricht is ClientProtokoll<SqlNachricht>)
+                {
+                    ClientProtokoll<SqlNachricht> clientProtokoll = (nachricht as ClientProtokoll<SqlNachricht>);
+                    AufgabenService.ServerLog.WriteLine("SQL-Befehl von " + DieserMitarbeiter.USERNAME + " erhalten:" + Environment.NewLine + clientProtokoll.Nachricht.Sql, LogTyp.SECRET, true);
+                    using (var conn = new FbConnection(ServerHilfsklasse.FBConnectionString))
+                    {
+                        conn.Open();
+                        using (FbCommand cmd = new FbCommand(clientProtokoll.Nachricht.Sql, conn))
+                        {
+                            try
+                            {
+                                cmd.ExecuteNonQuery();
+                                result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
+                            }
+                            catch (FbException ex)
+                            {
+                                result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
+                            }
+                        }
+                        conn.Close();
+                    }
+                }
+				else if (nachricht is ClientProtokoll<UploadDruckVorlageNachricht>)
+				{
+					ClientProtokoll<UploadDruckVorlageNachricht> clientProtokoll = (nachricht as ClientProtokoll<UploadDruckVorlageNachricht>);
+				    AufgabenService.ServerLog.WriteLine($"Aktualisiere Druckvorlage [Vorlage]: {clientProtokoll.Nachricht.Type} [Client]: {IP}", LogTyp.NORMAL, true);
+				    Druckvorlagen.SchreibeDruckVorlage(clientProtokoll.Nachricht.Type, clientProtokoll.Nachricht.Vorlage);
+				}
+				else if (nachricht is ClientProtokoll<VergleicheDruckVorlageDateTimeNachricht>)
+				{
+					ClientProtokoll<VergleicheDruckVorlageDateTimeNachricht> clientProtokoll = (nachricht as ClientProtokoll<VergleicheDruckVorlageDateTimeNachricht>);
+					DateTime serverVergleich = Druckvorlagen.GetVorlageDateTime(clientProtokoll.Nachricht.Type);
+				    LogWriter.ConsoleLog($"Vergleiche Datum der Vorlage {clientProtokoll.Nachricht.Type} [Server]: {serverVergleich} [Client]: {clientProtokoll.Nachricht.DateiDatum}");
+				    if (clientProtokoll.Nachricht.DateiDatum < serverVergleich)
+				    {
+				        LogWriter.ConsoleLog($"Druckvorlage muss an Client übermittelt werden! [Vorlage]: {clientProtokoll.Nachricht.Type}");
+				        result = new ServerProtokoll<UploadDruckVorlageNachricht>(
+				            new UploadDruckVorlageNachricht(Druckvorlagen.GetDruckvorlage(clientProtokoll.Nachricht.Type),
+				                clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
+				    }
+				    else
+				        result = new ServerProtokoll<VergleicheDruckVorlageDateTimeNachricht>(
+				            new VergleicheDruckVorlageDateTimeNachricht(serverVergleich, clientProtokoll.Nachricht.Type),
+				            clientProtokoll.AnfrageId);
+                }
+				else if (nachricht is ClientProtokoll<ZeiterfassungsNachricht>)
+				{
+					ClientProtokoll<ZeiterfassungsNachricht> clientProtokoll = (nachricht as ClientProtokoll<ZeiterfassungsNachricht>);
+					Zeiterfassung eingabe = clientProtokoll.Nachricht.Zeiterfassung;
+					ServerZeiterfassung zeiterfassung = new ServerZeiterfassung(ref eingabe);
+					switch (clientProtokoll.Nachricht.Aktion)
+					{
+					    case ZeiterfassungsAktion.STOP:
+					        zeiterfassung.StoppeZeiterfassung();
+					        break;
+					    case ZeiterfassungsAktion.STARTSTOP:
+					        zeiterfassung.StarteZeiterfassung();
+					        zeiterfassung.StoppeZeiterfassung();
+					        break;
+					    case ZeiterfassungsAktion.START:
+					        zeiterfassung.StarteZeiterfassung();
+					        break;
+					    case ZeiterfassungsAktion.NOTIZ:
+					        zeiterfassung.UpdateNotiz();
+					        break;
+					    case ZeiterfassungsAktion.KORRIGIEREN:
+					        zeiterfassung.KorrigiereZeiterfassung();
+					        break;
+					    default:
+						    AufgabenService.ServerLog.WriteLine("Nicht unterstützte Aktion der Zeiterfassung empfangen. Bitte führen Sie ein Update des Servers durch.", LogTyp.UNIMPORTANT, true);
+						    break;
+					}
+					 
+					result = new ServerProtokoll<ZeiterfassungsNachricht>(clientProtokoll.Nachricht, clientProtokoll.AnfrageId);
+				}
+				else
+				{
+					Console.ForegroundColor = ConsoleColor.Yellow;
+                    AufgabenService.ServerLog.WriteLine("Nicht unterstützes Protokoll empfangen. Führen Sie ein Update des Servers durch!", LogTyp.UNIMPORTANT, true);
+				}
+                }
+				// Die eigentliche Antwort senden...
+
+				Thread.Sleep(50);
+				result?.Send(Connection);
+			    if (update != null) ServerFunktionen.SendMessage(update); //Danach das Update senden, wenn eines vorhanden ist...
+
+            }
+            Console.ResetColor();
+		}
+
+		/// <summary>
+		/// Wird aufgerufen, wenn der Client die Session beendet hat.
+		/// </summary>
+		/// <param name="e">Angaben zum gerade geschlossenen Client</param>
+		private void OnClientDisconnected(ClientEventArgs e)
+		{
+		    AufgabenService.ServerLog.WriteLine(String.Format(e.Message, IP), LogTyp.NORMAL, true);
+			_connected = false;
+			ClientDisconnected?.Invoke(this, e);
+			Connection.Close();
+		    FiveStarTimer?.Stop();
+            if (istEingeloggt)
+			    ServerHilfsklasse.DerzeitEingeloggt--;
+		}
+
+		/// <summary>
+		/// Wartet aktiv auf Nachrichten des Clients.
+		/// </summary>
+		private void Run()
+		{
+			bool connected = true;
+			List<byte> data = new List<byte>();
+
+			while (Connection.Connected & connected && _connected)
+			{
+
+
+				//Client-Nachrichten verarbeiten
+				try
+				{
+					_connected = IsConnected;
+					while (Connection.Available > 0 && Connection.Connected)
+					{
+						isReceivingData = true;
+				        if (istEingeloggt) AufgabenService.ServerLog.WriteLine("Empfange Übertragung von " + DieserMitarbeiter.USERNAME + " Bytes: " + Connection.Available.ToString(), LogTyp.NORMAL, false);
+                        else AufgabenService.ServerLog.WriteLine("Empfange Übertragung von " + IP?.ToString() + " Bytes: " + Connection.Available.ToString(), LogTyp.NORMAL, false);
+
+						int size = (Connection.Available > Int32.MaxValue) ? Int32.MaxValue : Connection.Available;
+						byte[] buffer = new byte[size];
+						Connection.Receive(buffer, 0, size, SocketFlags.None);
+						data.AddRange(buffer);
+					}
+				}
+				catch (Exception ex)
+				{
+                    AufgabenService.ServerLog.WriteLine("Fehler beim empfangen einer Nachricht" + Environment.NewLine + ex.Message, LogTyp.ERROR);
+				    ServerHilfsklasse.eventLog.WriteEventLog("Fehler beim empfangen einer Nachricht" + Environment.NewLine + ex.Message, EventLogEntryType.Error, 400);
+
+                    if (ServerHilfsklasse.cfg.ServerKonfiguration.ReportErrors)
+				    {
+				        IxnotorReporter.WebReport(IxnotorReporter.ReportType.CrashReport, $"Fehler beim empfangen einer Nachricht{Environment.NewLine}{ex.Message}", "#ServerThread_Run1");
+				    }
+                    stop = false;
+				}
+				connected = !stop;
+
+
+				if (data.Contains(ServerHilfsklasse.delimiter))
+				{
+					int iPos = data.IndexOf(ServerHilfsklasse.delimiter);
+					byte[] message = data.GetRange(0, iPos).ToArray();
+
+					data.RemoveRange(0, iPos + 1);
+					OnMessageArrived(message);
+
+				}
+				Thread.Sleep(10);
+			}
+			if (!stop)
+			{
+				OnClientDisconnected(new ClientEventArgs(this, "Client {0} hat die Verbindung getrennt."));
+			}
+		}
+
+		public void RefreshMitarbeiter()
+		{
+			DieserMitarbeiter.RefreshMitarbeiterdaten();
+		}
+	}
+}
