@@ -133,7 +133,7 @@ namespace AufgabenLibrary
                 changeConfigurationState(IsConfigured: false);
                 // Reconnects after the flag change. The argument is passed on as given to Connect.
                 api.Disconnect();
-                api.Connect(informProgressEvery: 3000);
+                api.Connect(timeout: 3000);
             }
             // The && skips clearSequences when truncation fails, so sequences are only reset on
             // emptied tables.

@@ -86,7 +86,37 @@ namespace AufgabenLibrary
         /// <summary>
         /// Ein Eintrag zu einer Karussellaufgabe.
         /// </summary>
-        KARUSSELL
+        KARUSSELL,
+
+        /// <summary>
+        /// Ein gewöhnlicher Eintrag.
+        /// </summary>
+        NORMAL,
+
+        /// <summary>
+        /// Ein schwerer Fehler.
+        /// </summary>
+        CRITICAL,
+
+        /// <summary>
+        /// Ein Eintrag, der nur im DebugMode geschrieben wird.
+        /// </summary>
+        Debug,
+
+        /// <summary>
+        /// Ein Kommentar.
+        /// </summary>
+        Kommentar,
+
+        /// <summary>
+        /// Ein vertraulicher Eintrag.
+        /// </summary>
+        SECRET,
+
+        /// <summary>
+        /// Ein unwichtiger Eintrag.
+        /// </summary>
+        UNIMPORTANT
     }
 
     /// <summary>

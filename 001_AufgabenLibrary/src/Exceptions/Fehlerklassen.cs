@@ -6,9 +6,8 @@ namespace AufgabenLibrary.Exceptions
     /// Marked serializable so instances can cross AppDomain or remoting boundaries.
     /// </summary>
     [Serializable]
-    public class LoginRequiredException : Exception
+    public partial class LoginRequiredException : Exception
     {
-        public LoginRequiredException(string message) : base(message) { }
         public LoginRequiredException(string message, Exception inner) : base(message, inner) { }
     }
 

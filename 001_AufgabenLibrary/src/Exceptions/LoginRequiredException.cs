@@ -5,7 +5,7 @@ namespace AufgabenLibrary.Exceptions
     /// <summary>
     /// Exception die geworfen wird, wenn ein nicht angemeldeter Benutzer versucht eine session benötigende Aktion auszuführen.
     /// </summary>
-    public class LoginRequiredException : Exception
+    public partial class LoginRequiredException : Exception
     {
         public LoginRequiredException()
         {

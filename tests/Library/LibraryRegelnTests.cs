@@ -1,0 +1,85 @@
+using System.Linq;
+using AufgabenLibrary;
+using AufgabenLibrary.Library;
+using Xunit;
+
+namespace AufgabenTests.Library
+{
+    public class LibraryRegelnTests
+    {
+        class TestMitarbeiter : Mitarbeiter
+        {
+            public TestMitarbeiter(int id, string name, bool online, params int[] gruppen)
+            {
+                USER_ID = id;
+                USERNAME = name;
+                IsOnline = online;
+                GruppenMitgliedschaften.AddRange(gruppen);
+            }
+        }
+
+        class TestGruppe : Arbeitsgruppe
+        {
+            public TestGruppe(int id, string name)
+            {
+                GRUPPEN_ID = id;
+                GRUPPEN_NAME = name;
+            }
+        }
+
+        [Fact]
+        public void Crypter_EntschluesseltWasEsVerschluesselt_UndLiefertLeerBeiFalscherEingabe()
+        {
+            var geheim = Crypter.Encrypt("Passwört 123");
+
+            Assert.NotEqual("Passwört 123", geheim);
+            Assert.Equal("Passwört 123", Crypter.Decrypt(geheim));
+            Assert.NotEqual(geheim, Crypter.Encrypt("Passwört 123"));
+            Assert.Equal("", Crypter.Decrypt("kein base64!"));
+            Assert.Equal("", Crypter.Decrypt(geheim.Substring(0, 24)));
+        }
+
+        [Fact]
+        public void GetSHA1_IstKleingeschriebenesHex()
+        {
+            Assert.Equal("d033e22ae348aeb5660fc2140aec35850c4da997", Hilfsklassen.GetSHA1("admin"));
+        }
+
+        [Fact]
+        public void MitarbeiterCollection_SuchtNachIdUndName_NichtNachPosition()
+        {
+            var liste = new MitarbeiterCollection(new Mitarbeiter[]
+            {
+                new TestMitarbeiter(7, "admin", true, 1),
+                new TestMitarbeiter(3, "anna", false, 1, 2),
+                new TestMitarbeiter(0, "bert", true, 2),
+            });
+
+            Assert.Equal("anna", liste[3].USERNAME);
+            Assert.Null(liste[1]);
+            Assert.Equal(7, liste["admin"].USER_ID);
+            Assert.True(liste.IstOnline("bert"));
+            Assert.False(liste.IstOnline(3));
+            Assert.False(liste.IstOnline("niemand"));
+            Assert.Equal(new[] { "anna", "bert" }, liste.GetMitarbeiter().Select(m => m.USERNAME));
+            Assert.Equal(new[] { "anna", "bert" }, liste.GetMitarbeiter(2).Select(m => m.USERNAME));
+            Assert.Equal(new[] { "admin" }, liste.GetMitarbeiter(1, nurOnline: true).Select(m => m.USERNAME));
+
+            liste.RemoveId(3);
+            Assert.False(liste.Contains(3));
+            Assert.Equal(2, liste.Count);
+        }
+
+        [Fact]
+        public void ArbeitsgruppeCollection_SuchtNachIdUndName()
+        {
+            var gruppen = new ArbeitsgruppeCollection(new Arbeitsgruppe[] { new TestGruppe(5, "Technik"), new TestGruppe(2, "Vertrieb") });
+
+            Assert.Equal("Vertrieb", gruppen[2].GRUPPEN_NAME);
+            Assert.Null(gruppen[1]);
+            Assert.Equal(5, gruppen["Technik"].GRUPPEN_ID);
+            Assert.True(gruppen.Contains(5));
+            Assert.False(gruppen.Contains("Einkauf"));
+        }
+    }
+}
