@@ -61,11 +61,11 @@ namespace AufgabenServer
             connstr.UserID = ServerHilfsklasse.cfg.ServerKonfiguration.DbUser;
             connstr.Password = ServerHilfsklasse.cfg.ServerKonfiguration.DbPass;
             connstr.Pooling = true;
-            LogWriter.ConsoleLog(string.Format("Max DB Pooling: {0}", connstr.MaxPoolSize), LogTyp.Information);
+            LogWriter.ConsoleLog(string.Format("Max DB Pooling: {0}", connstr.MaxPoolSize), LogTyp.INFO);
             ServerHilfsklasse.FBConnectionString = connstr.ToString();
 
             //Teste die FBConnection
-            ServerLog.WriteLine("FbConnection: " + OhnePasswort(connstr.ToString()), LogTyp.Information);
+            ServerLog.WriteLine("FbConnection: " + OhnePasswort(connstr.ToString()), LogTyp.INFO);
             // If the connection fails, the error is logged and rethrown, which aborts OnStart and
             // stops the service from starting.
             TesteFbConnection();
@@ -74,10 +74,10 @@ namespace AufgabenServer
             PrüfeAufDatenbankUpdate();
 
             //Prüfe auf Druckvorlagen
-            ServerLog.WriteLine("Prüfe auf Druckvorlagen Directory...", LogTyp.Information);
+            ServerLog.WriteLine("Prüfe auf Druckvorlagen Directory...", LogTyp.INFO);
             Druckvorlagen.PrüfeDirectory();
 
-            ServerLog.WriteLine("Prüfe auf Druckvorlagen...", LogTyp.Information);
+            ServerLog.WriteLine("Prüfe auf Druckvorlagen...", LogTyp.INFO);
             Druckvorlagen.PrüfeAufDruckVorlagen();
 
             //UpdateChecker initialisieren
@@ -94,7 +94,7 @@ namespace AufgabenServer
             automaticUpdater.UpdateAvailable += AutomaticUpdater_UpdateAvailable;
             automaticUpdater.CheckingFailed += AutomaticUpdater_CheckingFailed;
 
-            ServerLog.WriteLine("Starte update Service...", LogTyp.Information, true);
+            ServerLog.WriteLine("Starte update Service...", LogTyp.INFO, true);
             automaticUpdaterSearchThread = new Thread(AutomaticUpdateSearch);
             automaticUpdaterSearchThread.IsBackground = true;
             automaticUpdaterSearchThread.Start();
@@ -108,7 +108,7 @@ namespace AufgabenServer
         /// </summary>
         private void AutomaticUpdateSearch()
         {
-            ServerLog.WriteLine("Update Service gestartet!", LogTyp.Information, true);
+            ServerLog.WriteLine("Update Service gestartet!", LogTyp.INFO, true);
             while (true)
             {
                 automaticUpdater.ForceCheckForUpdate(true);
@@ -117,7 +117,7 @@ namespace AufgabenServer
         }
         private void AutomaticUpdater_CheckingFailed(object sender, FailArgs e)
         {
-            ServerLog.WriteLine("Suche nach Updates fehlgeschlagen. Fehlermeldung: " + e.ErrorMessage, LogTyp.Error, true);
+            ServerLog.WriteLine("Suche nach Updates fehlgeschlagen. Fehlermeldung: " + e.ErrorMessage, LogTyp.FEHLER, true);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace AufgabenServer
         /// </summary>
         private void AutomaticUpdater_UpdateAvailable(object sender, EventArgs e)
         {
-            ServerLog.WriteLine("Update verfügbar! Lege Aufgaben für Administratoren an", LogTyp.Information, true);
+            ServerLog.WriteLine("Update verfügbar! Lege Aufgaben für Administratoren an", LogTyp.INFO, true);
             //Prüfe ob Aufgabe schon an alle da ist
             #region aufgabe an alle vorhanden?
             List<int> empfaenger = new List<int>();
@@ -173,7 +173,7 @@ namespace AufgabenServer
                     };
                     tempAufgabe.InsertAufgabe();
 
-                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(tempAufgabe), AufgabeAktion.Insert));
+                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(tempAufgabe), AufgabeAktion.Anlegen));
                     ServerFunktionen.SendMessage(protokoll, m.USER_ID);
                 }
             }
@@ -209,7 +209,7 @@ namespace AufgabenServer
             catch (Exception E)
             {
                 ServerHilfsklasse.eventLog.WriteEventLog("Die Verbindung zum Firebird-Server ist fehlgeschlagen." + Environment.NewLine + "Fehler: " + E.Message + Environment.NewLine + "ConnectionString: " + OhnePasswort(ServerHilfsklasse.FBConnectionString), EventLogEntryType.Error);
-                ServerLog.WriteLine("Die Verbindung zum Firebird Server ist fehlgeschlagen." + Environment.NewLine + "Fehler: " + E.Message + Environment.NewLine + "ConnectionString: " + OhnePasswort(ServerHilfsklasse.FBConnectionString), LogTyp.Error, true);
+                ServerLog.WriteLine("Die Verbindung zum Firebird Server ist fehlgeschlagen." + Environment.NewLine + "Fehler: " + E.Message + Environment.NewLine + "ConnectionString: " + OhnePasswort(ServerHilfsklasse.FBConnectionString), LogTyp.FEHLER, true);
                 throw;
             }
         }
@@ -250,7 +250,7 @@ namespace AufgabenServer
             }
             else
             {
-                ServerLog.WriteLine("Der Server konnte nicht gestartet werden, da keine IP zur verfügung steht!", LogTyp.Error, true);
+                ServerLog.WriteLine("Der Server konnte nicht gestartet werden, da keine IP zur verfügung steht!", LogTyp.FEHLER, true);
                 ServerHilfsklasse.eventLog.WriteEventLog("Der Server konnte nicht gestartet werden, da keine IP zur verfügung steht!", EventLogEntryType.Error);
                 // Exit code 0 ends the whole process at this point.
                 Environment.Exit(0);
@@ -272,7 +272,7 @@ namespace AufgabenServer
                 }
                 catch (Exception)
                 {
-                    ServerLog.WriteLine("Der Server konnte nicht auf der Adresse " + _host + ":" + _port.ToString() + " gestartet werden", LogTyp.Error, true);
+                    ServerLog.WriteLine("Der Server konnte nicht auf der Adresse " + _host + ":" + _port.ToString() + " gestartet werden", LogTyp.FEHLER, true);
                     ServerHilfsklasse.eventLog.WriteEventLog("Der Server konnte unter der Adresse " + _host + ":" + _port.ToString() + " nicht gestartet werden. Prüfen Sie die Einstellungen im AufgabenServerManager.", EventLogEntryType.Error, 1);
                     throw;
                 }
@@ -281,7 +281,7 @@ namespace AufgabenServer
 
                 serverStarted = DateTime.Now;
                 ServerHilfsklasse.eventLog.WriteEventLog(serverStarted.ToString() + " - Der Server wurde gestartet und ist unter folgender Adresse erreichbar " + _host + ":" + _port.ToString(), EventLogEntryType.Information);
-                ServerLog.WriteLine("Der Server wurde auf der Adresse " + _host + ":" + _port.ToString() + " gestartet", LogTyp.Information, true);
+                ServerLog.WriteLine("Der Server wurde auf der Adresse " + _host + ":" + _port.ToString() + " gestartet", LogTyp.INFO, true);
 
                 // KARUSSELL_ZEIT is in minutes, so a value of 5 gives an interval of 300000 ms.
                 // The timer is started only when the listener came up.
@@ -329,7 +329,7 @@ namespace AufgabenServer
             {
                 Socket client = listener.AcceptSocket();
                 ServerHilfsklasse.eventLog.WriteEventLog(((IPEndPoint)client.RemoteEndPoint).Address.ToString() + " hat eine Verbindung aufgebaut", EventLogEntryType.Information, 200);
-                ServerLog.WriteLine(((IPEndPoint)client.RemoteEndPoint).Address.ToString() + " hat eine Verbindung aufgebaut.", LogTyp.Information, true);
+                ServerLog.WriteLine(((IPEndPoint)client.RemoteEndPoint).Address.ToString() + " hat eine Verbindung aufgebaut.", LogTyp.INFO, true);
                 //Start a new ServerConnection with the new Socket
                 ServerThread st = new ServerThread(client);
                 st.ClientDisconnected += new ClientEventHandler(ClientThread_ClientDisconnected);
@@ -358,7 +358,7 @@ namespace AufgabenServer
                     Socket[] UserSockets = ServerHilfsklasse.ClientThreads.Where(x => x.DieserMitarbeiter != null && x.IstEingeloggt && x.DieserMitarbeiter.USER_ID == angefragt.UserId).Select(x => x.Connection).ToArray();
 
                     //Sende Message: Absage
-                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht(angefragt.A_NR, AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht.ObjektType.Karusselabsage));
+                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht(angefragt.A_NR, AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht.ObjektType.KarussellAnfrageExpired));
                     ServerLog.WriteLine(string.Format("Karusselanfrage für die Aufgabe {0} an User {1} ist abgelaufen. Anfragezeitpunkt: {2}", angefragt.A_NR, angefragt.UserId, angefragt.Zeitpunkt), LogTyp.Debug, true);
                     foreach (Socket s in UserSockets)
                     {
@@ -393,7 +393,7 @@ namespace AufgabenServer
                 // other row is tried.
                 if (aufgabe.AUFGABE_AN_G_ODER_U == "U")
                 {
-                    ServerLog.WriteLine(string.Format("Die Aufgabe {0} ID: {1} kann nicht verteilt werden, da es sich bei der Aufgabe um keine Gruppenaufgabe handelt.", aufgabe.TITEL, aufgabe.A_NR), LogTyp.Warnung, true);
+                    ServerLog.WriteLine(string.Format("Die Aufgabe {0} ID: {1} kann nicht verteilt werden, da es sich bei der Aufgabe um keine Gruppenaufgabe handelt.", aufgabe.TITEL, aufgabe.A_NR), LogTyp.WARNUNG, true);
                     AUFGABEN_KARUSSEL_TIMER.Start();
                     return;
                 }
@@ -456,17 +456,17 @@ namespace AufgabenServer
                     {
                         aufgabe.AufgabeZuweisen(ausgewaehltMitarbeiter.USER_ID, true);
 
-                        ServerProtokoll<AufgabenNachricht> protokoll1 = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.KarusellZwangszuweisung));
+                        ServerProtokoll<AufgabenNachricht> protokoll1 = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.Zuweisen));
                         ServerFunktionen.SendMessage(protokoll1);
 
                         protokoll = new ServerProtokoll<ServerNachricht>(new ServerNachricht(new Aufgabe(aufgabe)));
-                        ServerLog.WriteLine(string.Format("{0} wurde die Aufgabe {1} durch den Server zwangszugewiesen.", ausgewaehltMitarbeiter.USERNAME, A_NR), LogTyp.Information, true);
+                        ServerLog.WriteLine(string.Format("{0} wurde die Aufgabe {1} durch den Server zwangszugewiesen.", ausgewaehltMitarbeiter.USERNAME, A_NR), LogTyp.INFO, true);
                     }
 
                     //Ansonsten 
                     else
                     {
-                        protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Aufgabe(aufgabe), ObjectNachricht.ObjektType.Karusselanfrage));
+                        protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Aufgabe(aufgabe), ObjectNachricht.ObjektType.Karussellaufgabe));
 
                         // Add throws if this A_NR is already present. Entries are removed when a
                         // request expires or the requesting client disconnects.
@@ -481,7 +481,7 @@ namespace AufgabenServer
 
                         ServerHilfsklasse.KarusselAngefragt.Add(neueAnfrage);
 
-                        ServerLog.WriteLine("Karusselaufgabe: " + A_NR.ToString() + " bei " + ausgewaehltMitarbeiter.USERNAME + " angefragt", LogTyp.Information, true);
+                        ServerLog.WriteLine("Karusselaufgabe: " + A_NR.ToString() + " bei " + ausgewaehltMitarbeiter.USERNAME + " angefragt", LogTyp.INFO, true);
                     }
 
                     if (protokoll != null)
@@ -491,7 +491,7 @@ namespace AufgabenServer
                 }
                 else
                 {
-                    ServerLog.WriteLine(string.Format("#Karussellverteiler1 - Es wurde kein Mitglied zum verteilen der Aufgabe: {0} gefunden.", aufgabe.A_NR), LogTyp.Information, true);
+                    ServerLog.WriteLine(string.Format("#Karussellverteiler1 - Es wurde kein Mitglied zum verteilen der Aufgabe: {0} gefunden.", aufgabe.A_NR), LogTyp.INFO, true);
                 }
             }
 
@@ -565,6 +565,8 @@ namespace AufgabenServer
 
         
     }
+
+    internal delegate void ClientEventHandler(object sender, ClientEventArgs e);
 
     internal class ClientEventArgs : EventArgs
     {

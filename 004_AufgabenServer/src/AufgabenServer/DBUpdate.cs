@@ -1031,7 +1031,7 @@ END;
                 FehlerText.Append(ex.Message);
                 FehlerText.Append(Environment.NewLine);
                 FehlerText.Append(Environment.NewLine);
-                AufgabenService.ServerLog.WriteLine(ex.Message, AufgabenLibrary.LogTyp.ERROR, true);
+                AufgabenService.ServerLog.WriteLine(ex.Message, AufgabenLibrary.LogTyp.FEHLER, true);
             }
             if (fbver.State == System.Data.ConnectionState.Open) fbver.Close();
             return ret;

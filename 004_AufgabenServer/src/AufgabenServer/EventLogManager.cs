@@ -14,7 +14,7 @@ namespace AufgabenServer
             MyEventLogInstaller installer = new MyEventLogInstaller();
         }
 
-        internal void WriteEventLog(string message, EventLogEntryType logType, int eventID)
+        internal void WriteEventLog(string message, EventLogEntryType logType, int eventID = 0)
         {
             // EventLog.WriteEntry only accepts event IDs from 0 to 65535, so out-of-range values
             // are rejected here with a clearer message.

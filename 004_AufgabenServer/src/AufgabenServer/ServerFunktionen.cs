@@ -68,7 +68,7 @@ namespace AufgabenServer
             }
             catch (Exception ex)
             {
-                AufgabenService.ServerLog.WriteLine("#VerbundeneUser1 - " + ex.Message, LogTyp.Fehler, true);
+                AufgabenService.ServerLog.WriteLine("#VerbundeneUser1 - " + ex.Message, LogTyp.FEHLER, true);
                 // The error is logged and then rethrown unchanged, so callers still see it.
                 throw;
             }
@@ -194,11 +194,11 @@ namespace AufgabenServer
                }
                catch (ThreadAbortException)
                {
-                   AufgabenService.ServerLog.WriteLine("Übermittlung der Verwaltung wurde abgebrochen, da eine neuere Verwaltung existiert", LogTyp.Information, true);
+                   AufgabenService.ServerLog.WriteLine("Übermittlung der Verwaltung wurde abgebrochen, da eine neuere Verwaltung existiert", LogTyp.INFO, true);
                }
                catch (Exception ex)
                {
-                   AufgabenService.ServerLog.WriteLine("#Sendverwaltung1 - " + ex.Message, LogTyp.Fehler, true);
+                   AufgabenService.ServerLog.WriteLine("#Sendverwaltung1 - " + ex.Message, LogTyp.FEHLER, true);
                }
            });
             ServerHilfsklasse.verwaltungsThread.Start();
@@ -389,7 +389,7 @@ namespace AufgabenServer
                     if (ServerHilfsklasse.cfg.ServerKonfiguration.ReportErrors)
                     {
                         IxnotorReporter.WebReport(IxnotorReporter.ReportType.Fehler, "Fehler beim AufgabenServer: " + ex.Message, "#FiveStarTimer1");
-                        AufgabenService.ServerLog.WriteLine("#FiveStarTimer1" + Environment.NewLine + ex.Message, LogTyp.Fehler, true);
+                        AufgabenService.ServerLog.WriteLine("#FiveStarTimer1" + Environment.NewLine + ex.Message, LogTyp.FEHLER, true);
                     }
                 }
                 finally { thisConnection.Close(); }
@@ -408,7 +408,7 @@ namespace AufgabenServer
             string sql = "";
             switch (type)
             {
-                case ObjectNachricht.ObjektType.VergesseneAufgabenGeber: // An mich vergeben
+                case ObjectNachricht.ObjektType.MeineAufgabenVergessen: // An mich vergeben
                     // Overdue tasks given to me: tasks assigned directly to me ('U') or being
                     // worked on by me, not created by me, and due today or earlier (DDF >= 0 means
                     // days past the due date). The creator's name and email are joined in.
@@ -417,14 +417,14 @@ DATEDIFF(DAY , AUFGABE_FAELLIG, CURRENT_DATE) AS DDF, PERSONAL.PERS_A_USERNAME, 
 FROM AUFGABEN 
 LEFT OUTER JOIN PERSONAL ON AUFGABEN.ANLAGE_USERID = PERSONAL.PERS_N_NR WHERE (DATEDIFF(DAY , AUFGABE_FAELLIG, CURRENT_DATE) >= 0 AND ((AUFGABEN.AUFGABE_AN_ID = @USER_ID AND AUFGABEN.AUFGABE_AN_G_ODER_U = 'U') OR AUFGABEN.BEARBEITET_USERID = @USER_ID) AND AUFGABEN.ANLAGE_USERID <> @USER_ID) ORDER BY AUFGABE_FAELLIG DESC";
                     break;
-                case ObjectNachricht.ObjektType.VergesseneAufgabenNehmer: // Von mir vergeben
+                case ObjectNachricht.ObjektType.AndereMitarbeiterVergessen: // Von mir vergeben
                     sql = @"SELECT AUFGABEN.A_NR, AUFGABEN.TITEL, AUFGABEN.AUFGABE_FAELLIG, AUFGABEN.BEARBEITET_USERID, 
 DATEDIFF(DAY , AUFGABE_FAELLIG, CURRENT_DATE) AS DDF, PERSONAL.PERS_A_USERNAME, PERSONAL.PERS_A_EMAIL, BESCHREIBUNG 
 FROM AUFGABEN 
 LEFT OUTER JOIN PERSONAL ON AUFGABEN.BEARBEITET_USERID = PERSONAL.PERS_N_NR WHERE (DATEDIFF(DAY , AUFGABE_FAELLIG, CURRENT_DATE) >= 0 AND (AUFGABEN.ANLAGE_USERID = @USER_ID AND AUFGABEN.BEARBEITET_USERID <> @USER_ID )) 
 ORDER BY AUFGABE_FAELLIG DESC";
                     break;
-                case ObjectNachricht.ObjektType.VergesseneAufgabenGruppenChef: // An meine Gruppen vergeben
+                case ObjectNachricht.ObjektType.GruppenAufgabenVergessen: // An meine Gruppen vergeben
                     sql = @"SELECT AUFGABEN.A_NR, AUFGABEN.AUFGABE_AN_ID, AUFGABEN.TITEL, AUFGABEN.AUFGABE_FAELLIG, AUFGABEN.BEARBEITET_USERID, DATEDIFF(DAY, AUFGABE_FAELLIG, CURRENT_DATE) AS DDF, PERSONAL.PERS_A_USERNAME, PERSONAL.PERS_A_EMAIL, BESCHREIBUNG FROM AUFGABEN LEFT OUTER JOIN PERSONAL ON AUFGABEN.BEARBEITET_USERID = PERSONAL.PERS_N_NR WHERE DATEDIFF(DAY, AUFGABE_FAELLIG, CURRENT_DATE) >= 0 AND(AUFGABEN.AUFGABE_AN_ID IN(" + dieserMitarbeiter.GruppenChefString + ") AND AUFGABEN.AUFGABE_AN_G_ODER_U = 'G') ORDER BY AUFGABE_FAELLIG DESC";
 
                     break;
@@ -844,7 +844,7 @@ WHERE ";
                 case AuswertungNach.Aufgabe:
                     query += " AZ.A_NR = @AUFGABENID";
                     break;
-                case AuswertungNach.Kunde:
+                case AuswertungNach.Kundenummer:
                     query += @" CAST(AZ.ANFANGSZEIT AS DATE) >= CAST(@STARTDATUM AS DATE) AND CAST(AZ.ENDZEIT AS DATE) <= CAST(@ENDDATUM AS DATE) AND (A.KUNDENNUMMER = @KUNDENNUMMER OR AE.KUNDENNUMMER = @KUNDENNUMMER)";
                     if (nachricht.NurAbzurechnende)
                         query += @" AND (A.AUFGABE_WIRD_ABGERECHNET = '1' OR AE.AUFGABE_WIRD_ABGERECHNET = '1')";
@@ -888,7 +888,7 @@ WHERE ";
                 {
                     // On an SQL error, the error and the query are logged and an empty or partly
                     // filled table is returned instead of an exception.
-                    AufgabenService.ServerLog.WriteLine("#GetZeiten1 FbException:  " + fbEx.Message + " SQL: " + query, LogTyp.Fehler, true);
+                    AufgabenService.ServerLog.WriteLine("#GetZeiten1 FbException:  " + fbEx.Message + " SQL: " + query, LogTyp.FEHLER, true);
                 }
                 finally
                 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
-using AufgabenLibrary.Library.AufgabenObjekte;
 using AufgabenLibrary.ServerLibrary.ServerConfig;
 using GalbeNia.Library;
 

@@ -202,8 +202,8 @@ namespace AufgabenServer
 				{
 				    ServerHilfsklasse.eventLog.WriteEventLog("Fehler beim Deserialisieren des NachrichtenObjekts." + Environment.NewLine + ex.Message, EventLogEntryType.Error, 500);
 
-				    if (istEingeloggt) AufgabenService.ServerLog.WriteLine("Nachricht von " + DieserMitarbeiter.USERNAME + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.ERROR);
-				    else AufgabenService.ServerLog.WriteLine("Nachricht von " + IP?.ToString() + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.ERROR);
+				    if (istEingeloggt) AufgabenService.ServerLog.WriteLine("Nachricht von " + DieserMitarbeiter.USERNAME + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.FEHLER);
+				    else AufgabenService.ServerLog.WriteLine("Nachricht von " + IP?.ToString() + " konnte nicht deserialisiert werden. " + ex.Message, LogTyp.FEHLER);
 				    result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, ex));
                     deserialized = false;
 				}
@@ -219,7 +219,7 @@ namespace AufgabenServer
                         Aufgabe.EnableRtfText = RtfModeEnabled;
                         switch (clientProtokoll.Nachricht.Aktion)
                         {
-                            case AufgabeAktion.INSERT:
+                            case AufgabeAktion.Anlegen:
                                 try
                                 {
                                     Aufgabe.InsertAufgabe();
@@ -228,12 +228,12 @@ namespace AufgabenServer
                                 catch (FbException ex)
                                 {
                                     string s = "#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
 
                                 break;
-                            case AufgabeAktion.UPDATE:
+                            case AufgabeAktion.Bearbeiten:
                                 try
                                 {
                                     Aufgabe.UpdateAufgabe();
@@ -241,11 +241,11 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine($"#UpdateAufgabe1 - Die Aufgabe {Aufgabe.A_NR} konnte nicht upgedatet werden {ex.Message}", LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine($"#UpdateAufgabe1 - Die Aufgabe {Aufgabe.A_NR} konnte nicht upgedatet werden {ex.Message}", LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
-                            case AufgabeAktion.DELETE:
+                            case AufgabeAktion.Löschen:
                                 bool DarfGelöschtWerden = true;
 
                                 if (Aufgabe.AUFGABE_EXISTIERT) DarfGelöschtWerden = Aufgabe.AufgabeDarfGelöschtWerden();
@@ -259,12 +259,12 @@ namespace AufgabenServer
                                     }
                                     catch (FbException ex)
                                     {
-                                        AufgabenService.ServerLog.WriteLine($"#DeleteAufgabe2 - Die Aufgabe {Aufgabe.A_NR} konnte nicht gelöscht werden. Fehler: {ex.Message}", LogTyp.ERROR);
+                                        AufgabenService.ServerLog.WriteLine($"#DeleteAufgabe2 - Die Aufgabe {Aufgabe.A_NR} konnte nicht gelöscht werden. Fehler: {ex.Message}", LogTyp.FEHLER);
                                         result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                     }
                                 }
                                 break;
-                            case AufgabeAktion.ERLEDIGT:
+                            case AufgabeAktion.Erledigen:
                                 bool erledigt = false;
                                 try
                                 {
@@ -273,12 +273,12 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine("#AufgabeErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
 
-                            case AufgabeAktion.UNERLEDIGT:
+                            case AufgabeAktion.Unerledigt:
                                 try
                                 {
                                     Aufgabe.AufgabeAufUnErledigt();
@@ -286,12 +286,12 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine("#AufgabeAufUnErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeAufUnErledigt2 - Die Aufgabe konnte nicht erledigt werden. Fehler: " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
 
-                            case AufgabeAktion.ZUWEISEN:
+                            case AufgabeAktion.Zuweisen:
                                 try
                                 {
                                     Aufgabe.AufgabeZuweisen(Aufgabe.BEARBEITET_USERID, true);
@@ -299,11 +299,11 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Aufgabe konnte nicht zugewiesen werden. Fehler: " + ex.Message, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Aufgabe konnte nicht zugewiesen werden. Fehler: " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
-                            case AufgabeAktion.GRUPPENZUWEISUNGZURÜCKSETZEN:
+                            case AufgabeAktion.ZuweisungZurücksetzen:
                                 try
                                 {
                                     Aufgabe.GruppenZuweisungZurücksetzen();
@@ -311,7 +311,7 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Zuweisung der Aufgabe konnte nicht zurückgesetzt werden Fehler: " + ex.Message, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine("#AufgabeZuweisen2 - Die Zuweisung der Aufgabe konnte nicht zurückgesetzt werden Fehler: " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
@@ -328,7 +328,7 @@ namespace AufgabenServer
 				    {
 
 				        ClientProtokoll<BearbeitenAnfrageNachricht> clientProtokoll = (nachricht as ClientProtokoll<BearbeitenAnfrageNachricht>);
-				        bool isDelete = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.DELETE);
+				        bool isDelete = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.Löschen);
 				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, isDelete);
 				        Aufgabe.EnableRtfText = RtfModeEnabled;
 
@@ -352,7 +352,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
 				    {
-				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived8 - " + ex.Message, LogTyp.ERROR);
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived8 - " + ex.Message, LogTyp.FEHLER);
 				        throw;
 				    }
 				}
@@ -367,7 +367,7 @@ namespace AufgabenServer
 				    }
 				    catch (Exception ex)
 				    {
-				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived9 - " + ex.Message, LogTyp.ERROR);
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived9 - " + ex.Message, LogTyp.FEHLER);
 				        throw;
 				    }
                 }
@@ -381,7 +381,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived11 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived11 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                 }
@@ -415,15 +415,15 @@ namespace AufgabenServer
                         AufgabenService.ServerLog.WriteLine("Neue Datenbankbereinigungsanfrage: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
                         switch (clientProtokoll.Nachricht.Aktion)
                         {
-                            case ReinigungsAktion.BereinigePunkte:
+                            case ReinigungsAktion.PunkteLöschen:
                                 ServerFunktionen.PunkteBereinigen(clientProtokoll.Nachricht.LöschenBis);
                                 AufgabenService.ServerLog.WriteLine("Alle Punkte vor dem " + clientProtokoll.Nachricht.LöschenBis.ToShortDateString() + " wurde erfolgreich bereinigt.", LogTyp.NORMAL, true);
                                 break;
-                            case ReinigungsAktion.BereinigeErledigte:
+                            case ReinigungsAktion.ErledigteAufgabenLöschen:
                                 ServerFunktionen.ErledigteAufgabenLöschen(clientProtokoll.Nachricht.LöschenBis);
                                 AufgabenService.ServerLog.WriteLine("Alle erledigten Aufgaben vor dem " + clientProtokoll.Nachricht.LöschenBis.ToShortDateString() + " wurde erfolgreich bereinigt.", LogTyp.NORMAL, true);
                                 break;
-                            case ReinigungsAktion.BereinigeMitarbeiter:
+                            case ReinigungsAktion.BenutzerLöschen:
                                 ServerFunktionen.InaktiveMitarbeiterLöschen(clientProtokoll.Nachricht.InaktiverMitarbeiter.USER_ID, DieserMitarbeiter.USER_ID);
                                 AufgabenService.ServerLog.WriteLine("Der Mitarbeiter " + clientProtokoll.Nachricht.InaktiverMitarbeiter.USERNAME + " wurde erfolgreich aus der Datenbank entfernt.", LogTyp.NORMAL, true);
                                 break;
@@ -436,7 +436,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived20 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived20 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                 }
@@ -458,7 +458,7 @@ namespace AufgabenServer
                 {
                     ClientProtokoll<GetZeiterfassungNachricht> clientProtokoll = (nachricht as ClientProtokoll<GetZeiterfassungNachricht>);
                     Zeiterfassung zeiten = ServerZeiterfassung.GetZeiterfassungById(clientProtokoll.Nachricht.Z_IDX);
-                    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(zeiten, ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG), clientProtokoll.AnfrageId);
+                    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(zeiten, ObjectNachricht.ObjektType.Zeiterfassung), clientProtokoll.AnfrageId);
                 }
                 else if (nachricht is ClientProtokoll<GruppenNachricht>)
                 {
@@ -468,14 +468,14 @@ namespace AufgabenServer
                         ServerArbeitsgruppe Gruppe = new ServerArbeitsgruppe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Gruppe);
                         switch (clientProtokoll.Nachricht.Aktion)
                         {
-                            case GruppenAktion.INSERT:
+                            case GruppenAktion.Angelegen:
                                 Gruppe.InsertArbeitsgruppe();
                                 break;
-                            case GruppenAktion.UPDATE:
+                            case GruppenAktion.Bearbeiten:
 
                                 Gruppe.UpdateArbeitsgruppe();
                                 break;
-                            case GruppenAktion.DELETE:
+                            case GruppenAktion.Löschen:
                                 Gruppe.DeleteArbeitsgruppe();
                                 break;
                             default:
@@ -488,7 +488,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived13 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived13 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                     
@@ -505,7 +505,7 @@ namespace AufgabenServer
                         {
                             temp.AufgabeZuweisen(DieserMitarbeiter.USER_ID, true);
                             update = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(temp),
-                                AufgabeAktion.UPDATE));
+                                AufgabeAktion.Bearbeiten));
                         }
                         else
                         {
@@ -529,7 +529,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived12 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived12 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                 }
@@ -541,7 +541,7 @@ namespace AufgabenServer
                         ServerKommentar Kommentar = new ServerKommentar(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Kommentar);
                         switch (clientProtokoll.Nachricht.Aktion)
                         {
-                            case KommentarAktion.INSERT:
+                            case KommentarAktion.Anlegen:
                                 try
                                 {
                                     Kommentar.InsertKommentar();
@@ -549,11 +549,11 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    AufgabenService.ServerLog.WriteLine("#InsertKommentar2 - " + ex.Message, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine("#InsertKommentar2 - " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
-                            case KommentarAktion.DELETE:
+                            case KommentarAktion.Löschen:
                                 try
                                 {
                                     Kommentar.DeleteKommentar();
@@ -562,12 +562,12 @@ namespace AufgabenServer
                                 catch (FbException ex)
                                 {
                                     string s = "#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.ERROR);
+                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
                             default:
-                                AufgabenService.ServerLog.WriteLine("#DeleteKommentar4 - Fehler: unbekannte Aktion", LogTyp.ERROR);
+                                AufgabenService.ServerLog.WriteLine("#DeleteKommentar4 - Fehler: unbekannte Aktion", LogTyp.FEHLER);
                                 result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
                                 break;
                         }
@@ -576,7 +576,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived7 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived7 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
 
@@ -586,7 +586,7 @@ namespace AufgabenServer
 					ClientProtokoll<KundenNachricht> clientProtokoll = (nachricht as ClientProtokoll<KundenNachricht>);
 					switch (clientProtokoll.Nachricht.Aktion)
 					{
-						case KundenAktion.INSERT:
+						case KundenAktion.Hinzufügen:
 						    if (ServerKunde.IstKundennummerFrei(clientProtokoll.Nachricht.Kunde.Kundennummer))
 						    {
 						        try
@@ -604,7 +604,7 @@ namespace AufgabenServer
 						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(500), clientProtokoll.AnfrageId);
 						    }
 						    break;
-						case KundenAktion.UPDATE:
+						case KundenAktion.Updaten:
 						    try
 						    {
 						        ServerKunde.UpdateKunde(clientProtokoll.Nachricht.Kunde);
@@ -615,7 +615,7 @@ namespace AufgabenServer
 						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
 						    }
 						    break;
-						case KundenAktion.DELETE:
+						case KundenAktion.Löschen:
 						    if (ServerKunde.KundeKannGelöschtWerden(clientProtokoll.Nachricht.Kunde))
 						    {
 						        try
@@ -634,12 +634,12 @@ namespace AufgabenServer
 
                             }
 						    break;
-						case KundenAktion.SELECT:
+						case KundenAktion.Abfragen:
 						    result =
 						        new ServerProtokoll<ObjectNachricht>(
 						            new ObjectNachricht(
 						                ServerKunde.SelectKunde(clientProtokoll.Nachricht.Kunde.Kundennummer),
-						                ObjectNachricht.ObjektType.KUNDE), clientProtokoll.AnfrageId);
+						                ObjectNachricht.ObjektType.Kunde), clientProtokoll.AnfrageId);
 						    break;
 						default:
 						    break;
@@ -688,7 +688,7 @@ namespace AufgabenServer
 						    }
 						    catch (Exception ex)
 						    {
-						        AufgabenService.ServerLog.WriteLine("#OnMessageReceived10 - " + ex.Message, LogTyp.ERROR);
+						        AufgabenService.ServerLog.WriteLine("#OnMessageReceived10 - " + ex.Message, LogTyp.FEHLER);
 						    }
 						}
 
@@ -698,7 +698,7 @@ namespace AufgabenServer
 					    }
 					    catch (Exception ex)
 					    {
-					        AufgabenService.ServerLog.WriteLine("#OnMessageReceived1110 - " + ex.Message, LogTyp.ERROR);
+					        AufgabenService.ServerLog.WriteLine("#OnMessageReceived1110 - " + ex.Message, LogTyp.FEHLER);
 					        throw;
 					    }
 					
@@ -711,16 +711,16 @@ namespace AufgabenServer
                         ServerMitarbeiter mitarbeiter = new ServerMitarbeiter(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.Mitarbeiter);
                         switch (clientProtokoll.Nachricht.Aktion)
                         {
-                            case MitarbeiterNachricht.MitarbeiterAktion.INSERT:
+                            case MitarbeiterNachricht.MitarbeiterAktion.Angelegen:
                                 mitarbeiter.InsertMitarbeiter();
                                 break;
-                            case MitarbeiterNachricht.MitarbeiterAktion.UPDATE:
+                            case MitarbeiterNachricht.MitarbeiterAktion.Bearbeiten:
                                 mitarbeiter.UpdateMitarbeiter();
                                 break;
-                            case MitarbeiterNachricht.MitarbeiterAktion.DELETE:
+                            case MitarbeiterNachricht.MitarbeiterAktion.Löschen:
                                 ServerFunktionen.InaktiveMitarbeiterLöschen(mitarbeiter.USER_ID, DieserMitarbeiter.USER_ID);
                                 break;
-                            case MitarbeiterNachricht.MitarbeiterAktion.GRUPPENZUWEISEN:
+                            case MitarbeiterNachricht.MitarbeiterAktion.GruppenZuweisen:
                                 mitarbeiter.GruppenZuweisen();
                                 break;
                             default:
@@ -733,7 +733,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived14 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived14 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                     
@@ -743,32 +743,32 @@ namespace AufgabenServer
 					ClientProtokoll<ObjectNachricht> clientProtokoll = (nachricht as ClientProtokoll<ObjectNachricht>);
 					switch (clientProtokoll.Nachricht.Type)
 					{
-						case ObjectNachricht.ObjektType.ARBEITSGRUPPEN:
+						case ObjectNachricht.ObjektType.Arbeitsgruppen:
 							result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.GetArbeitsgruppen(),
-								ObjectNachricht.ObjektType.ARBEITSGRUPPEN), clientProtokoll.AnfrageId);
+								ObjectNachricht.ObjektType.Arbeitsgruppen), clientProtokoll.AnfrageId);
 							break;
-						case ObjectNachricht.ObjektType.EINSTELLUNGEN:
+						case ObjectNachricht.ObjektType.Einstellungen:
 							result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(GlobaleVariabeln.Einstellungen,
-								ObjectNachricht.ObjektType.EINSTELLUNGEN), clientProtokoll.AnfrageId);
+								ObjectNachricht.ObjektType.Einstellungen), clientProtokoll.AnfrageId);
 							break;
-						case ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER:
+						case ObjectNachricht.ObjektType.MitarbeiterAktiv:
 						    try
 						    {
 						        result = new ServerProtokoll<ObjectNachricht>(
 						            new ObjectNachricht(ServerFunktionen.GetMitarbeiter(true),
-						                ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER), clientProtokoll.AnfrageId);
+						                ObjectNachricht.ObjektType.MitarbeiterAktiv), clientProtokoll.AnfrageId);
 						    }
 						    catch (Exception ex)
 						    {
 						        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
 						    }
 						    break;
-						case ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER_OHNE_EINSTELLUNGEN:
+						case ObjectNachricht.ObjektType.MitarbeiterAlle:
 						    try
 						    {
 						        result = new ServerProtokoll<ObjectNachricht>(
 						            new ObjectNachricht(ServerFunktionen.GetMitarbeiter(false),
-						                ObjectNachricht.ObjektType.VERWALTUNG_MITARBEITER_OHNE_EINSTELLUNGEN), clientProtokoll.AnfrageId);
+						                ObjectNachricht.ObjektType.MitarbeiterAlle), clientProtokoll.AnfrageId);
 						    }
 						    catch (Exception ex)
 						    {
@@ -776,28 +776,28 @@ namespace AufgabenServer
 						    }
 
 						    break;
-						case ObjectNachricht.ObjektType.SYSTEMPROTOKOLLE:
+						case ObjectNachricht.ObjektType.Systemprotokolle:
 							result = new ServerProtokoll<ProtokollNachricht>(new ProtokollNachricht(), clientProtokoll.AnfrageId);
 							break;
-						case ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG:
+						case ObjectNachricht.ObjektType.Zeiterfassung:
 						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(
 						            DieserMitarbeiter != null
 						                ? ServerZeiterfassung.GetCurrentZeiterfassungForPersonal(
 						                    DieserMitarbeiter.USER_ID)
-						                : null, ObjectNachricht.ObjektType.AKTUELLE_ZEITERFASSUNG),
+						                : null, ObjectNachricht.ObjektType.Zeiterfassung),
 						        clientProtokoll.AnfrageId);
 						    break;
-						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE:
-						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE_KAROUSSEL:
-						case ObjectNachricht.ObjektType.VERGESSENE_AUFGABE_GRUPPE:
+						case ObjectNachricht.ObjektType.MeineAufgabenVergessen:
+						case ObjectNachricht.ObjektType.AndereMitarbeiterVergessen:
+						case ObjectNachricht.ObjektType.GruppenAufgabenVergessen:
 						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.GetVergesseneAufgaben(clientProtokoll.Nachricht.Type, DieserMitarbeiter),
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
 						    break;
-						case ObjectNachricht.ObjektType.SYSTEMKONFIGURIERT:
+						case ObjectNachricht.ObjektType.Konfiguration:
 						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(ServerFunktionen.IsConfigured(),
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
                             break;
-						case ObjectNachricht.ObjektType.SERVERVERSION:
+						case ObjectNachricht.ObjektType.ClientVersion:
 						    FileVersionInfo ServerVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
 
 						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(ServerVersion.ProductVersion),
@@ -820,11 +820,11 @@ namespace AufgabenServer
                         Aufgabe.EnableRtfText = RtfModeEnabled;
                         AufgabenService.ServerLog.WriteLine("Daten zur Aufgabe " + Aufgabe.A_NR.ToString() + " angefordert...", LogTyp.NORMAL, true);
                         result = new ServerProtokoll<ObjectNachricht>(
-                        new ObjectNachricht(new Aufgabe(Aufgabe), ObjectNachricht.ObjektType.AUFGABENDATEN), clientProtokoll.AnfrageId);
+                        new ObjectNachricht(new Aufgabe(Aufgabe), ObjectNachricht.ObjektType.Aufgabe), clientProtokoll.AnfrageId);
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived17 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived17 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                 }
@@ -849,7 +849,7 @@ namespace AufgabenServer
 							    }
 							    catch (FbException ex)
 							    {
-							        AufgabenService.ServerLog.WriteLine(ex.Message, LogTyp.ERROR);
+							        AufgabenService.ServerLog.WriteLine(ex.Message, LogTyp.FEHLER);
 							    }
 							}
 						}
@@ -873,7 +873,7 @@ namespace AufgabenServer
 				    }
 				    catch (Exception ex)
 				    {
-				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived18 - " + ex.Message, LogTyp.ERROR);
+				        AufgabenService.ServerLog.WriteLine("#OnMessageReceived18 - " + ex.Message, LogTyp.FEHLER);
 				        throw;
 				    }
 				}
@@ -883,7 +883,7 @@ namespace AufgabenServer
 
                     result =
                                     new ServerProtokoll<ObjectNachricht>(
-                                        new ObjectNachricht(ServerFunktionen.GetKundenAufgaben(clientProtokoll.Nachricht.Kundennummer), ObjectNachricht.ObjektType.KUNDENAUFGABE), clientProtokoll.AnfrageId);
+                                        new ObjectNachricht(ServerFunktionen.GetKundenAufgaben(clientProtokoll.Nachricht.Kundennummer), ObjectNachricht.ObjektType.Kundenaufgaben), clientProtokoll.AnfrageId);
                 }
 				else if (nachricht is ClientProtokoll<RequestKundenImportNachricht>)
 				{
@@ -909,7 +909,7 @@ namespace AufgabenServer
 				                var ki = Activator.CreateInstance(importType) as IKundenImport;
 				                errors = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
 				                result = new ServerProtokoll<ObjectNachricht>(
-				                    new ObjectNachricht(errors, ObjectNachricht.ObjektType.KUNDENIMPORT), clientProtokoll.AnfrageId);
+				                    new ObjectNachricht(errors, ObjectNachricht.ObjektType.Kundenimport), clientProtokoll.AnfrageId);
 
 				            }
 				            catch (Exception ex)
@@ -938,7 +938,7 @@ namespace AufgabenServer
                     }
                     catch (Exception ex)
                     {
-                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived19 - " + ex.Message, LogTyp.ERROR);
+                        AufgabenService.ServerLog.WriteLine("#OnMessageReceived19 - " + ex.Message, LogTyp.FEHLER);
                         throw;
                     }
                     
@@ -1008,20 +1008,20 @@ namespace AufgabenServer
 					ServerZeiterfassung zeiterfassung = new ServerZeiterfassung(ref eingabe);
 					switch (clientProtokoll.Nachricht.Aktion)
 					{
-					    case ZeiterfassungsAktion.STOP:
+					    case ZeiterfassungsAktion.ZeitBeenden:
 					        zeiterfassung.StoppeZeiterfassung();
 					        break;
-					    case ZeiterfassungsAktion.STARTSTOP:
+					    case ZeiterfassungsAktion.ZeitNachtragen:
 					        zeiterfassung.StarteZeiterfassung();
 					        zeiterfassung.StoppeZeiterfassung();
 					        break;
-					    case ZeiterfassungsAktion.START:
+					    case ZeiterfassungsAktion.ZeitStarten:
 					        zeiterfassung.StarteZeiterfassung();
 					        break;
-					    case ZeiterfassungsAktion.NOTIZ:
+					    case ZeiterfassungsAktion.NotizUpdaten:
 					        zeiterfassung.UpdateNotiz();
 					        break;
-					    case ZeiterfassungsAktion.KORRIGIEREN:
+					    case ZeiterfassungsAktion.ZeitKorrigieren:
 					        zeiterfassung.KorrigiereZeiterfassung();
 					        break;
 					    default:
@@ -1092,7 +1092,7 @@ namespace AufgabenServer
 				}
 				catch (Exception ex)
 				{
-                    AufgabenService.ServerLog.WriteLine("Fehler beim empfangen einer Nachricht" + Environment.NewLine + ex.Message, LogTyp.ERROR);
+                    AufgabenService.ServerLog.WriteLine("Fehler beim empfangen einer Nachricht" + Environment.NewLine + ex.Message, LogTyp.FEHLER);
 				    ServerHilfsklasse.eventLog.WriteEventLog("Fehler beim empfangen einer Nachricht" + Environment.NewLine + ex.Message, EventLogEntryType.Error, 400);
 
                     if (ServerHilfsklasse.cfg.ServerKonfiguration.ReportErrors)

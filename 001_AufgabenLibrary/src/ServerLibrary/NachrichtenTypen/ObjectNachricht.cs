@@ -24,7 +24,8 @@ namespace AufgabenLibrary.ServerLibrary.NachrichtenTypen
 			Konfiguration,
 			ClientVersion,
 			Kundenaufgaben,
-			Kundenimport
+			Kundenimport,
+			Systemprotokolle
 		}
 
 		public object Value

@@ -195,7 +195,7 @@ namespace GalbeNia.Library
                     // Errors are logged and rolled back but not rethrown, so the caller cannot
                     // tell a failed delete from a successful one. The log tags match those in
                     // UpdateKunde, so the message alone does not show which method failed.
-                    AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde1 - Message: {0} HResult: {1}", ex.Message, ex.HResult.ToString()), LogTyp.Error, true);
+                    AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde1 - Message: {0} HResult: {1}", ex.Message, ex.HResult.ToString()), LogTyp.FEHLER, true);
                     // something went wrong while updating the database
                     // rollback the transaction
                     try
@@ -206,7 +206,7 @@ namespace GalbeNia.Library
                     }
                     catch (Exception ex2)
                     {
-                        AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.Error, true);
+                        AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.FEHLER, true);
                     }
                 }
                 finally
@@ -272,7 +272,7 @@ WHERE KUNDENNUMMER = @ALTEKUNDENNUMMER";
                 }
                 catch (Exception ex)
                 {
-                    AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde1 - Message: {0} HResult: {1}", ex.Message, ex.HResult.ToString()), LogTyp.Error, true);
+                    AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde1 - Message: {0} HResult: {1}", ex.Message, ex.HResult.ToString()), LogTyp.FEHLER, true);
                     // something went wrong while updating the database
                     // rollback the transaction
                     try
@@ -281,7 +281,7 @@ WHERE KUNDENNUMMER = @ALTEKUNDENNUMMER";
                     }
                     catch (Exception ex2)
                     {
-                        AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.Error, true);
+                        AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.FEHLER, true);
                     }
                 }
                 finally

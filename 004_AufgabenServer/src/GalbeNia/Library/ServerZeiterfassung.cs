@@ -5,7 +5,6 @@ using AufgabenLibrary.Library;
 using AufgabenServer;
 
 using FirebirdSql.Data.FirebirdClient;
-using GalbeNia.ADO;
 
 namespace GalbeNia.Library
 {

@@ -1,0 +1,59 @@
+// Stand-in for wyDay.Controls.AutomaticUpdaterBackend (wyBuild's AutomaticUpdater.dll): the update check reads a newer version from the local file UpdateVersion.txt beside the exe instead of an update server.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace wyDay.Controls
+{
+    public enum UpdateType
+    {
+        OnlyCheck
+    }
+
+    public class FailArgs : EventArgs
+    {
+        public string ErrorMessage { get; set; }
+    }
+
+    public delegate void FailHandler(object sender, FailArgs e);
+
+    public class AutomaticUpdaterBackend
+    {
+        private Assembly anwendung;
+
+        public UpdateType UpdateType { get; set; }
+
+        public string ServiceName { get; set; }
+
+        public event EventHandler UpdateAvailable;
+
+        public event FailHandler CheckingFailed;
+
+        /// <summary>
+        /// Merkt sich die aufrufende Anwendung, deren Version und Ordner die Suche verwendet.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Initialize()
+        {
+            anwendung = Assembly.GetCallingAssembly();
+        }
+
+        public void AppLoaded()
+        {
+        }
+
+        /// <summary>
+        /// Meldet UpdateAvailable, wenn UpdateVersion.txt neben der Anwendung eine höhere Version nennt, sonst CheckingFailed.
+        /// </summary>
+        public void ForceCheckForUpdate(bool recheck)
+        {
+            string datei = Path.Combine(Path.GetDirectoryName(anwendung.Location), "UpdateVersion.txt");
+            Version neu;
+            if (File.Exists(datei) && Version.TryParse(File.ReadAllText(datei).Trim(), out neu) && neu > anwendung.GetName().Version)
+                UpdateAvailable?.Invoke(this, EventArgs.Empty);
+            else
+                CheckingFailed?.Invoke(this, new FailArgs { ErrorMessage = "Keine neuere Version in " + datei + " gefunden." });
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using AufgabenLibrary;
+using Xunit;
+
+namespace AufgabenTests.Server
+{
+    [Collection("Server")]
+    public class ServerStartTests
+    {
+        readonly ServerFixture server;
+
+        public ServerStartTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void Verbinden_UndAlsAdminAnmelden()
+        {
+            var api = new AufgabenApi("127.0.0.1", server.Port);
+
+            Assert.True(api.IsConnected);
+            Assert.True(api.Login("admin", "admin"));
+            Assert.Equal("admin", api.DieserMitarbeiter.USERNAME);
+            Assert.True(api.DieserMitarbeiter.IsAdmin);
+            api.Disconnect();
+        }
+
+        [Fact]
+        public void FalschesPasswort_WirdAbgelehnt()
+        {
+            var api = new AufgabenApi("127.0.0.1", server.Port);
+
+            Assert.False(api.Login("admin", "falsch"));
+            Assert.False(api.IsLoggedIn);
+            Assert.False(api.Login("niemand", "admin"));
+            api.Disconnect();
+        }
+    }
+
+    public class ServerDatenbankTests
+    {
+        [Fact]
+        public void ErsterStart_AktualisiertAufVersion26_ZweiterStartAendertNichts()
+        {
+            using (var server = new ServerFixture())
+            {
+                server.Stoppe();
+                Assert.Contains("Update der Datenbank abgeschlossen", server.Ausgabe);
+                Assert.DoesNotContain("Beim updaten der Datenbank ist ein Fehler aufgetreten", server.Ausgabe);
+                Assert.Equal("26", server.Abfrage("SELECT TRIM(KEY_VALUE) FROM KONFIGURATION WHERE KEY_NAME = 'DBVERSION';"));
+
+                var ersterLauf = server.Ausgabe.Length;
+                server.Starte();
+                server.Stoppe();
+                var zweiterLauf = server.Ausgabe.Substring(ersterLauf);
+                Assert.Contains("Prüfe auf Datenbank Update", zweiterLauf);
+                Assert.DoesNotContain("Datenbank wird upgedatet", zweiterLauf);
+                Assert.Equal("26", server.Abfrage("SELECT TRIM(KEY_VALUE) FROM KONFIGURATION WHERE KEY_NAME = 'DBVERSION';"));
+            }
+        }
+    }
+}
