@@ -172,17 +172,18 @@ namespace GalbeNia.Library
                 // define treatment of an exception
                 try
                 {
-                    cmd.CommandText = "DELETE FROM KUNDEN WHERE KUNDENNUMMER = @KUNDENNUMMER";
+                    // Linked open and finished tasks are kept and set to the empty customer
+                    // number, not deleted. This runs no matter what KundeKannGelöschtWerden would
+                    // say, so callers must check it first. It comes before the DELETE, because the
+                    // trigger KUNDEN_DELETE refuses a customer whose number is still in use.
+                    cmd.CommandText = "UPDATE AUFGABEN SET KUNDENNUMMER = '' WHERE KUNDENNUMMER = @KUNDENNUMMER";
                     cmd.Parameters.AddWithValue("@KUNDENNUMMER", kunde.Kundennummer);
                     cmd.ExecuteNonQuery();
 
-                    // Linked open and finished tasks are kept and set to the empty customer
-                    // number, not deleted. This runs no matter what KundeKannGelöschtWerden would
-                    // say, so callers must check it first.
-                    cmd.CommandText = "UPDATE AUFGABEN SET KUNDENNUMMER = '' WHERE KUNDENNUMMER = @KUNDENNUMMER";
+                    cmd.CommandText = "UPDATE AUFGABEN_ERLEDIGT SET KUNDENNUMMER = '' WHERE KUNDENNUMMER = @KUNDENNUMMER";
                     cmd.ExecuteNonQuery();
 
-                    cmd.CommandText = "UPDATE AUFGABEN_ERLEDIGT SET KUNDENNUMMER = '' WHERE KUNDENNUMMER = @KUNDENNUMMER";
+                    cmd.CommandText = "DELETE FROM KUNDEN WHERE KUNDENNUMMER = @KUNDENNUMMER";
                     cmd.ExecuteNonQuery();
 
 
