@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using AufgabenLibrary;
+using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.Library;
 using Xunit;
 
@@ -87,6 +89,29 @@ namespace AufgabenTests.Server
             Assert.True(api.DeleteKunde(api.GetKunde(nr)).Status);
             Assert.Null(api.GetKunde(nr));
             Assert.Empty(api.GetAufgaben(nr));
+            api.Disconnect();
+        }
+            [Fact]
+        public void KundenImport_LiestDasPlugIn_OhnePlugInFehlerAntwort()
+        {
+            var api = new AufgabenApi("127.0.0.1", server.Port);
+            Assert.True(api.Login("admin", "admin"));
+            var plugIn = Path.Combine(ServerFixture.RepoPfad, "004_AufgabenServer", "bin", "Debug", "net48", "KundenImport.dll");
+            var beiseite = Path.Combine(server.Ordner, "KundenImport.dll");
+            File.Move(plugIn, beiseite);
+            try
+            {
+                Assert.Throws<InvalidRequestException>(() => api.GetImportKunden(""));
+            }
+            finally
+            {
+                File.Move(beiseite, plugIn);
+            }
+
+            var kunde = Assert.Single(api.GetImportKunden("linden"));
+            Assert.Equal("10002", kunde.Kundennummer);
+            Assert.Equal("Ulm", kunde.Ort);
+            Assert.Equal(3, api.GetImportKunden("").Count);
             api.Disconnect();
         }
     }

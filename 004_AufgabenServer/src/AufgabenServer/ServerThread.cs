@@ -901,7 +901,7 @@ namespace AufgabenServer
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
-				        Type[] types = assembly.GetTypes();
+				        Type[] types = assembly.GetTypes().Where(t => typeof(IKundenImport).IsAssignableFrom(t)).ToArray();
 				        foreach (var importType in types)
 				        {
 				            try
