@@ -62,6 +62,9 @@ namespace AufgabenTests.Server
             api.ZeitNachtragen(intern.A_NR, new Zeitraum(von.AddHours(1), von.AddHours(1).AddMinutes(15)), "b");
             api.ZeitNachtragen(abzurechnen.A_NR, new Zeitraum(von.AddDays(-10), von.AddDays(-10).AddMinutes(5)), "ausserhalb");
             var zeitraum = new Zeitraum(DateTime.Today.AddDays(-4), DateTime.Today);
+            intern.ERLEDIGT_PROZENT = 100; // erledigte Aufgaben zählen weiter mit (AUFGABEN_ERLEDIGT)
+            Assert.True(api.UpdateAufgabe(intern).Status);
+            Assert.DoesNotContain(api.GetAufgaben(nr), a => a.A_NR == intern.A_NR);
 
             Assert.Equal(2, api.GetZeiten(abzurechnen.A_NR).Rows.Count);
             Assert.Equal(new[] { "a" }, api.GetZeiten(zeitraum, nr).Rows.Cast<DataRow>().Select(r => r["NOTIZ"].ToString()));
