@@ -30,7 +30,7 @@ namespace AufgabenServerManager.CustomControls
 					return "Auswertung Aufgabe";
 				case DruckvorlageType.AuswertungMitarbeiter:
 					return "Auswertung Mitarbeiter";
-				case DruckvorlageType.AuswertungNummer: // Name bezieht sich zwar noch auf Kundennummer, aber OK
+				case DruckvorlageType.AuswertungKundennummer: // Name bezieht sich zwar noch auf Kundennummer, aber OK
 					return "Auswertung Kundennummer";
 				default:
 					return base.ToString();
