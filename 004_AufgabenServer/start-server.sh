@@ -1,10 +1,9 @@
 #!/usr/bin/env bash
 # Startet den AufgabenServer unter mono-service im Vordergrund (Strg+C / SIGTERM beendet ihn).
-# Umgebung: AUFGABEN_PORT (5698), AUFGABEN_DB (data/Aufgaben.FDB neben diesem Skript),
+# Umgebung: AUFGABEN_PORT (sonst der Port aus der Registry, ab Werk 5698), AUFGABEN_DB (data/Aufgaben.FDB neben diesem Skript),
 # MONO_REGISTRY_PATH (ein eigener Registry-Ordner, z. B. für Tests).
 set -euo pipefail
 here=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
-port=${AUFGABEN_PORT:-5698}
 db=${AUFGABEN_DB:-$here/data/Aufgaben.FDB}
 exe=$here/bin/Debug/net48/AufgabenServer.exe
 
@@ -12,7 +11,7 @@ exe=$here/bin/Debug/net48/AufgabenServer.exe
 "$here/db/create-db.sh" "$db"
 
 # Die Einstellungen, die ServerConfiguration aus HKLM\SOFTWARE\AufgabenServer liest.
-csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\AufgabenServer\"); k.SetValue(\"ServerHost\", \"127.0.0.1\"); k.SetValue(\"ServerPort\", $port); k.SetValue(\"DbName\", @\"$db\"); k.Close();"
+csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\AufgabenServer\"); k.SetValue(\"ServerHost\", \"127.0.0.1\"); ${AUFGABEN_PORT:+k.SetValue(\"ServerPort\", $AUFGABEN_PORT); }k.SetValue(\"DbName\", @\"$db\"); k.Close();"
 
 # FbServerType.Embedded lädt libfbembed: Debians libfbclient mit der Engine12 öffnet die Datei selbst.
 fbembed=$here/bin/fbembed
