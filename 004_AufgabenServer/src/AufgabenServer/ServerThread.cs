@@ -319,7 +319,7 @@ namespace AufgabenServer
                         
 					    ServerFunktionen.UpdateKonfigurationTimes(true);
 					    AufgabenService.ServerLog.WriteLine("Aufgabe " + Aufgabe.A_NR.ToString() + " Aktion: " + clientProtokoll.Nachricht.Aktion.ToString(), LogTyp.NORMAL, true);
-						update = new ServerProtokoll<AufgabenNachricht>(clientProtokoll.Nachricht);
+						update = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(Aufgabe), clientProtokoll.Nachricht.Aktion));
 					}
 				}
 				else if (nachricht is ClientProtokoll<BearbeitenAnfrageNachricht>)
