@@ -1426,6 +1426,7 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             if (!IsLoggedIn)
                 throw new LoginRequiredException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
 
+            dieseAufgabe.BEARBEITET_USERID = DieserMitarbeiter.USER_ID;
             var clientProtokoll = new ClientProtokoll<AufgabenNachricht>(new AufgabenNachricht(dieseAufgabe, AufgabeAktion.Zuweisen));
 
             StatusMeldung returnValue = default(StatusMeldung);

@@ -96,5 +96,58 @@ namespace AufgabenTests.Server
             }
             api.Disconnect();
         }
+
+        [Fact]
+        public void AufgabenListen_JeKnoten_UnterknotenUndGruppe()
+        {
+            var api = Anmelden();
+            int ich = api.DieserMitarbeiter.USER_ID, fremd = 900001, gruppe = new Random().Next(800000, 900000);
+            var n = Titel("Liste");
+            var a = Anlegen(api, n + "A");
+            var b = Anlegen(api, n + "B", x => x.AUFGABE_START = DateTime.Now.AddDays(2));
+            var c = Anlegen(api, n + "C", x => x.ANLAGE_USERID = fremd);
+            var d = Anlegen(api, n + "D", x => x.AUFGABE_AN_ID = fremd);
+            var e = Anlegen(api, n + "E", x => { x.ANLAGE_USERID = fremd; x.AUFGABE_AN_G_ODER_U = "G"; x.AUFGABE_AN_ID = gruppe; });
+            var f = Anlegen(api, n + "F", x => { x.AUFGABE_AN_G_ODER_U = "G"; x.AUFGABE_AN_ID = gruppe; });
+            f.ERLEDIGT_PROZENT = 100;
+            Assert.True(api.UpdateAufgabe(f));
+            var namen = new[] { a, b, c, d, e, f }.ToDictionary(x => x.A_NR, x => x.TITEL.Substring(n.Length));
+            string Treffer(DataTable t) => string.Concat(Nummern(t).Where(namen.ContainsKey).Select(x => namen[x]).OrderBy(x => x));
+
+            // Ohne eigene Gruppen zeigt "für mich, von mir" alle Gruppenaufgaben; mit Gruppen nur die eigenen.
+            var mitE = api.DieserMitarbeiter.GruppenString.Length == 0 ? "E" : "";
+            var erwartet = new[]
+            {
+                (NodeType.FürMichVonMir, "ACD" + mitE, "ABCD" + mitE, "F"),
+                (NodeType.MeineAufgaben, "AC", "ABC", ""),
+                (NodeType.VonMirBeauftragt, "AD", "ABD", "F"),
+                (NodeType.AbsolutAlle, "ACDE", "ABCDE", "F"),
+            };
+            foreach (var (knoten, aktuell, zukuenftig, erledigt) in erwartet)
+            {
+                Assert.Equal((knoten, aktuell), (knoten, Treffer(api.GetAufgaben(knoten, SubNodeType.KeinSubNode))));
+                Assert.Equal((knoten, zukuenftig), (knoten, Treffer(api.GetAufgaben(knoten, SubNodeType.Zukünftige))));
+                Assert.Equal((knoten, erledigt), (knoten, Treffer(api.GetAufgaben(knoten, SubNodeType.Erledigte))));
+            }
+            Assert.Equal("ACDE", Treffer(api.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.KeinSubNode, true, true)));
+            Assert.Equal("E", Treffer(api.GetAufgaben(gruppe, SubNodeType.KeinSubNode)));
+            Assert.Equal("E", Treffer(api.GetAufgaben(gruppe, SubNodeType.Zukünftige, true)));
+            Assert.Equal("F", Treffer(api.GetAufgaben(gruppe, SubNodeType.Erledigte)));
+            Assert.Equal("ABD", Treffer(api.GetMitarbeiterAufgaben(ich)));
+            api.Disconnect();
+        }
+
+        [Fact]
+        public void Gruppenaufgabe_Uebernehmen_SetztDenAngemeldetenAlsBearbeiter()
+        {
+            var api = Anmelden();
+            var aufgabe = Anlegen(api, Titel("Uebernehmen"), x => { x.AUFGABE_AN_G_ODER_U = "G"; x.AUFGABE_AN_ID = 800000; });
+            Assert.Equal(0, aufgabe.BEARBEITET_USERID);
+
+            Assert.True(api.AufgabeÜbernehmen(aufgabe));
+            Assert.Equal(api.DieserMitarbeiter.USER_ID, api.GetAufgabe(aufgabe.A_NR).BEARBEITET_USERID);
+            Assert.Contains(aufgabe.A_NR, Nummern(api.GetAufgaben(NodeType.MeineAufgaben, SubNodeType.KeinSubNode)));
+            api.Disconnect();
+        }
     }
 }
