@@ -61,6 +61,15 @@ namespace AufgabenTests
         }
 
         /// <summary>
+        /// Wie Rufe, gibt aber nur die genannten Eigenschaften des Ergebnisses zurück (für Ergebnisse, die nicht serialisierbar sind).
+        /// </summary>
+        public object[] RufeUndLies(string name, string[] eigenschaften, params object[] argumente)
+        {
+            var ergebnis = Rufe(name, argumente);
+            return eigenschaften.Select(e => ergebnis.GetType().GetProperty(e).GetValue(ergebnis)).ToArray();
+        }
+
+        /// <summary>
         /// Wartet, bis ein Ereignis mit diesem Anfang mitgeschrieben ist, und gibt es zurück (null nach der Wartezeit).
         /// </summary>
         public string WarteAuf(string anfang, int millisekunden = 10000)

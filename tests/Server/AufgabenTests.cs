@@ -149,5 +149,41 @@ namespace AufgabenTests.Server
             Assert.Contains(aufgabe.A_NR, Nummern(api.GetAufgaben(NodeType.MeineAufgaben, SubNodeType.KeinSubNode)));
             api.Disconnect();
         }
+
+        /// <summary>
+        /// Legt einen Mitarbeiter an und wartet, bis die Verwaltung des Servers ihn enthält.
+        /// </summary>
+        static Mitarbeiter NeuerMitarbeiter(AufgabenApi api, string name)
+        {
+            api.CreateMitarbeiter(new Mitarbeiter { USERNAME = name, PASSWORD = "geheim", IsActive = true });
+            var bis = DateTime.Now.AddSeconds(10);
+            while (api.MitarbeiterlisteAlle[name] == null && DateTime.Now < bis)
+                System.Threading.Thread.Sleep(100);
+            return api.MitarbeiterlisteAlle[name] ?? throw new InvalidOperationException("Mitarbeiter fehlt: " + name);
+        }
+
+        [Fact]
+        public void Bearbeitungssperre_NurEinClientBisZurFreigabe()
+        {
+            var api = Anmelden();
+            var name = Titel("sperre");
+            var anderer = NeuerMitarbeiter(api, name);
+            var aufgabe = Anlegen(api, Titel("Sperre"));
+            var felder = new[] { "DarfBearbeiten", "WirdBearbeitetVonUserId" };
+            using (var zweiter = ZweiterClient.Starte(server.Port, name, "geheim"))
+            {
+                var erster = api.GetAufgabe(aufgabe.A_NR, BearbeitenAktion.Bearbeiten);
+                Assert.True(erster.DarfBearbeiten);
+                Assert.Equal(aufgabe.TITEL, erster.Aufgabe.TITEL);
+                Assert.Equal(new object[] { false, api.DieserMitarbeiter.USER_ID }, zweiter.RufeUndLies("GetAufgabe", felder, aufgabe.A_NR, BearbeitenAktion.Bearbeiten));
+
+                api.AufgabeFreigeben(aufgabe.A_NR);
+                Assert.Equal(new object[] { true, anderer.USER_ID }, zweiter.RufeUndLies("GetAufgabe", felder, aufgabe.A_NR, BearbeitenAktion.Bearbeiten));
+                var dritter = api.GetAufgabe(aufgabe.A_NR, BearbeitenAktion.Bearbeiten);
+                Assert.False(dritter.DarfBearbeiten);
+                Assert.Equal(anderer.USER_ID, dritter.WirdBearbeitetVonUserId);
+            }
+            api.Disconnect();
+        }
     }
 }
