@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using AufgabenLibrary;
+using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.Library;
 using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using Xunit;
@@ -183,6 +184,57 @@ namespace AufgabenTests.Server
                 Assert.False(dritter.DarfBearbeiten);
                 Assert.Equal(anderer.USER_ID, dritter.WirdBearbeitetVonUserId);
             }
+            api.Disconnect();
+        }
+
+        [Fact]
+        public void VergesseneAufgaben_JeArt_NurDieFaelligenTreffer()
+        {
+            var api = Anmelden();
+            int ich = api.DieserMitarbeiter.USER_ID, gruppe = new Random().Next(700000, 800000);
+            Assert.True(api.SendSql($"INSERT INTO PERSONALGRUPPEN (PG_ID, PG_NAME, PG_N_NR_CHEFF) VALUES ({gruppe}, 'Vergessen{gruppe}', {ich})"));
+            var name = Titel("vergessen");
+            var anderer = NeuerMitarbeiter(api, name).USER_ID;   // schickt die Verwaltung: der Server liest den Gruppenchef neu
+            var gestern = DateTime.Now.AddDays(-2);
+            var n = Titel("Vergessen");
+            var m = Anlegen(api, n + "M", x => { x.ANLAGE_USERID = anderer; x.AUFGABE_FAELLIG = gestern; });
+            var f = Anlegen(api, n + "F", x => x.ANLAGE_USERID = anderer);
+            var a = Anlegen(api, n + "A", x => { x.AUFGABE_AN_ID = anderer; x.BEARBEITET_USERID = anderer; x.AUFGABE_FAELLIG = gestern; });
+            var g = Anlegen(api, n + "G", x => { x.AUFGABE_AN_G_ODER_U = "G"; x.AUFGABE_AN_ID = gruppe; x.BEARBEITET_USERID = ich; x.AUFGABE_FAELLIG = gestern; });
+            var namen = new[] { m, f, a, g }.ToDictionary(x => x.A_NR, x => x.TITEL.Substring(n.Length));
+            DataRow[] Zeilen(ObjectNachricht.ObjektType art) => api.GetVergesseneAufgaben(art).Rows.Cast<DataRow>()
+                .Where(r => namen.ContainsKey(Convert.ToInt64(r["A_NR"]))).OrderBy(r => namen[Convert.ToInt64(r["A_NR"])]).ToArray();
+
+            var meine = Zeilen(ObjectNachricht.ObjektType.MeineAufgabenVergessen);
+            Assert.Equal(new[] { m.A_NR }, meine.Select(r => Convert.ToInt64(r["A_NR"])));
+            Assert.Equal(name, meine[0]["PERS_A_USERNAME"].ToString().Trim());
+            var andere = Zeilen(ObjectNachricht.ObjektType.AndereMitarbeiterVergessen);
+            Assert.Equal(new[] { a.A_NR }, andere.Select(r => Convert.ToInt64(r["A_NR"])));
+            Assert.Equal(name, andere[0]["PERS_A_USERNAME"].ToString().Trim());
+            var gruppen = Zeilen(ObjectNachricht.ObjektType.GruppenAufgabenVergessen);
+            Assert.Equal(new[] { g.A_NR }, gruppen.Select(r => Convert.ToInt64(r["A_NR"])));
+            Assert.Equal(gruppe, Convert.ToInt32(gruppen[0]["AUFGABE_AN_ID"]));
+            Assert.Throws<ArgumentException>(() => api.GetVergesseneAufgaben(ObjectNachricht.ObjektType.Aufgabe));
+
+            // Wer keine Gruppe leitet, bekommt keine Gruppenaufgaben (und der Server läuft weiter).
+            using (var zweiter = ZweiterClient.Starte(server.Port, name, "geheim"))
+            {
+                var anfrage = System.Threading.Tasks.Task.Run(() => (DataTable)zweiter.Rufe("GetVergesseneAufgaben", ObjectNachricht.ObjektType.GruppenAufgabenVergessen));
+                Assert.True(anfrage.Wait(10000));
+                Assert.Equal(0, anfrage.Result.Rows.Count);
+            }
+            Assert.Single(Zeilen(ObjectNachricht.ObjektType.MeineAufgabenVergessen));
+            api.Disconnect();
+        }
+
+        [Fact]
+        public void Aufgaben_OhneAnmeldung_LoginRequired()
+        {
+            var api = new AufgabenApi("127.0.0.1", server.Port);
+            Assert.Throws<LoginRequiredException>(() => api.CreateAufgabe(new Aufgabe()));
+            Assert.Throws<LoginRequiredException>(() => api.GetAufgabe(1));
+            Assert.Throws<LoginRequiredException>(() => api.GetAufgabe(1, BearbeitenAktion.Bearbeiten));
+            Assert.Throws<LoginRequiredException>(() => api.GetAufgaben(NodeType.MeineAufgaben, SubNodeType.KeinSubNode));
             api.Disconnect();
         }
     }
