@@ -228,6 +228,20 @@ namespace AufgabenTests.Server
         }
 
         [Fact]
+        public void Loeschen_AufgabeMitGebuchterZeit_WirdAbgelehnt()
+        {
+            var api = Anmelden();
+            var aufgabe = Anlegen(api, Titel("MitZeit"));
+            Assert.True(api.SendSql($"INSERT INTO AUFGABEN_ZEIT (A_NR, PERS_N_NR, ANFANGSZEIT, ENDZEIT) VALUES ({aufgabe.A_NR}, {api.DieserMitarbeiter.USER_ID}, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP)"));
+
+            var meldung = api.DeleteAufgabe(aufgabe);
+            Assert.False(meldung.Status);
+            Assert.Equal(501, meldung.StatusCode);
+            Assert.True(api.GetAufgabe(aufgabe.A_NR).AUFGABE_EXISTIERT);
+            api.Disconnect();
+        }
+
+        [Fact]
         public void Aufgaben_OhneAnmeldung_LoginRequired()
         {
             var api = new AufgabenApi("127.0.0.1", server.Port);

@@ -263,6 +263,10 @@ namespace AufgabenServer
                                         result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                     }
                                 }
+                                else
+                                {
+                                    result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(501), clientProtokoll.AnfrageId);
+                                }
                                 break;
                             case AufgabeAktion.Erledigen:
                                 bool erledigt = false;
