@@ -179,6 +179,7 @@ namespace AufgabenTests.Server
                 Assert.Equal(new object[] { false, api.DieserMitarbeiter.USER_ID }, zweiter.RufeUndLies("GetAufgabe", felder, aufgabe.A_NR, BearbeitenAktion.Bearbeiten));
 
                 api.AufgabeFreigeben(aufgabe.A_NR);
+                api.GetAufgabe(aufgabe.A_NR);   // die Freigabe hat keine Antwort: erst nach dieser Antwort ist sie sicher verarbeitet
                 Assert.Equal(new object[] { true, anderer.USER_ID }, zweiter.RufeUndLies("GetAufgabe", felder, aufgabe.A_NR, BearbeitenAktion.Bearbeiten));
                 var dritter = api.GetAufgabe(aufgabe.A_NR, BearbeitenAktion.Bearbeiten);
                 Assert.False(dritter.DarfBearbeiten);
