@@ -534,7 +534,7 @@ namespace AufgabenPlanung
         /// </summary>
         private void BtnDruckAufgabeVorlageÄndern_Click(object sender, EventArgs e)
         {
-            Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.BEARBEITEN), DruckvorlageType.BEARBEITEN);
+            Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabe), DruckvorlageType.Aufgabe);
 
             try
             {
@@ -560,7 +560,7 @@ namespace AufgabenPlanung
 
                 // Any exception from the designer or from this second check is swallowed without a
                 // message, unlike the task-list variant below.
-                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.BEARBEITEN), DruckvorlageType.BEARBEITEN);
+                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabe), DruckvorlageType.Aufgabe);
             }
 
             catch (Exception)
@@ -572,7 +572,7 @@ namespace AufgabenPlanung
         {
 
 
-            Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.AUFGABENLISTE), DruckvorlageType.AUFGABENLISTE);
+            Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabenliste), DruckvorlageType.Aufgabenliste);
 
             try
             {
@@ -593,7 +593,7 @@ namespace AufgabenPlanung
 
                 LL.Design();
 
-                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.AUFGABENLISTE), DruckvorlageType.AUFGABENLISTE);
+                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabenliste), DruckvorlageType.Aufgabenliste);
             }
 
             catch (Exception ex)
@@ -612,7 +612,7 @@ namespace AufgabenPlanung
             {
                 Druckvorlagen.ResetAufgabenVorlage();
 
-                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.BEARBEITEN), DruckvorlageType.BEARBEITEN);
+                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabe), DruckvorlageType.Aufgabe);
             }
             catch (Exception ex)
             {
@@ -626,7 +626,7 @@ namespace AufgabenPlanung
             {
                 Druckvorlagen.ResetAufgabenListeVorlage();
 
-                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.AUFGABENLISTE), DruckvorlageType.AUFGABENLISTE);
+                Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabenliste), DruckvorlageType.Aufgabenliste);
             }
             catch (Exception ex)
             {

@@ -56,7 +56,7 @@ namespace AufgabenPlanung
 
         public int Wichtigkeit
         {
-            set { wichtigkeit.RatingValue = value; }
+            set { wichtigkeit.Rating = value; }
         }
 
         public bool Expanded

@@ -103,7 +103,7 @@ namespace AufgabenPlanung
 		public int Wichtigkeit
 		{
            set {
-				this.wichtigkeit.RatingValue = value;
+				this.wichtigkeit.Rating = value;
 			}
 		}
 

@@ -6,6 +6,6 @@ namespace AufgabenPlanung.Hilfsklassen
     {
         public static bool ShowingFiveStarWarning = false;
 
-        internal static EmailHandler emailHandler = new EmailHandler();
+        internal static EmailHandler.EmailHandler emailHandler = new EmailHandler.EmailHandler();
     }
 }

@@ -22,7 +22,7 @@ namespace AufgabenPlanung.Hilfsklassen
 
         public bool IsUpdateAvailable()
         {
-            ClientProtokoll<ObjectNachricht> clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.VersionRequest));
+            ClientProtokoll<ObjectNachricht> clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.ClientVersion));
             EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             bool empfangen = false;

@@ -1,6 +1,5 @@
 using AufgabenLibrary.Library;
 using AufgabenPlanung.CustomControls;
-using AufgabenPlanung.Library;
 using System;
 using System.Windows.Forms;
 

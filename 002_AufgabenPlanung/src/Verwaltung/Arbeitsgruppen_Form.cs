@@ -166,7 +166,7 @@ namespace AufgabenPlanung.Verwaltung
 
 		private void BtnDeleteArbeitsgruppe_Click(object sender, EventArgs e)
 		{
-			DataTable dtAufgaben = Program.AufgabenApi.GetAufgaben(editGruppe.GRUPPEN_ID, AufgabenLibrary.SubNodeType.Arbeitsgruppe, false, true);
+			DataTable dtAufgaben = Program.AufgabenApi.GetAufgaben(editGruppe.GRUPPEN_ID, AufgabenLibrary.SubNodeType.KeinSubNode, false, true);
 			int zuweisungCount = 0;
 			foreach (DataRow drAufgabe in dtAufgaben.Rows)
 			{

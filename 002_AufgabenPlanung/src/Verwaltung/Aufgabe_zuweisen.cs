@@ -132,7 +132,7 @@ namespace AufgabenPlanung.Verwaltung
         private void InitializeMitarbeiter()
         {
             cbMitarbeiter.Items.Clear();
-            List<Mitarbeiter> alleMitarbeiter = Program.AufgabenApi.Mitarbeiterliste.GetMitarbeiter();
+            List<Mitarbeiter> alleMitarbeiter = new List<Mitarbeiter>(Program.AufgabenApi.Mitarbeiterliste.GetMitarbeiter());
             foreach (Mitarbeiter mitarbeiter in alleMitarbeiter)
             {
                 bool hinzufügen = true;

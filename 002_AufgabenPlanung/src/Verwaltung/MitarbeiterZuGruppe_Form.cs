@@ -36,7 +36,7 @@ namespace AufgabenPlanung.Verwaltung
         }
 
         private bool UserWurdeVerändert;
-        private Library.Mitarbeiter EditMitarbeiter;
+        private AufgabenLibrary.Library.Mitarbeiter EditMitarbeiter;
         private string ausgewählterMitarbeiter = "";
 
         public MitarbeiterZuGruppe_Form()
@@ -211,7 +211,7 @@ namespace AufgabenPlanung.Verwaltung
             cbMitarbeiter.Items.Clear();
 
             //Lade Mitarbeiterliste in die Box
-            foreach (Library.Mitarbeiter item in Program.AufgabenApi.Mitarbeiterliste)
+            foreach (AufgabenLibrary.Library.Mitarbeiter item in Program.AufgabenApi.Mitarbeiterliste)
             {
                 // The comparison is done in upper case, so any spelling of the admin account name
                 // is left out of the box. ToUpper uses the culture set in InitializeLanguage.
@@ -230,10 +230,10 @@ namespace AufgabenPlanung.Verwaltung
             lbInaktiveGruppen.Items.Clear();
 
             // Den ausgewählten Mitarbeiter ermitteln
-            IEnumerable<Library.Mitarbeiter> mit = Program.AufgabenApi.Mitarbeiterliste.Where(m => m.USERNAME == ausgewählterMitarbeiter);
+            IEnumerable<AufgabenLibrary.Library.Mitarbeiter> mit = Program.AufgabenApi.Mitarbeiterliste.Where(m => m.USERNAME == ausgewählterMitarbeiter);
             
             //Gruppen aktiv oder Inaktiv in die Listbox laden
-            foreach (Library.Arbeitsgruppe item in Program.AufgabenApi.Arbeitsgruppen)
+            foreach (AufgabenLibrary.Library.Arbeitsgruppe item in Program.AufgabenApi.Arbeitsgruppen)
             {
                 // This needs ausgewählterMitarbeiter to match the USERNAME of an entry in
                 // Mitarbeiterliste, because First() throws when no employee matches. A group

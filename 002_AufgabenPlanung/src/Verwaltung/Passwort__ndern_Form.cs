@@ -58,7 +58,7 @@ namespace AufgabenPlanung.Verwaltung
 
 		private void textBox1_Leave(object sender, EventArgs e)
 		{
-			if (Hilfsklassen.GetSHA1(tb_altes.Text) != Program.AufgabenApi.DieserMitarbeiter.PASSWORD)
+			if (AufgabenLibrary.Hilfsklassen.GetSHA1(tb_altes.Text) != Program.AufgabenApi.DieserMitarbeiter.PASSWORD)
 			{
 				Fehler = true;
 				lbl_fehler_alt.Visible = true;
@@ -103,7 +103,7 @@ namespace AufgabenPlanung.Verwaltung
 			}
 
 			lbl_fehlerNeu.Visible = false;
-			Program.AufgabenApi.DieserMitarbeiter.PASSWORD = Hilfsklassen.GetSHA1(tb_neues.Text);
+			Program.AufgabenApi.DieserMitarbeiter.PASSWORD = AufgabenLibrary.Hilfsklassen.GetSHA1(tb_neues.Text);
 			Program.AufgabenApi.UpdateMitarbeiter(Program.AufgabenApi.DieserMitarbeiter);
 			Close();
 		}
@@ -119,7 +119,7 @@ namespace AufgabenPlanung.Verwaltung
 
 		private void tb_wiederholung_TextChanged(object sender, EventArgs e)
 		{
-			btnSpeichern.Enabled = (tb_neues.Text == tb_wiederholung.Text && Hilfsklassen.GetSHA1(tb_altes.Text) == Program.AufgabenApi.DieserMitarbeiter.PASSWORD);
+			btnSpeichern.Enabled = (tb_neues.Text == tb_wiederholung.Text && AufgabenLibrary.Hilfsklassen.GetSHA1(tb_altes.Text) == Program.AufgabenApi.DieserMitarbeiter.PASSWORD);
 		}
 
 		protected override void Dispose(bool disposing)

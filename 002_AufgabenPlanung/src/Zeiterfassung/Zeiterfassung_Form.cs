@@ -45,7 +45,7 @@ namespace AufgabenPlanung.Zeiterfassung
         private void AufgabenApi_AufgabeUpdated(object sender, AufgabeEventArgs e)
         {
             if(e.Aufgabe.A_NR == dieseAufgabe.A_NR &&
-                e.Aktion == NachrichtenTypen.AufgabeAktion.AufgabeZeiterfassungStopByServer)
+                e.Aktion == AufgabenLibrary.ServerLibrary.NachrichtenTypen.AufgabeAktion.AufgabeZeiterfassungStopByServer)
             {
                 //Ist das Fenster im eigenen Thread verarbeitet?
                 if(rbAbwesend.InvokeRequired)

@@ -47,7 +47,12 @@ namespace AufgabenLibrary.ServerLibrary.NachrichtenTypen
         /// <summary>
         /// Setzt eine stockige Anfrage zurück.
         /// </summary>
-        ZuweisungZurücksetzen
+        ZuweisungZurücksetzen,
+
+        /// <summary>
+        /// Der Server hat die Zeiterfassung der Aufgabe beendet.
+        /// </summary>
+        AufgabeZeiterfassungStopByServer
     }
 
     /// <summary>
