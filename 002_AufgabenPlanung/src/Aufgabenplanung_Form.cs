@@ -38,6 +38,7 @@ namespace AufgabenPlanung
         public Aufgabenplanung_Form()
         {
             InitializeComponent();
+            splitContainer.SplitterDistance = 230;
             grundSchriftgröße = Font.Size;
             SetFontSize();
             InitializeTreeView();
@@ -258,10 +259,10 @@ namespace AufgabenPlanung
             {
                 Dock = DockStyle.Fill, Name = "dgvAufgaben", ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, BackgroundColor = SystemColors.Window,
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells, BackgroundColor = SystemColors.Window,
             };
             dgvAufgaben.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) miZeiterfassung_Click(s, e); };
-            splitContainer = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 230 };
+            splitContainer = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             splitContainer.Panel1.Controls.Add(tvAufgaben);
             splitContainer.Panel2.Controls.Add(dgvAufgaben);
 

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using AufgabenLibrary;
 using AufgabenPlanung.Hilfsklassen;
@@ -35,6 +37,8 @@ namespace AufgabenPlanung
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.CurrentCulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
 
             string host = args.Length > 0 ? args[0] : "127.0.0.1";
             ushort port = args.Length > 1 ? ushort.Parse(args[1]) : (ushort)5698;

@@ -9,6 +9,18 @@ namespace AufgabenPlanung.Properties
 
         public static Settings Default => defaultInstance;
 
+        /// <summary>
+        /// Setzt vor dem Speichern jede Einstellung auf ihren Wert: Monos Speicher schreibt unveränderte Einstellungen sonst leer.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty einstellung in Properties)
+            {
+                this[einstellung.Name] = this[einstellung.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("de-DE")]
         public string LANG_CODE
