@@ -124,6 +124,7 @@ namespace AufgabenPlanung
             dgvAufgaben.DataSource = view;
             foreach (DataGridViewColumn spalte in dgvAufgaben.Columns)
                 spalte.Visible = new[] { "A_NR", "TITEL", "AUFGABE_START", "AUFGABE_FAELLIG", "WICHTIGKEIT", "ERLEDIGT_PROZENT" }.Contains(spalte.Name);
+            dgvAufgaben.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
 
         /// <summary>
@@ -259,7 +260,7 @@ namespace AufgabenPlanung
             {
                 Dock = DockStyle.Fill, Name = "dgvAufgaben", ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells, BackgroundColor = SystemColors.Window,
+                BackgroundColor = SystemColors.Window,
             };
             dgvAufgaben.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) miZeiterfassung_Click(s, e); };
             splitContainer = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
