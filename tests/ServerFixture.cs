@@ -18,6 +18,7 @@ namespace AufgabenTests
     public class ServerFixture : IDisposable
     {
         public static readonly string RepoPfad = FindeRepo();
+        public static readonly string ServerOrdner = Path.Combine(RepoPfad, "004_AufgabenServer", "bin", "Debug", "net48");
 
         public string Ordner { get; } = Path.Combine(Path.GetTempPath(), "aufgaben-test-" + Guid.NewGuid().ToString("N"));
         public string DbPfad => Path.Combine(Ordner, "Aufgaben.FDB");
@@ -25,9 +26,20 @@ namespace AufgabenTests
         readonly StringBuilder ausgabe = new StringBuilder();
         Process prozess;
 
-        public ServerFixture()
+        public ServerFixture() : this(null)
         {
-            Directory.CreateDirectory(Ordner);
+        }
+
+        /// <summary>
+        /// Schreibt vor dem Start weitere ganzzahlige Werte in HKLM\SOFTWARE\AufgabenServer (z. B. KARUSSELL_ZEIT).
+        /// </summary>
+        internal ServerFixture(params (string Name, int Wert)[] registryWerte)
+        {
+            var schlüssel = Path.Combine(Ordner, "registry", "LocalMachine", "software", "aufgabenserver");
+            Directory.CreateDirectory(schlüssel);
+            if (registryWerte != null)
+                File.WriteAllText(Path.Combine(schlüssel, "values.xml"), "<values>" + string.Concat(Array.ConvertAll(registryWerte,
+                    w => $"<value name=\"{w.Name}\" type=\"int\">{w.Wert}</value>")) + "</values>");
             Port = FreierPort();
             Starte();
         }

@@ -1,4 +1,5 @@
-// Stand-in for wyDay.Controls.AutomaticUpdaterBackend (wyBuild's AutomaticUpdater.dll): the update check reads a newer version from the local file UpdateVersion.txt beside the exe instead of an update server.
+// Stand-in for wyDay.Controls.AutomaticUpdaterBackend (wyBuild's AutomaticUpdater.dll): the update check reads a newer version from the local file UpdateVersion.txt beside the exe instead of an update server,
+// and checks again whenever that file is written (as if a new version were published while the program runs).
 using System;
 using System.IO;
 using System.Reflection;
@@ -21,6 +22,8 @@ namespace wyDay.Controls
     public class AutomaticUpdaterBackend
     {
         private Assembly anwendung;
+        private FileSystemWatcher beobachter;
+        private readonly object sperre = new object();
 
         public UpdateType UpdateType { get; set; }
 
@@ -41,12 +44,22 @@ namespace wyDay.Controls
 
         public void AppLoaded()
         {
+            beobachter = new FileSystemWatcher(Path.GetDirectoryName(anwendung.Location), "UpdateVersion.txt");
+            beobachter.Created += (s, e) => ForceCheckForUpdate(true);
+            beobachter.Changed += (s, e) => ForceCheckForUpdate(true);
+            beobachter.EnableRaisingEvents = true;
         }
 
         /// <summary>
         /// Meldet UpdateAvailable, wenn UpdateVersion.txt neben der Anwendung eine höhere Version nennt, sonst CheckingFailed.
         /// </summary>
         public void ForceCheckForUpdate(bool recheck)
+        {
+            lock (sperre)
+                Prüfe();
+        }
+
+        private void Prüfe()
         {
             string datei = Path.Combine(Path.GetDirectoryName(anwendung.Location), "UpdateVersion.txt");
             Version neu;
