@@ -53,13 +53,19 @@ namespace AufgabenLibrary
         }
 
         /// <summary>
+        /// Das Datum einer fehlend angelegten Standardvorlage: älter als jede geänderte Vorlage, damit ein neuer Client
+        /// die Vorlage des Servers übernimmt, statt sie mit dem Standard zu überschreiben.
+        /// </summary>
+        static readonly DateTime StandardDatum = new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
         /// Legt jede fehlende Vorlage mit ihrem Standard an.
         /// </summary>
         public static void PrüfeAufDruckVorlagen()
         {
             foreach (DruckvorlageType type in Enum.GetValues(typeof(DruckvorlageType)))
                 if (!File.Exists(Pfade(type)["LST"]))
-                    ResetVorlage(type);
+                    ResetVorlage(type, StandardDatum);
         }
 
         public static void ResetAufgabenVorlage() => ResetVorlage(DruckvorlageType.Aufgabe);
@@ -67,13 +73,13 @@ namespace AufgabenLibrary
         public static void ResetAufgabenListeVorlage() => ResetVorlage(DruckvorlageType.Aufgabenliste);
 
         /// <summary>
-        /// Setzt die Vorlage auf ihren Standard zurück.
+        /// Setzt die Vorlage auf ihren Standard zurück (ohne Datum mit der jetzigen Zeit, damit die andere Seite sie übernimmt).
         /// </summary>
-        public static void ResetVorlage(DruckvorlageType type)
+        public static void ResetVorlage(DruckvorlageType type, DateTime? datum = null)
         {
             var name = StandardName(type);
             SchreibeDruckVorlage(type, new Druckvorlage(Resources.ResourceManager.GetString(name + "Lst"),
-                (byte[])Resources.ResourceManager.GetObject(name + "Lsp"), (byte[])Resources.ResourceManager.GetObject(name + "Lsv"), DateTime.UtcNow));
+                (byte[])Resources.ResourceManager.GetObject(name + "Lsp"), (byte[])Resources.ResourceManager.GetObject(name + "Lsv"), datum ?? DateTime.UtcNow));
         }
 
         static string StandardName(DruckvorlageType type)
@@ -110,7 +116,7 @@ namespace AufgabenLibrary
         {
             var lst = Pfade(type)["LST"];
             if (!File.Exists(lst))
-                ResetVorlage(type);
+                ResetVorlage(type, StandardDatum);
             return Sekundengenau(File.GetLastWriteTimeUtc(lst));
         }
 

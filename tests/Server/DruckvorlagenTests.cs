@@ -25,14 +25,8 @@ namespace AufgabenTests.Server
             {
                 var serverLst = Path.Combine(ServerFixture.ServerOrdner, "Druckvorlagen", type + ".lst");
 
-                // Der Client ist älter: er bekommt die Vorlage des Servers mit deren Datum.
-                Druckvorlagen.SchreibeDruckVorlage(type, new Druckvorlage("alt", new byte[] { 1 }, new byte[] { 2 }, new DateTime(2000, 1, 1)));
-                api.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(type), type);
-                Assert.Equal(File.ReadAllText(serverLst), Druckvorlagen.GetDruckvorlage(type).Lst);
-                Assert.Equal(File.GetLastWriteTimeUtc(serverLst), Druckvorlagen.GetVorlageDateTime(type));
-
                 // Der Client ist neuer: der Server übernimmt seine Vorlage mit deren Datum.
-                var neu = new Druckvorlage("neu " + Guid.NewGuid(), new byte[] { 3 }, new byte[] { 4 }, DateTime.UtcNow.AddSeconds(1));
+                var neu = new Druckvorlage("neu " + Guid.NewGuid(), new byte[] { 3 }, new byte[] { 4 }, File.GetLastWriteTimeUtc(serverLst).AddSeconds(1));
                 Druckvorlagen.SchreibeDruckVorlage(type, neu);
                 api.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(type), type);
                 for (var i = 0; i < 50 && File.ReadAllText(serverLst) != neu.Lst; i++)
@@ -40,6 +34,14 @@ namespace AufgabenTests.Server
                 Assert.Equal(neu.Lst, File.ReadAllText(serverLst));
                 Assert.Equal(new byte[] { 3 }, File.ReadAllBytes(Path.ChangeExtension(serverLst, ".lsp")));
                 Assert.Equal(Druckvorlagen.GetVorlageDateTime(type), File.GetLastWriteTimeUtc(serverLst));
+
+                // Ein Client ohne Vorlage legt den Standard als ältere Seite an und bekommt die Vorlage des Servers.
+                foreach (var pfad in Directory.GetFiles(Druckvorlagen.Verzeichnis, type + ".*"))
+                    File.Delete(pfad);
+                api.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(type), type);
+                Assert.Equal(neu.Lst, Druckvorlagen.GetDruckvorlage(type).Lst);
+                Assert.Equal(new byte[] { 4 }, Druckvorlagen.GetDruckvorlage(type).Lsv);
+                Assert.Equal(File.GetLastWriteTimeUtc(serverLst), Druckvorlagen.GetVorlageDateTime(type));
             }
             api.Disconnect();
         }
