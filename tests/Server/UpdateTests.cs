@@ -61,25 +61,25 @@ namespace AufgabenTests.Server
         [Fact]
         public void ClientUpdate_ServerNenntDieClientVersionUndSendetDieDateien()
         {
+            // Der Build legt den Client in den Ordner Client neben dem Server.
             var ordner = Path.Combine(ServerFixture.ServerOrdner, "Client");
-            Directory.CreateDirectory(Path.Combine(ordner, "de"));
-            File.Copy(typeof(AufgabenApi).Assembly.Location, Path.Combine(ordner, "AufgabenPlanung.exe"), true);
-            File.WriteAllText(Path.Combine(ordner, "de", "Hilfe.txt"), "Hilfe");
-            File.WriteAllText(Path.Combine(ordner, "AufgabenUpdate.exe"), "bleibt beim Server");
+            var exe = Path.Combine(ordner, "AufgabenPlanung.exe");
+            var erwartet = Directory.GetFiles(ordner, "*", SearchOption.AllDirectories).Select(f => f.Substring(ordner.Length + 1))
+                .Where(f => f != "AufgabenUpdate.exe" && f != "AufgabenUpdate.exe.config").OrderBy(f => f);
             var api = new AufgabenApi("127.0.0.1", server.Port);
             try
             {
                 var version = (ServerProtokoll<ObjectNachricht>)Anfrage(api, new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.ClientVersion)));
-                Assert.Equal(new Version(2, 0, 0, 0), version.Nachricht.Value);
+                Assert.Equal(System.Reflection.AssemblyName.GetAssemblyName(exe).Version, version.Nachricht.Value);
 
                 var daten = (ServerProtokoll<ClientDataNachricht>)Anfrage(api, new ClientProtokoll<ClientDataNachricht>(new ClientDataNachricht()));
-                Assert.Equal(new[] { "AufgabenPlanung.exe", Path.Combine("de", "Hilfe.txt") }, daten.Nachricht.FileData.Keys.OrderBy(k => k));
-                Assert.Equal(File.ReadAllBytes(typeof(AufgabenApi).Assembly.Location), daten.Nachricht.FileData["AufgabenPlanung.exe"]);
+                Assert.Contains("AufgabenPlanung.exe", erwartet);
+                Assert.Equal(erwartet, daten.Nachricht.FileData.Keys.OrderBy(k => k));
+                Assert.Equal(File.ReadAllBytes(exe), daten.Nachricht.FileData["AufgabenPlanung.exe"]);
             }
             finally
             {
                 api.Disconnect();
-                Directory.Delete(ordner, true);
             }
         }
 
