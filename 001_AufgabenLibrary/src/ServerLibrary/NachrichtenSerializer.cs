@@ -20,12 +20,38 @@ namespace AufgabenLibrary.ServerLibrary
             TypeNameHandling = TypeNameHandling.All,
             TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple,
             ContractResolver = new FeldResolver(),
+            SerializationBinder = new AusnahmeBinder(),
             Converters = { new DataTableConverter() },
         };
 
         public static string SerializeObject(object value) => JsonConvert.SerializeObject(value, settings);
 
         public static object DeserializeObject(string json) => JsonConvert.DeserializeObject(json, settings);
+
+        /// <summary>
+        /// Ausnahmen aus Bibliotheken, die nur eine Seite kennt (z. B. FbException des Servers), kommen als FremdeAusnahme
+        /// mit ihrem Text und ihrer inneren Ausnahme an.
+        /// </summary>
+        class AusnahmeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                try
+                {
+                    return base.BindToType(assemblyName, typeName);
+                }
+                catch (JsonSerializationException) when (typeName.EndsWith("Exception"))
+                {
+                    return typeof(FremdeAusnahme);
+                }
+            }
+        }
+
+        class FremdeAusnahme : Exception
+        {
+            [JsonConstructor]
+            public FremdeAusnahme(string message, Exception innerException) : base(message, innerException) { }
+        }
 
         class FeldResolver : DefaultContractResolver
         {

@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using AufgabenLibrary;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace AufgabenTests.Server
+{
+    public class DemoDataTests
+    {
+        readonly ITestOutputHelper ausgabe;
+
+        public DemoDataTests(ITestOutputHelper ausgabe)
+        {
+            this.ausgabe = ausgabe;
+        }
+
+        /// <summary>
+        /// Die Demodaten leeren die Tabellen, deshalb mit einem eigenen Server statt des gemeinsamen.
+        /// </summary>
+        [Fact]
+        public void Run_FuelltMitarbeiterGruppenUndAufgaben_UndMarkiertKonfiguriert()
+        {
+            using (var server = new ServerFixture())
+            {
+                var api = new AufgabenApi("127.0.0.1", server.Port);
+                Assert.False(api.IsConfigured);
+
+                // Erst auf der leeren, dann auf der schon konfigurierten Datenbank (meldet sich an, trennt und verbindet neu).
+                for (var lauf = 1; lauf <= 2; lauf++)
+                {
+                    var uhr = Stopwatch.StartNew();
+                    new DemoDataControler(api).Run();
+
+                    ausgabe.WriteLine($"Lauf {lauf}: {uhr.Elapsed.TotalSeconds:0.0} s");
+                    Assert.True(api.IsConfigured);
+                    Assert.Equal("admin", api.DieserMitarbeiter.USERNAME);
+                    Assert.Equal(7, api.MitarbeiterlisteAlle.Count);
+                    Assert.Equal(5, api.Arbeitsgruppen.Count);
+                    var offen = api.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Zukünftige, false, true).Rows.Count;
+                    var erledigt = api.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Erledigte, false, true).Rows.Count;
+                    Assert.InRange(offen + erledigt, 17, 25);
+                    Assert.InRange(erledigt, 2, 3);
+                }
+                api.Disconnect();
+            }
+        }
+    }
+}
