@@ -188,6 +188,10 @@ namespace AufgabenLibrary.ServerLibrary
             if (IsConnected)
             {
                 #region Register and Listen to Empfangsthread
+                // Der Empfangsthread der vorigen Verbindung muss beendet sein, sonst lesen zwei Threads denselben Puffer
+                if (empfangsThread != null && empfangsThread != Thread.CurrentThread)
+                    empfangsThread.Join();
+
                 // Empfangen Thread erstellen
                 empfangsThread = new Thread(Empfange)
                 {
