@@ -47,8 +47,11 @@ namespace AufgabenTests.Server
 
             Assert.Equal(new[] { $"{A_NR}:Erledigt {kennung}:Erledigt" }, Treffer(api, "ERLEDIGT " + kennung.ToUpper(), false));
             Assert.Contains($"{A_NR}:Erledigt {kennung}:Erledigt", Treffer(api, A_NR.ToString(), false));
-            Assert.Throws<AufgabenLibrary.Exceptions.LoginRequiredException>(() => new AufgabenApi("127.0.0.1", server.Port).GetAufgabenIdByTitel(kennung, false));
             api.Disconnect();
+            // Auch diese Verbindung trennen: sonst legt ihre Verwaltung (Mitarbeiter 0) den Mitarbeiter späterer AufgabenApis dieser AppDomain um.
+            var ohneAnmeldung = new AufgabenApi("127.0.0.1", server.Port);
+            Assert.Throws<AufgabenLibrary.Exceptions.LoginRequiredException>(() => ohneAnmeldung.GetAufgabenIdByTitel(kennung, false));
+            ohneAnmeldung.Disconnect();
         }
     }
 }
