@@ -89,6 +89,7 @@ namespace AufgabenPlanung.Zeiterfassung
             btnNotizSpeichern.Visible = aktiveZeiterfassung.ZEITERFASSUNG_IST_AKTIV;
             rbAnwesend.CheckedChanged += this.RbAnwesend_CheckedChanged;
             rbAbwesend.CheckedChanged += this.RbAbwesend_CheckedChanged;
+            Program.AufgabenApi.AufgabeUpdated += this.AufgabenApi_AufgabeUpdated;
         }
 
         /// <summary>
