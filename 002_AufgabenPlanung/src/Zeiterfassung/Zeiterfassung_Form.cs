@@ -148,6 +148,13 @@ namespace AufgabenPlanung.Zeiterfassung
                 return;
             }
         }
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Ein geschlossenes Fenster hört nicht mehr auf den Stopp durch den Server.
+            Program.AufgabenApi.AufgabeUpdated -= this.AufgabenApi_AufgabeUpdated;
+            base.OnFormClosed(e);
+        }
+
         /// <summary>
         /// Runs for the button, F2/Ctrl+S and on Deactivate. The save call is synchronous; only the
         /// removal of the status text waits 1 s without blocking.
