@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using AufgabenLibrary.Library;
+using AufgabenPlanung;
+using Xunit;
+using static AufgabenTests.Client.FormTreiber;
+
+namespace AufgabenTests.Client
+{
+    [Collection("Server")]
+    public class HauptfensterTests
+    {
+        readonly ServerFixture server;
+
+        public HauptfensterTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        static TreeNode Knoten(TreeView baum, string pfad) =>
+            baum.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).FirstOrDefault(n => n.FullPath == pfad);
+
+        static string[] Titel() => Aufgabenplanung_Form.view.Cast<DataRowView>().Select(z => (string)z["TITEL"]).ToArray();
+
+        [Fact]
+        public void Baum_Zeigt_Eigene_Gruppen_Mitarbeiter_Und_Ihre_Aufgaben()
+        {
+            var api = Anmelden(server.Port);
+            var kennung = Guid.NewGuid().ToString("N").Substring(0, 8);
+            api.CreateArbeitsgruppe(new Arbeitsgruppe { GRUPPEN_NAME = "Gruppe " + kennung, GRUPPENCHEF_ID = api.DieserMitarbeiter.USER_ID });
+            api.CreateMitarbeiter(new Mitarbeiter { USERNAME = "ma" + kennung, PASSWORD = "geheim", EMAIL = kennung + "@test" });
+            Assert.True(Pumpe(() => api.Arbeitsgruppen["Gruppe " + kennung] != null && api.Mitarbeiterliste["ma" + kennung] != null));
+            var gruppe = api.Arbeitsgruppen["Gruppe " + kennung];
+            var mitarbeiter = api.Mitarbeiterliste["ma" + kennung];
+            NeueAufgabe(api, "Eigene " + kennung, "U", api.DieserMitarbeiter.USER_ID);
+            NeueAufgabe(api, "Gruppe " + kennung, "G", gruppe.GRUPPEN_ID);
+            NeueAufgabe(api, "Für ma " + kennung, "U", mitarbeiter.USER_ID);
+
+            var tipp = Einstellung("ShowTipOfTheDay", false);
+            AufUi(() =>
+            {
+                var form = new Aufgabenplanung_Form();
+                form.Show();
+                var baum = Feld<TreeView>(form, "tvAufgaben");
+                Assert.NotNull(Knoten(baum, "Meine Aufgaben\\Erledigte"));
+
+                baum.SelectedNode = Knoten(baum, "Meine Aufgaben");
+                Assert.Contains("Eigene " + kennung, Titel());
+                baum.SelectedNode = Knoten(baum, "Arbeitsgruppen\\Gruppe " + kennung);
+                Assert.Equal(new[] { "Gruppe " + kennung }, Titel());
+                baum.SelectedNode = Knoten(baum, "Mitarbeiter\\ma" + kennung);
+                Assert.Equal(new[] { "Für ma " + kennung }, Titel());
+
+                // Die Wurzel der Mitarbeiter zeigt keine Aufgaben; eine neue Gruppe füllt den Baum neu, die Wahl bleibt.
+                baum.SelectedNode = Knoten(baum, "Mitarbeiter");
+                Assert.Empty(Titel());
+                api.CreateArbeitsgruppe(new Arbeitsgruppe { GRUPPEN_NAME = "Neu " + kennung, GRUPPENCHEF_ID = api.DieserMitarbeiter.USER_ID });
+                Assert.True(Pumpe(() => Knoten(baum, "Arbeitsgruppen\\Neu " + kennung) != null), "Baum nach VerwaltungUpdated neu gefüllt");
+                Assert.Equal("Mitarbeiter", baum.SelectedNode.FullPath);
+                Assert.Equal("Mitarbeiter", Aufgabenplanung_Form.AktuellerNode.FullPath);
+                form.Close();
+            });
+            Einstellung("ShowTipOfTheDay", tipp);
+            api.Disconnect();
+        }
+    }
+}
