@@ -38,10 +38,10 @@ namespace AufgabenTests.Client
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
-        /// <summary>Verarbeitet die Nachrichten des UI-Threads, bis die Bedingung gilt (höchstens 15 s).</summary>
-        public static bool Pumpe(Func<bool> bis)
+        /// <summary>Verarbeitet die Nachrichten des UI-Threads, bis die Bedingung gilt (höchstens sekunden).</summary>
+        public static bool Pumpe(Func<bool> bis, int sekunden = 15)
         {
-            var ende = DateTime.Now.AddSeconds(15);
+            var ende = DateTime.Now.AddSeconds(sekunden);
             while (!bis() && DateTime.Now < ende)
             {
                 Application.DoEvents();
@@ -73,15 +73,15 @@ namespace AufgabenTests.Client
             return api;
         }
 
-        public static Aufgabe NeueAufgabe(AufgabenApi api, string titel, string anGOderU, int anId)
+        public static Aufgabe NeueAufgabe(AufgabenApi api, string titel, string anGOderU, int anId, DateTime? start = null)
         {
             var status = api.CreateAufgabe(new Aufgabe
             {
-                TITEL = titel, AUFGABE_AN_G_ODER_U = anGOderU, AUFGABE_AN_ID = anId, AUFGABE_START = DateTime.Now.AddHours(-1),
+                TITEL = titel, AUFGABE_AN_G_ODER_U = anGOderU, AUFGABE_AN_ID = anId, AUFGABE_START = start ?? DateTime.Now.AddHours(-1),
                 AUFGABE_FAELLIG = DateTime.Now.AddDays(1), ANLAGE_USERID = api.DieserMitarbeiter.USER_ID, BEARBEITET_USERID = api.DieserMitarbeiter.USER_ID,
             });
             Xunit.Assert.True(status.Status, status.Exception?.ToString());
-            var zeile = api.GetAufgaben(NodeType.VonMirBeauftragt, SubNodeType.KeinSubNode).Select($"TITEL = '{titel}'").Single();
+            var zeile = api.GetAufgaben(NodeType.VonMirBeauftragt, SubNodeType.Zukünftige).Select($"TITEL = '{titel}'").Single();
             return api.GetAufgabe(Convert.ToInt64(zeile["A_NR"]), true);
         }
     }

@@ -65,5 +65,34 @@ namespace AufgabenTests.Client
             Einstellung("ShowTipOfTheDay", tipp);
             api.Disconnect();
         }
+
+        [Fact]
+        public void Zukuenftige_Und_Erledigte_Nur_In_Ihren_Knoten()
+        {
+            var api = Anmelden(server.Port);
+            var kennung = Guid.NewGuid().ToString("N").Substring(0, 8);
+            NeueAufgabe(api, "Morgen " + kennung, "U", api.DieserMitarbeiter.USER_ID, DateTime.Now.AddDays(1));
+            var erledigt = NeueAufgabe(api, "Erledigt " + kennung, "U", api.DieserMitarbeiter.USER_ID);
+            erledigt.ERLEDIGT_PROZENT = 100;
+            Assert.True(api.UpdateAufgabe(erledigt));
+            var tipp = Einstellung("ShowTipOfTheDay", false);
+            AufUi(() =>
+            {
+                var form = new Aufgabenplanung_Form();
+                form.Show();
+                var baum = Feld<TreeView>(form, "tvAufgaben");
+                baum.SelectedNode = Knoten(baum, "Meine Aufgaben");
+                Assert.DoesNotContain("Morgen " + kennung, Titel());
+                Assert.DoesNotContain("Erledigt " + kennung, Titel());
+                baum.SelectedNode = Knoten(baum, "Meine Aufgaben\\Zukünftige");
+                Assert.Contains("Morgen " + kennung, Titel());
+                baum.SelectedNode = Knoten(baum, "Meine Aufgaben\\Erledigte");
+                Assert.Contains("Erledigt " + kennung, Titel());
+                Assert.DoesNotContain("Morgen " + kennung, Titel());
+                form.Close();
+            });
+            Einstellung("ShowTipOfTheDay", tipp);
+            api.Disconnect();
+        }
     }
 }

@@ -61,5 +61,32 @@ namespace AufgabenTests.Client
             });
             api.Disconnect();
         }
+
+        [Fact]
+        public void Stopp_Einer_Anderen_Aufgabe_Bleibt_Ohne_Folge_Logout_Dialog_Findet_Erledigte_Aufgabe()
+        {
+            var api = Anmelden(server.Port);
+            var aufgabe = NeueAufgabe(api, "Bleibt " + Guid.NewGuid().ToString("N"), "U", api.DieserMitarbeiter.USER_ID);
+            var andere = NeueAufgabe(api, "Andere " + Guid.NewGuid().ToString("N"), "U", api.DieserMitarbeiter.USER_ID);
+            AufUi(() =>
+            {
+                var form = new Zeiterfassung_Form(aufgabe);
+                form.Show();
+                new ClientProtokoll<AufgabenNachricht>(new AufgabenNachricht(andere, AufgabeAktion.AufgabeZeiterfassungStopByServer))
+                    .Send(api.ServerConnection.Connection);
+                Assert.Equal(aufgabe.A_NR, api.GetAktiveZeiterfassung().A_NR);
+                Assert.False(Pumpe(() => form.IsDisposed, 2));
+
+                // Die Aufgabe wird erledigt, während ihre Zeit läuft: der Dialog nach fehlerhaftem Logout nennt sie trotzdem.
+                var laufend = api.GetAktiveZeiterfassung();
+                aufgabe.ERLEDIGT_PROZENT = 100;
+                Assert.True(api.UpdateAufgabe(aufgabe));
+                var dialog = new Zeiterfassung_Fehlerhafter_Logout_Form(laufend);
+                Assert.Equal(aufgabe.TITEL, Feld<Control>(dialog, "lblAufgabeTitel").Text);
+                Feld<RadioButton>(form, "rbAbwesend").Checked = true;
+                Assert.Null(api.GetAktiveZeiterfassung());
+            });
+            api.Disconnect();
+        }
     }
 }
