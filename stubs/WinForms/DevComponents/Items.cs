@@ -177,5 +177,18 @@ namespace DevComponents.DotNetBar.Metro
         public string LicenseKey { get; set; }
         public int ItemSpacing { get; set; }
         public bool ResizeHandleVisible { get => SizingGrip; set => SizingGrip = value; }
+
+        /// <summary>Draws BackgroundStyle.BackColor (fading to BackColor2) where the code sets it, as the bar does.</summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (BackgroundStyle.BackColor.IsEmpty || ClientRectangle.Height == 0)
+            {
+                base.OnPaintBackground(e);
+                return;
+            }
+            var bis = BackgroundStyle.BackColor2.IsEmpty ? BackgroundStyle.BackColor : BackgroundStyle.BackColor2;
+            using (var pinsel = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, BackgroundStyle.BackColor, bis, 90f))
+                e.Graphics.FillRectangle(pinsel, ClientRectangle);
+        }
     }
 }
