@@ -67,12 +67,12 @@ namespace AufgabenPlanung.Verwaltung
 
 			// The list is rebuilt, so the old selection no longer matches an item. Clearing
 			// editGruppe and hiding the edit panel keeps Save from writing to a group that is no
-			// longer shown.
+			// longer shown; the delete button goes with it, as it needs editGruppe.
 			editGruppe = null;
 			if (gpArbeitsgruppe.InvokeRequired)
-				gpArbeitsgruppe.Invoke(new Action(() => gpArbeitsgruppe.Visible = false));
+				gpArbeitsgruppe.Invoke(new Action(() => gpArbeitsgruppe.Visible = btnDeleteArbeitsgruppe.Visible = false));
 			else
-				gpArbeitsgruppe.Visible = false;
+				gpArbeitsgruppe.Visible = btnDeleteArbeitsgruppe.Visible = false;
 
 			foreach (AufgabenLibrary.Library.Arbeitsgruppe gruppe in Program.AufgabenApi.Arbeitsgruppen)
 			{

@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -35,6 +36,30 @@ namespace DevComponents.DotNetBar
         public string Symbol { get; set; }
         public Size ImageFixedSize { get; set; }
         public int ImageTextSpacing { get; set; }
+
+        static readonly FieldInfo formErgebnis = typeof(Form).GetField("dialog_result", BindingFlags.NonPublic | BindingFlags.Instance);
+        static readonly FieldInfo formSchließt = typeof(Form).GetField("closing", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        /// <summary>
+        /// As on .NET, a modal form closes with the button's DialogResult only after the Click handlers, so a handler
+        /// can keep it open by setting the form's DialogResult to None (Mono's Button closes the form before them).
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = FindForm();
+            DialogResult ergebnis = DialogResult;
+            if (form == null || !form.Modal || ergebnis == DialogResult.None || formErgebnis == null || formSchließt == null)
+            {
+                base.OnClick(e);
+                return;
+            }
+            DialogResult = DialogResult.None;
+            formErgebnis.SetValue(form, ergebnis);
+            try { base.OnClick(e); }
+            finally { DialogResult = ergebnis; }
+            if (form.DialogResult != DialogResult.None && !form.IsDisposed && !(bool)formSchließt.GetValue(form))
+                form.DialogResult = form.DialogResult;
+        }
     }
 
     /// <summary>Button that opens a colour dialog (DotNetBar ColorPickerButton).</summary>
@@ -169,6 +194,19 @@ namespace DevComponents.DotNetBar.Controls
         public eDotNetBarStyle Style { get; set; }
         public Color DisabledBackColor { get; set; }
         public string WatermarkText { get; set; }
+
+        /// <summary>Draws its items itself in owner-draw mode, in the window colours of its style.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (e.Index < 0)
+                return;
+            bool gewählt = (e.State & DrawItemState.Selected) != 0;
+            using (var hintergrund = new SolidBrush(gewählt ? SystemColors.Highlight : SystemColors.Window))
+                e.Graphics.FillRectangle(hintergrund, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds,
+                gewählt ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
     }
 
     /// <summary>The drop-down button settings of a ComboBoxEx.</summary>
