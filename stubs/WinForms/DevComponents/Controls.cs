@@ -112,6 +112,34 @@ namespace DevComponents.DotNetBar
             if (SelectedItem != null)
                 ItemClick?.Invoke(SelectedItem, e);
         }
+
+        Rectangle ziehStart = Rectangle.Empty;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            Size größe = SystemInformation.DragSize;
+            ziehStart = DragDropSupport && e.Button == MouseButtons.Left && IndexFromPoint(e.Location) >= 0
+                ? new Rectangle(e.X - größe.Width / 2, e.Y - größe.Height / 2, größe.Width, größe.Height) : Rectangle.Empty;
+        }
+
+        /// <summary>With DragDropSupport an item pulled with the left mouse button is dragged, with itself as the data.</summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (ziehStart == Rectangle.Empty || ziehStart.Contains(e.Location) || (e.Button & MouseButtons.Left) == 0)
+                return;
+            int index = IndexFromPoint(ziehStart.X + ziehStart.Width / 2, ziehStart.Y + ziehStart.Height / 2);
+            ziehStart = Rectangle.Empty;
+            if (index >= 0)
+                DoDragDrop(Items[index], DragDropEffects.All);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            ziehStart = Rectangle.Empty;
+        }
     }
 
     /// <summary>ToolTip (DotNetBar SuperTooltip): shows header and body text of a SuperTooltipInfo.</summary>
