@@ -140,6 +140,7 @@ namespace AufgabenPlanung
             timerTime.Value = Properties.Settings.Default.TobitSyncTime;
             numericUpDown2.Value = Properties.Settings.Default.Anz_Gruppenchef_Zeichen;
             chk_show_auslastung.Checked = Properties.Settings.Default.chk_show_auslastung_bei_eigenen;
+            chk_ToolTipsAnzeigen.Checked = Properties.Settings.Default.ToolTipsAnzeigen;
 
             // Benachrichtigungen Tab
             chkNotifyGruppen.Checked = Properties.Settings.Default.notifyNeueGruppenaufgabe;
@@ -503,7 +504,7 @@ namespace AufgabenPlanung
 
 
         /// <summary>
-        /// Tooltips follow the stored setting, not the designer default of the check box, whose own
+        /// Tooltips follow the stored setting, as the check box does since the constructor, whose own
         /// handler toggles them live.
         /// </summary>
         private void Persoenliche_Einstellungen_Load(object sender, EventArgs e)
