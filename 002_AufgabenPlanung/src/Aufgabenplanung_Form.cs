@@ -119,7 +119,7 @@ namespace AufgabenPlanung
                 aufgaben = Program.AufgabenApi.GetAufgaben(node.HauptNode, node.SubNodeType);
 
             view = new DataView(aufgaben);
-            if (node.HauptNode == NodeType.AbsolutAlle)
+            if (node.HauptNode == NodeType.AbsolutAlle && node.Value != -1)
                 view.RowFilter = $"AUFGABE_AN_G_ODER_U = 'U' AND AUFGABE_AN_ID = {node.Value}";
             dgvAufgaben.DataSource = view;
             foreach (DataGridViewColumn spalte in dgvAufgaben.Columns)
