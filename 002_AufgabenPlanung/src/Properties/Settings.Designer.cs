@@ -188,5 +188,16 @@ namespace AufgabenPlanung.Properties
             get { return (string)this["skipVersion"]; }
             set { this["skipVersion"] = value; }
         }
+
+        /// <summary>
+        /// Die Domäne (der Verzeichnisserver) für "Aus Domäne"; leer: die Domäne der Windows-Sitzung
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string Domäne
+        {
+            get { return (string)this["Domäne"]; }
+            set { this["Domäne"] = value; }
+        }
     }
 }

@@ -103,7 +103,7 @@ namespace AufgabenPlanung.Verwaltung
 			}
 
 			lbl_fehlerNeu.Visible = false;
-			Program.AufgabenApi.DieserMitarbeiter.PASSWORD = AufgabenLibrary.Hilfsklassen.GetSHA1(tb_neues.Text);
+			Program.AufgabenApi.DieserMitarbeiter.PASSWORD = tb_neues.Text;
 			Program.AufgabenApi.UpdateMitarbeiter(Program.AufgabenApi.DieserMitarbeiter);
 			Close();
 		}

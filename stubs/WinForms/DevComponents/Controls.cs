@@ -35,6 +35,29 @@ namespace DevComponents.DotNetBar
         public string Symbol { get; set; }
         public Size ImageFixedSize { get; set; }
         public int ImageTextSpacing { get; set; }
+
+        static readonly System.Reflection.FieldInfo formErgebnis = typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        /// <summary>
+        /// As in WinForms, the Click handlers of a dialog button see the form's DialogResult set and may reset it to
+        /// None to keep the dialog open; Mono closes a modal form as soon as its DialogResult is set, so the result
+        /// is stored before the handlers and set (closing the form) only after them.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = FindForm();
+            DialogResult eigenes = DialogResult;
+            if (form == null || !form.Modal || eigenes == DialogResult.None || formErgebnis == null)
+            {
+                base.OnClick(e);
+                return;
+            }
+            formErgebnis.SetValue(form, eigenes);
+            DialogResult = DialogResult.None;
+            try { base.OnClick(e); } finally { DialogResult = eigenes; }
+            if (form.DialogResult != DialogResult.None)
+                form.DialogResult = form.DialogResult;
+        }
     }
 
     /// <summary>Button that opens a colour dialog (DotNetBar ColorPickerButton).</summary>
