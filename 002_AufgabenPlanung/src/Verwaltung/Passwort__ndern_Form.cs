@@ -221,6 +221,7 @@ namespace AufgabenPlanung.Verwaltung
 			lbl_fehler_alt.Size = new Size(36, 13);
 			lbl_fehler_alt.TabIndex = 6;
 			lbl_fehler_alt.Text = "Fehler";
+			lbl_fehler_alt.Visible = false;
 			// 
 			// lbl_fehlerNeu
 			// 
@@ -233,6 +234,7 @@ namespace AufgabenPlanung.Verwaltung
 			lbl_fehlerNeu.Size = new Size(36, 13);
 			lbl_fehlerNeu.TabIndex = 7;
 			lbl_fehlerNeu.Text = "Fehler";
+			lbl_fehlerNeu.Visible = false;
 			// 
 			// btnSpeichern
 			// 
