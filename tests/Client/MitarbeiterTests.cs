@@ -32,9 +32,9 @@ namespace AufgabenTests.Client
         /// <summary>Der Verzeichnisdienst der Domäne: slapd auf 127.0.0.1 (tests/ldap/slapd.sh start|stop).</summary>
         static void Slapd(string befehl)
         {
-            using (var p = Process.Start("bash", $"{Path.Combine(ServerFixture.RepoPfad, "tests", "ldap", "slapd.sh")} {befehl}"))
+            using (var p = Process.Start(new ProcessStartInfo("bash", $"{Path.Combine(ServerFixture.RepoPfad, "tests", "ldap", "slapd.sh")} {befehl}") { UseShellExecute = false }))
             {
-                p.WaitForExit();
+                Assert.True(p.WaitForExit(120000), "slapd.sh " + befehl);
                 Assert.Equal(0, p.ExitCode);
             }
         }
@@ -152,10 +152,8 @@ namespace AufgabenTests.Client
             var api = Anmelden(name, "alt");
             try
             {
-                Bediene(() =>
+                Bediene(() => new Passwort_Ändern_Form().ShowDialog(), form =>
                 {
-                    var form = new Passwort_Ändern_Form();
-                    form.Show();
                     var fehlerAlt = Feld<Control>(form, "lbl_fehler_alt");
                     var fehlerNeu = Feld<Control>(form, "lbl_fehlerNeu");
                     var speichern = Feld<Control>(form, "btnSpeichern");

@@ -29,6 +29,6 @@ suffix ""
 directory $ordner/db
 KONF
 slapadd -f "$ordner/slapd.conf" -l "$hier/benutzer.ldif" 2>/dev/null
-slapd -f "$ordner/slapd.conf" -h ldap://127.0.0.1:389/
+slapd -f "$ordner/slapd.conf" -h ldap://127.0.0.1:389/ </dev/null >/dev/null 2>&1
 for i in $(seq 50); do [ -f "$ordner/slapd.pid" ] && exit 0; sleep 0.1; done
 echo "slapd startet nicht" >&2; exit 1
