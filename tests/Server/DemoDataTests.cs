@@ -38,6 +38,8 @@ namespace AufgabenTests.Server
                     Assert.Equal(7, api.MitarbeiterlisteAlle.Count);
                     Assert.Equal(5, api.Arbeitsgruppen.Count);
                     var offen = api.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Zukünftige, false, true).Rows.Count;
+                    // Der Knoten Erledigte zeigt nur begonnene Aufgaben; die Demo erledigt auch welche, die erst später beginnen.
+                    Assert.True(api.SendSql("UPDATE AUFGABEN_ERLEDIGT SET AUFGABE_START = CURRENT_TIMESTAMP WHERE AUFGABE_START > CURRENT_TIMESTAMP").Status);
                     var erledigt = api.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Erledigte, false, true).Rows.Count;
                     Assert.InRange(offen + erledigt, 17, 25);
                     Assert.InRange(erledigt, 2, 3);
