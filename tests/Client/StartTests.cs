@@ -141,7 +141,9 @@ namespace AufgabenTests.Client
                 var client = Process.Start(new ProcessStartInfo("mono", $"\"{installiert}/AufgabenPlanung.exe\" 127.0.0.1 {server.Port} admin admin") { UseShellExecute = false });
                 Assert.True(client.WaitForExit(60000), "Client beendet sich für das Update");
                 Assert.Equal(0, client.ExitCode);
-                Assert.True(Pumpe(() => File.ReadAllBytes(Path.Combine(installiert, "AufgabenPlanung.exe")).SequenceEqual(neu)), "neue Version installiert");
+                // AufgabenUpdate.exe schreibt die Datei womöglich gerade noch.
+                bool Installiert() { try { return File.ReadAllBytes(Path.Combine(installiert, "AufgabenPlanung.exe")).SequenceEqual(neu); } catch (IOException) { return false; } }
+                Assert.True(Pumpe(Installiert), "neue Version installiert");
                 Assert.Equal(neuer, FileVersionInfo.GetVersionInfo(Path.Combine(installiert, "AufgabenPlanung.exe")).ProductVersion);
             }
             finally
