@@ -111,15 +111,24 @@ namespace AufgabenTests.Client
             }
         }
 
+        /// <summary>
+        /// Legt als admin einen Mitarbeiter mit dem Passwort "alt" an und meldet ihn an.
+        /// </summary>
+        AufgabenApi NeuerMitarbeiterMitPasswortAlt(out string name)
+        {
+            var neu = "pw" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var admin = Anmelden("admin", "admin");
+            admin.CreateMitarbeiter(new Mitarbeiter { USERNAME = neu, PASSWORD = "alt", EMAIL = neu + "@test" });
+            Warte(() => admin.Mitarbeiterliste[neu] != null, "neuer Mitarbeiter in der Liste");
+            admin.Disconnect();
+            name = neu;
+            return Anmelden(neu, "alt");
+        }
+
         [Fact]
         public void PasswortAendern_NeuesMeldetSichAn_AltesNichtMehr()
         {
-            var name = "pw" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var admin = Anmelden("admin", "admin");
-            admin.CreateMitarbeiter(new Mitarbeiter { USERNAME = name, PASSWORD = "alt", EMAIL = name + "@test" });
-            Warte(() => admin.Mitarbeiterliste[name] != null, "neuer Mitarbeiter in der Liste");
-            admin.Disconnect();
-            var api = Anmelden(name, "alt");
+            var api = NeuerMitarbeiterMitPasswortAlt(out var name);
             try
             {
                 Bediene(() =>
@@ -144,12 +153,7 @@ namespace AufgabenTests.Client
         [Fact]
         public void PasswortAendern_FalschesAltesOderUngleicheWiederholung_WirdNichtGespeichert()
         {
-            var name = "pw" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var admin = Anmelden("admin", "admin");
-            admin.CreateMitarbeiter(new Mitarbeiter { USERNAME = name, PASSWORD = "alt", EMAIL = name + "@test" });
-            Warte(() => admin.Mitarbeiterliste[name] != null, "neuer Mitarbeiter in der Liste");
-            admin.Disconnect();
-            var api = Anmelden(name, "alt");
+            var api = NeuerMitarbeiterMitPasswortAlt(out var name);
             try
             {
                 Bediene(() => new Passwort_Ändern_Form().ShowDialog(), form =>
