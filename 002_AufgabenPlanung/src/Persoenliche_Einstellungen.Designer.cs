@@ -551,7 +551,6 @@ namespace AufgabenPlanung
             this.chk_daueranzeigen.ForeColor = System.Drawing.Color.Black;
             this.chk_daueranzeigen.Name = "chk_daueranzeigen";
             this.chk_daueranzeigen.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.chk_daueranzeigen.CheckedChanged += new System.EventHandler(this.Chk_daueranzeigen_CheckedChanged);
             // 
             // numericUpDown2
             // 

@@ -135,6 +135,8 @@ namespace AufgabenPlanung
             numericUpDown1.Value = Properties.Settings.Default.my_importance;
             tb_dauer.Text = Properties.Settings.Default.my_duration.ToString();
             chk_daueranzeigen.Checked = Properties.Settings.Default.DauerAnzeigen;
+            // Subscribed only after the saved value is set, so loading it does not ask for a restart.
+            chk_daueranzeigen.CheckedChanged += Chk_daueranzeigen_CheckedChanged;
             chk_emailSenden.Checked = Properties.Settings.Default.MailAnOffline;
             chk_tobit_sync.Checked = Properties.Settings.Default.TobitSync;
             timerTime.Value = Properties.Settings.Default.TobitSyncTime;

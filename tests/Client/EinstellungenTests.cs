@@ -180,7 +180,8 @@ namespace AufgabenTests.Client
         /// <summary>
         /// Die Regeln darunter: eine ältere Vorlage des Clients wird vor dem Bearbeiten durch die des Servers ersetzt,
         /// ein Abbruch im Designer ändert nichts; das Zurücksetzen des Layouts löscht die Ordner des Herstellers und
-        /// verlangt den Neustart; eine nicht angebotene Schriftgröße zeigt 100 %, eine unbekannte Sprache Deutsch.
+        /// verlangt den Neustart; eine nicht angebotene Schriftgröße zeigt 100 %, eine unbekannte Sprache Deutsch;
+        /// ein Dialog ohne Änderung verlangt keinen Neustart.
         /// </summary>
         [Fact]
         public void Einstellungen_AeltereVorlageVomServer_LayoutZuruecksetzen_Vorgaben()
@@ -220,10 +221,12 @@ namespace AufgabenTests.Client
 
                 ClientEinstellungen["fontSizePercentage"] = 110;
                 ClientEinstellungen["LANG_CODE"] = "fr-FR";
+                ClientEinstellungen["DauerAnzeigen"] = true;
                 using (var dialog = new Persoenliche_Einstellungen(hauptfenster))
                 {
                     Assert.Equal(100, (int)Feld(Feld<ComboBox>(dialog, "comboBoxEx1").SelectedItem, "Value"));
                     Assert.Same(Feld(dialog, "cbItemDeutsch"), Feld<ComboBox>(dialog, "cbSprache").SelectedItem);
+                    Assert.False(dialog.ProgrammNeustart);
                 }
             });
         }
