@@ -278,6 +278,7 @@ namespace AufgabenPlanung.Verwaltung
 			this.Name = "Arbeitsgruppen_Form";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Arbeitsgruppen verwalten";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Arbeitsgruppen_Form_FormClosing);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Arbeitsgruppen_Form_KeyDown);
 			this.gpArbeitsgruppe.ResumeLayout(false);
 			this.tableLayoutPanel1.ResumeLayout(false);

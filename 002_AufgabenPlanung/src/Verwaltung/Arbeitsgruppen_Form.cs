@@ -210,5 +210,10 @@ namespace AufgabenPlanung.Verwaltung
 			if (e.KeyCode == Keys.Escape)
 				btnClose.PerformClick();
 		}
+
+		private void Arbeitsgruppen_Form_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			Program.AufgabenApi.VerwaltungUpdated -= AufgabenApi_VerwaltungUpdated;
+		}
 	}
 }

@@ -22,8 +22,8 @@ namespace AufgabenPlanung.Verwaltung
         /// <param name="dieseAufgabe">Welche Aufgabe..</param>
         public Aufgabe_zuweisen(Aufgabe dieseAufgabe)
         {
-            // Work-group view: the group list holds only the current group, and every employee can
-            // be chosen.
+            // Work-group view: the current group is left out of the group list, and every employee
+            // can be chosen.
             _editMode = EditMode.Arbeitsgruppe;
             this.dieseAufgabe = dieseAufgabe;
             InitializeComponent();
@@ -109,9 +109,9 @@ namespace AufgabenPlanung.Verwaltung
             foreach (Arbeitsgruppe Gruppe in Program.AufgabenApi.Arbeitsgruppen)
             {
                 bool hinzufügen = true;
-                // In the work-group view the list holds only the group the task is currently
-                // assigned to. No other group can be chosen here.
-                if (_editMode == EditMode.Arbeitsgruppe && Gruppe.GRUPPEN_ID != dieseAufgabe.AUFGABE_AN_ID) { hinzufügen = false; }
+                // In the work-group view the group being deleted is left out, so the task cannot
+                // stay on it.
+                if (_editMode == EditMode.Arbeitsgruppe && Gruppe.GRUPPEN_ID == dieseAufgabe.AUFGABE_AN_ID) { hinzufügen = false; }
                 if (hinzufügen)
                 {
                     ArbeitsgruppenComboBoxItem item = new ArbeitsgruppenComboBoxItem(Gruppe.GRUPPEN_ID, Gruppe.GRUPPEN_NAME);
