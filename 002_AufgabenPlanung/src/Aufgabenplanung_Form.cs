@@ -43,6 +43,7 @@ namespace AufgabenPlanung
             SetFontSize();
             InitializeTreeView();
             Program.AufgabenApi.VerwaltungUpdated += AufgabenApi_VerwaltungUpdated;
+            Program.AufgabenApi.AufgabeUpdated += AufgabenApi_AufgabeUpdated;
         }
 
         /// <summary>
@@ -149,6 +150,12 @@ namespace AufgabenPlanung
                 BeginInvoke(new Action(InitializeTreeView));
         }
 
+        private void AufgabenApi_AufgabeUpdated(object sender, AufgabeEventArgs e)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() => ZeigeAufgaben(AktuellerNode)));
+        }
+
         private void Aufgabenplanung_Form_Shown(object sender, EventArgs e)
         {
             if (Properties.Settings.Default.ShowTipOfTheDay && Tip_Of_The_Day_Form.IsShowTipsOnStartUp())
@@ -164,6 +171,7 @@ namespace AufgabenPlanung
         private void Aufgabenplanung_Form_FormClosed(object sender, FormClosedEventArgs e)
         {
             Program.AufgabenApi.VerwaltungUpdated -= AufgabenApi_VerwaltungUpdated;
+            Program.AufgabenApi.AufgabeUpdated -= AufgabenApi_AufgabeUpdated;
         }
 
         #region Menü

@@ -50,6 +50,9 @@ namespace AufgabenTests.Client
                 Assert.Contains("Eigene " + kennung, Titel());
                 baum.SelectedNode = Knoten(baum, "Arbeitsgruppen\\Gruppe " + kennung);
                 Assert.Equal(new[] { "Gruppe " + kennung }, Titel());
+                // Eine neue Aufgabe (AufgabeUpdated vom Server) füllt die Liste des gewählten Knotens neu.
+                NeueAufgabe(api, "Danach " + kennung, "G", gruppe.GRUPPEN_ID);
+                Assert.True(Pumpe(() => Titel().Contains("Danach " + kennung)), "Liste nach AufgabeUpdated neu gefüllt");
                 baum.SelectedNode = Knoten(baum, "Mitarbeiter\\ma" + kennung);
                 Assert.Equal(new[] { "Für ma " + kennung }, Titel());
 
