@@ -173,6 +173,7 @@ namespace AufgabenTests.Client
 
                     Feld<TextBox>(form, "tb_altes").Text = "alt";
                     Klick(form, "textBox1_Leave");
+                    Assert.True(speichern.Enabled);
                     Feld<TextBox>(form, "tb_wiederholung").Text = "anders";
                     Klick(form, "tb_wiederholung_Leave");
                     Assert.False(fehlerAlt.Visible);

@@ -110,6 +110,7 @@ namespace AufgabenPlanung.Verwaltung
 
 		private void tb_altes_TextChanged(object sender, EventArgs e)
 		{
+			tb_wiederholung_TextChanged(sender, e);
 		}
 
 		private void btnAbbrechen_Click(object sender, EventArgs e)
