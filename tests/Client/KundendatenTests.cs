@@ -51,6 +51,7 @@ namespace AufgabenTests.Client
                 {
                     var form = new Aufgabe_Kundendaten_Form(ref aufgabe);
                     var tb = Feld<TextBox>(form, "tbKundennummer");
+                    Assert.NotEqual(tb.BackColor.ToArgb(), tb.ForeColor.ToArgb());
                     tb.Text = nr.ToLower();
                     Klick(form, "btnSucheKundennummer_Click");
                     Assert.Equal(nr, tb.Text);

@@ -97,7 +97,7 @@ namespace AufgabenPlanung.Zeiterfassung
             this.tbKundennummer.Border.Class = "TextBoxBorder";
             this.tbKundennummer.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.tbKundennummer.DisabledBackColor = System.Drawing.Color.White;
-            this.tbKundennummer.ForeColor = System.Drawing.Color.White;
+            this.tbKundennummer.ForeColor = System.Drawing.Color.Black;
             this.tbKundennummer.Location = new System.Drawing.Point(136, 3);
             this.tbKundennummer.Name = "tbKundennummer";
             this.tbKundennummer.PreventEnterBeep = true;
