@@ -202,12 +202,19 @@ namespace AufgabenPlanung
         }
 
         /// <summary>
-        ///   Saves whether the tips are shown on startup.
+        ///   Saves the current tip index and whether the tips are shown on startup.
         /// </summary>
         private void WriteCurrentTipCount()
         {
             Settings.Default.ShowTipOfTheDay = chkShowTipsOnStartup.Checked;
             Settings.Default.Save();
+            using (FileStream fileStream = new FileStream(_appPath + _tipCountFile, FileMode.Create, FileAccess.Write))
+            {
+                BinaryWriter w = new BinaryWriter(fileStream);
+                w.Write(_tipCount);
+                w.Write(chkShowTipsOnStartup.Checked);
+                w.Close();
+            }
         }
 
         /// <summary>

@@ -25,15 +25,15 @@ namespace AufgabenTests.Client
 
         /// <summary>
         /// Der Tipp des Tages liest den Zähler und die Tipps aus dem Benutzerordner, wenn sie neben dem Programm
-        /// (hier dem Testhost) fehlen: so liegen sie nach dem ersten Start des Clients dort.
+        /// (hier dem Testhost) fehlen: so liegen sie nach dem ersten Start des Clients dort. Der Zähler kommt jedes Mal
+        /// neu dorthin (Tipp 0, beim Start zeigen), da der Tipp des Tages ihn beim Schließen schreibt.
         /// </summary>
         static void TippDateienImBenutzerordner()
         {
             var ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH", "AufgabenTool");
             Directory.CreateDirectory(ordner);
             foreach (var datei in new[] { "tipcount.bin", Path.Combine("Resources", "tips-de.txt") })
-                if (!File.Exists(Path.Combine(ordner, Path.GetFileName(datei))))
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, datei), Path.Combine(ordner, Path.GetFileName(datei)));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, datei), Path.Combine(ordner, Path.GetFileName(datei)), true);
         }
 
         [Fact]
@@ -78,7 +78,9 @@ namespace AufgabenTests.Client
                     Assert.NotNull(tipps);
                     Assert.NotEqual(tipps[0], tipps[1]);
                     Assert.False((bool)Einstellung("ShowTipOfTheDay"));
-                    Assert.False(Feld<CheckBox>(new Tip_Of_The_Day_Form(), "chkShowTipsOnStartup").Checked);
+                    var wieder = new Tip_Of_The_Day_Form();
+                    Assert.False(Feld<CheckBox>(wieder, "chkShowTipsOnStartup").Checked);
+                    Assert.DoesNotContain(Feld<Label>(wieder, "lblTip").Text, tipps);
 
                     var fortgesetzt = api.GetZeiterfassung(liegengeblieben.Z_IDX);
                     Assert.True(fortgesetzt.ZEITERFASSUNG_IST_AKTIV);
@@ -106,6 +108,7 @@ namespace AufgabenTests.Client
                 Program.zeiterfassungLäuftWeiter = false;
                 Program.aktiveZeiterfassung = null;
                 Einstellung("ShowTipOfTheDay", tippAnzeigen);
+                TippDateienImBenutzerordner();
                 api.Disconnect();
             }
         }
