@@ -38,6 +38,7 @@ namespace AufgabenPlanung
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.CurrentCulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
 
             string host = args.Length > 0 ? args[0] : "127.0.0.1";
