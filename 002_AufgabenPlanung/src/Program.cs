@@ -41,8 +41,11 @@ namespace AufgabenPlanung
             Thread.CurrentThread.CurrentCulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Properties.Settings.Default.LANG_CODE);
 
-            string host = args.Length > 0 ? args[0] : "127.0.0.1";
-            ushort port = args.Length > 1 ? ushort.Parse(args[1]) : (ushort)5698;
+            string host = args.Length > 0 ? args[0] : Properties.Settings.Default.Server;
+            ushort port = args.Length > 1 ? ushort.Parse(args[1]) : Properties.Settings.Default.Port;
+            Properties.Settings.Default.Server = host;
+            Properties.Settings.Default.Port = port;
+            Properties.Settings.Default.Save();
 
             AufgabenApi = new AufgabenApi(host, port);
             if (!AufgabenApi.Connect())

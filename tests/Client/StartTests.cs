@@ -115,7 +115,8 @@ namespace AufgabenTests.Client
 
         /// <summary>
         /// Der echte Client startet gegen den Testserver, dessen Ordner Client eine neuere AufgabenPlanung.exe hält
-        /// (die Version im Versions-Eintrag hochgezählt): er lädt sie, AufgabenUpdate.exe legt sie über den Client.
+        /// (die Version im Versions-Eintrag hochgezählt): er lädt sie, AufgabenUpdate.exe legt sie über den Client und
+        /// startet ihn ohne Argumente neu; der neue Client meldet sich beim selben Server mit DomainLogin an.
         /// </summary>
         [Fact]
         public void Neuere_Version_Im_Client_Ordner_Des_Servers_Wird_Geladen_Und_Installiert()
@@ -133,11 +134,17 @@ namespace AufgabenTests.Client
             var version = new Version(FileVersionInfo.GetVersionInfo(exe).ProductVersion);
             var neuer = new Version(version.Major, version.Minor, version.Build, version.Revision + 1).ToString();
             Assert.Equal(version.ToString().Length, neuer.Length);
-            var von = Encoding.Unicode.GetBytes(version.ToString());
             var neu = (byte[])original.Clone();
-            for (int i = 0; i <= neu.Length - von.Length; i++)
-                if (neu[i] == von[0] && neu.Skip(i).Take(von.Length).SequenceEqual(von))
-                    Encoding.Unicode.GetBytes(neuer).CopyTo(neu, i);
+            // Auch die Version der Assembly (UTF-8, Application.ProductVersion): sonst lädt der neu gestartete Client wieder.
+            foreach (var kodierung in new[] { Encoding.Unicode, Encoding.UTF8 })
+            {
+                var von = kodierung.GetBytes(version.ToString());
+                for (int i = 0; i <= neu.Length - von.Length; i++)
+                    if (neu[i] == von[0] && neu.Skip(i).Take(von.Length).SequenceEqual(von))
+                        kodierung.GetBytes(neuer).CopyTo(neu, i);
+            }
+            int Domänenanmeldungen() => System.Text.RegularExpressions.Regex.Matches(server.Ausgabe, "Neue Domainloginanfrage").Count;
+            var vorher = Domänenanmeldungen();
             try
             {
                 File.WriteAllBytes(exe, neu);
@@ -148,6 +155,7 @@ namespace AufgabenTests.Client
                 bool Installiert() { try { return File.ReadAllBytes(Path.Combine(installiert, "AufgabenPlanung.exe")).SequenceEqual(neu); } catch (IOException) { return false; } }
                 Assert.True(Pumpe(Installiert), "neue Version installiert");
                 Assert.Equal(neuer, FileVersionInfo.GetVersionInfo(Path.Combine(installiert, "AufgabenPlanung.exe")).ProductVersion);
+                Assert.True(Pumpe(() => Domänenanmeldungen() > vorher, 30), "neu gestarteter Client meldet sich beim selben Server an");
             }
             finally
             {

@@ -199,5 +199,24 @@ namespace AufgabenPlanung.Properties
             get { return (string)this["Domäne"]; }
             set { this["Domäne"] = value; }
         }
+
+        /// <summary>
+        /// Server und Port des letzten Starts mit Server auf der Befehlszeile; ohne Server startet der Client mit ihnen
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("127.0.0.1")]
+        public string Server
+        {
+            get { return (string)this["Server"]; }
+            set { this["Server"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("5698")]
+        public ushort Port
+        {
+            get { return (ushort)this["Port"]; }
+            set { this["Port"] = value; }
+        }
     }
 }
