@@ -11,8 +11,8 @@ using DevComponents.DotNetBar;
 namespace AufgabenPlanung
 {
     /// <summary>
-    /// Startet den Client: AufgabenPlanung.exe [Server [Port [Benutzer [Passwort]]]]; ohne Benutzer meldet
-    /// DomainLogin mit dem Windows-Konto an.
+    /// Startet den Client: AufgabenPlanung.exe [Server [Port [Benutzer [Passwort]]]]; ohne Server und Port gelten die
+    /// des letzten Starts, ohne Benutzer meldet DomainLogin mit dem Windows-Konto an.
     /// </summary>
     public static class Program
     {
