@@ -56,7 +56,7 @@ namespace AufgabenPlanung
 
         public int Wichtigkeit
         {
-            set { wichtigkeit.Rating = value; }
+            set { wichtigkeit.RatingValue = value; }
         }
 
         public bool Expanded

@@ -103,7 +103,7 @@ namespace AufgabenPlanung
 		public int Wichtigkeit
 		{
            set {
-				this.wichtigkeit.Rating = value;
+				this.wichtigkeit.RatingValue = value;
 			}
 		}
 

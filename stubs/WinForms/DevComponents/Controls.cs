@@ -271,7 +271,7 @@ namespace DevComponents.DotNetBar.Controls
         public bool IsEditable { get; set; }
         public double AverageRating { get; set; }
         public Color TextColor { get; set; }
-        public int Rating
+        public int RatingValue
         {
             get => rating;
             set { rating = Math.Max(0, Math.Min(5, value)); Text = new string('★', rating) + new string('☆', 5 - rating); }
