@@ -905,7 +905,7 @@ namespace AufgabenServer
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
-				        Type[] types = assembly.GetTypes().Where(t => typeof(IKundenImport).IsAssignableFrom(t)).ToArray();
+				        Type[] types = assembly.GetTypes();
 				        foreach (var importType in types)
 				        {
 				            try
