@@ -504,7 +504,7 @@ namespace AufgabenPlanung
 
 
         /// <summary>
-        /// Tooltips follow the stored setting, as the check box does since the constructor, whose own
+        /// Tooltips follow the stored setting, not the designer default of the check box, whose own
         /// handler toggles them live.
         /// </summary>
         private void Persoenliche_Einstellungen_Load(object sender, EventArgs e)

@@ -67,7 +67,7 @@ namespace AufgabenPlanung.Verwaltung
 
 			// The list is rebuilt, so the old selection no longer matches an item. Clearing
 			// editGruppe and hiding the edit panel keeps Save from writing to a group that is no
-			// longer shown; the delete button goes with it, as it needs editGruppe.
+			// longer shown.
 			editGruppe = null;
 			if (gpArbeitsgruppe.InvokeRequired)
 				gpArbeitsgruppe.Invoke(new Action(() => gpArbeitsgruppe.Visible = btnDeleteArbeitsgruppe.Visible = false));

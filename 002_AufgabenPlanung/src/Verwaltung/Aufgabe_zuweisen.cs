@@ -158,8 +158,8 @@ namespace AufgabenPlanung.Verwaltung
             DialogResult JaNein = MessageBox.Show(Sprachen.Aufgabe_zuweisen_Form_lang.MsgBoxAufgabeLöschen, Sprachen.Aufgabe_zuweisen_Form_lang.MsgBoxAufgabeLöschenTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (JaNein == DialogResult.Yes)
             {
-                // Closes the dialog only after a confirmed deletion. Answering No keeps it open:
-                // the button's DialogResult OK would otherwise close it as if the task were handled.
+                // Closes the dialog only after a confirmed deletion. Answering No leaves the
+                // handler without changes.
                 Program.AufgabenApi.DeleteAufgabe(dieseAufgabe);
                 this.Close();
             }

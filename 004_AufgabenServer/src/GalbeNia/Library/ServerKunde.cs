@@ -174,8 +174,7 @@ namespace GalbeNia.Library
                 {
                     // Linked open and finished tasks are kept and set to the empty customer
                     // number, not deleted. This runs no matter what KundeKannGelöschtWerden would
-                    // say, so callers must check it first. It comes before the DELETE, because the
-                    // trigger KUNDEN_DELETE refuses a customer whose number is still in use.
+                    // say, so callers must check it first.
                     cmd.CommandText = "UPDATE AUFGABEN SET KUNDENNUMMER = '' WHERE KUNDENNUMMER = @KUNDENNUMMER";
                     cmd.Parameters.AddWithValue("@KUNDENNUMMER", kunde.Kundennummer);
                     cmd.ExecuteNonQuery();
