@@ -77,18 +77,18 @@ namespace AufgabenLibrary
         /// </summary>
         public static void ResetVorlage(DruckvorlageType type, DateTime? datum = null)
         {
-            var name = StandardName(type);
-            SchreibeDruckVorlage(type, new Druckvorlage(Resources.ResourceManager.GetString(name + "Lst"),
-                (byte[])Resources.ResourceManager.GetObject(name + "Lsp"), (byte[])Resources.ResourceManager.GetObject(name + "Lsv"), datum ?? DateTime.UtcNow));
+            SchreibeDruckVorlage(type, StandardVorlage(type, datum ?? DateTime.UtcNow));
         }
 
-        static string StandardName(DruckvorlageType type)
+        static Druckvorlage StandardVorlage(DruckvorlageType type, DateTime datum)
         {
             switch (type)
             {
-                case DruckvorlageType.Aufgabe: return "AufgabenLayout";
-                case DruckvorlageType.Aufgabenliste: return "AufgabenListeLayout";
-                default: return type.ToString();
+                case DruckvorlageType.Aufgabe: return new Druckvorlage(Resources.AufgabenLayoutLst, Resources.AufgabenLayoutLsp, Resources.AufgabenLayoutLsv, datum);
+                case DruckvorlageType.Aufgabenliste: return new Druckvorlage(Resources.AufgabenListeLayoutLst, Resources.AufgabenListeLayoutLsp, Resources.AufgabenListeLayoutLsv, datum);
+                case DruckvorlageType.AuswertungAufgabe: return new Druckvorlage(Resources.AuswertungAufgabeLst, Resources.AuswertungAufgabeLsp, Resources.AuswertungAufgabeLsv, datum);
+                case DruckvorlageType.AuswertungKundennummer: return new Druckvorlage(Resources.AuswertungKundennummerLst, Resources.AuswertungKundennummerLsp, Resources.AuswertungKundennummerLsv, datum);
+                default: return new Druckvorlage(Resources.AuswertungMitarbeiterLst, Resources.AuswertungMitarbeiterLsp, Resources.AuswertungMitarbeiterLsv, datum);
             }
         }
 
