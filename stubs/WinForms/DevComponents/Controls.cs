@@ -14,7 +14,6 @@ namespace DevComponents.DotNetBar
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle Style { get; set; }
         public bool WordWrap { get; set; }
-        public bool SingleLineColor { get; set; }
         public StringAlignment TextLineAlignment { get; set; }
 
         /// <summary>Horizontal alignment of the text, set on TextAlign.</summary>
@@ -30,9 +29,7 @@ namespace DevComponents.DotNetBar
     {
         public eButtonColor ColorTable { get; set; }
         public eDotNetBarStyle Style { get; set; }
-        public Color FocusCuesEnabledColor { get; set; }
         public eImagePosition ImagePosition { get; set; }
-        public eCornerType Shape { get; set; }
         public string Symbol { get; set; }
         public Size ImageFixedSize { get; set; }
         public int ImageTextSpacing { get; set; }
@@ -90,7 +87,6 @@ namespace DevComponents.DotNetBar
         public ItemStyle Style { get; } = new ItemStyle();
         public ItemStyle StyleMouseDown { get; } = new ItemStyle();
         public ItemStyle StyleMouseOver { get; } = new ItemStyle();
-        public bool ThemeAware { get; set; }
     }
 
     /// <summary>ListBox (DotNetBar ListBoxAdv) holding ListBoxItems.</summary>
@@ -104,7 +100,7 @@ namespace DevComponents.DotNetBar
         public bool ContainerControlProcessDialogKey { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public event EventHandler ItemClick;
-        public event EventHandler ItemAdded;
+        public event EventHandler ItemAdded { add { } remove { } }
 
         protected override void OnClick(EventArgs e)
         {
@@ -149,7 +145,6 @@ namespace DevComponents.DotNetBar
         public SuperTooltip(IContainer container) : base(container) { }
         public string LicenseKey { get; set; }
         public bool Enabled { get => Active; set => Active = value; }
-        public eTooltipColor DefaultTooltipSettings { get; set; }
         public int HoverDelayMultiplier { get; set; }
 
         public void SetSuperTooltip(Component control, SuperTooltipInfo info)
@@ -185,9 +180,6 @@ namespace DevComponents.DotNetBar
     {
         public static eStyle Style { get; set; } = eStyle.Office2007Blue;
         public static Color ColorTint { get; set; } = Color.Empty;
-        public eStyle ManagerStyle { get => Style; set => Style = value; }
-        public Color ManagerColorTint { get => ColorTint; set => ColorTint = value; }
-        public static void ChangeStyle(eStyle style, Color tint) { Style = style; ColorTint = tint; }
     }
 }
 
@@ -198,8 +190,6 @@ namespace DevComponents.DotNetBar.Controls
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public object CheckValue { get; set; }
-        public object CheckValueChecked { get; set; }
-        public object CheckValueUnchecked { get; set; }
         public eDotNetBarStyle Style { get; set; }
     }
 
@@ -253,7 +243,6 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle Style { get; } = new ElementStyle();
         public ElementStyle StyleMouseDown { get; } = new ElementStyle();
         public ElementStyle StyleMouseOver { get; } = new ElementStyle();
-        public bool DrawTitleBox { get; set; }
     }
 
     /// <summary>ListView (DotNetBar ListViewEx).</summary>
@@ -289,7 +278,6 @@ namespace DevComponents.DotNetBar.Controls
     public class RichTextBoxEx : RichTextBox
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
-        public string Rtf2 { get; set; }
     }
 }
 

@@ -23,7 +23,6 @@ namespace DevComponents.DotNetBar
         public eStyleBorderType BorderLeft { get; set; }
         public eStyleBorderType BorderRight { get; set; }
         public eStyleBorderType BorderTop { get; set; }
-        public int BorderWidth { get; set; }
         public int BorderBottomWidth { get; set; }
         public int BorderLeftWidth { get; set; }
         public int BorderRightWidth { get; set; }
@@ -43,7 +42,6 @@ namespace DevComponents.DotNetBar
     public class ItemStyle
     {
         public StringAlignment Alignment { get; set; }
-        public StringAlignment LineAlignment { get; set; }
         public ColorEx BackColor1 { get; } = new ColorEx();
         public ColorEx BackColor2 { get; } = new ColorEx();
         public ColorEx BorderColor { get; } = new ColorEx();

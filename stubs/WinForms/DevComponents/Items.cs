@@ -34,7 +34,6 @@ namespace DevComponents.DotNetBar
     public class LabelItem : BaseItem
     {
         public eBorderSide BorderSide { get; set; }
-        public eBorderType BorderType { get; set; }
         public bool Stretch { get => Spring; set => Spring = value; }
 
         /// <summary>Horizontal alignment of the text, set on TextAlign.</summary>
@@ -114,8 +113,6 @@ namespace DevComponents.DotNetBar
         public SubItemsCollection Tabs { get; } = new SubItemsCollection();
         public bool ReorderTabsEnabled { get; set; }
         public int SelectedTabIndex { get => SelectedIndex; set { if (value < TabCount) SelectedIndex = value; } }
-        public Font SelectedTabFont { get; set; }
-        public Font TabFont { get; set; }
         public eTabStripAlignment TabAlignment { get; set; }
         public eSuperTabStyle TabStyle { get; set; }
         public void BeginInit() { }
@@ -151,10 +148,6 @@ namespace DevComponents.DotNetBar.Metro
     /// <summary>Form (DotNetBar MetroForm).</summary>
     public class MetroForm : Form
     {
-        public bool RenderFormIcon { get; set; }
-        public bool RenderFormText { get; set; }
-        public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
-        public bool TitleText { get; set; }
         public int BottomLeftCornerSize { get; set; }
         public int BottomRightCornerSize { get; set; }
         public int TopLeftCornerSize { get; set; }

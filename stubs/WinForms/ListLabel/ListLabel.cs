@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace combit.ListLabel20
 {
-    public enum LlPrintMode { Normal, Export, MultipleJobs, Preview, PreviewAndPrint }
+    public enum LlPrintMode { Preview }
 
     public class LlCore
     {
@@ -41,7 +41,6 @@ namespace combit.ListLabel20
                     File.WriteAllText(AutoProjectFile, projekt.Text);
             }
         }
-        public void Print() { }
         public void Dispose() { }
     }
 }
