@@ -212,6 +212,33 @@ namespace AufgabenPlanung
             }
         }
 
+        private void miMitarbeiterLöschen_Click(object sender, EventArgs e)
+        {
+            Mitarbeiter mitarbeiter = AktuellerNode?.HauptNode == NodeType.AbsolutAlle ? Program.AufgabenApi.Mitarbeiterliste.FirstOrDefault(m => m.USER_ID == AktuellerNode.Value) : null;
+            if (mitarbeiter == null)
+            {
+                MessageBox.Show("Bitte wählen Sie zuerst einen Mitarbeiter im Baum.", "Kein Mitarbeiter gewählt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            // Der Server löscht mit dem Mitarbeiter alle Aufgaben, die an ihn gehen, die er bearbeitet oder angelegt hat.
+            DataRow[] aufgaben = Program.AufgabenApi.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Zukünftige).Select($"(AUFGABE_AN_G_ODER_U = 'U' AND AUFGABE_AN_ID = {mitarbeiter.USER_ID}) OR BEARBEITET_USERID = {mitarbeiter.USER_ID} OR ANLAGE_USERID = {mitarbeiter.USER_ID}");
+            int zuweisungCount = 0;
+            foreach (DataRow drAufgabe in aufgaben)
+            {
+                Aufgabe_zuweisen form = new Aufgabe_zuweisen(Program.AufgabenApi.GetAufgabe(Convert.ToInt64(drAufgabe["A_NR"]), true), mitarbeiter);
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    break;
+                zuweisungCount++;
+            }
+            if (zuweisungCount != aufgaben.Length)
+            {
+                MessageBox.Show("Der Mitarbeiter wurde nicht gelöscht, weil noch nicht alle seine Aufgaben neu zugewiesen sind.", Sprachen.Arbeitsgruppen_Form_lang.MsgBoxArbeitsgruppeLöschenAbgebrochenTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (MessageBox.Show($"Soll der Mitarbeiter \"{mitarbeiter.USERNAME}\" wirklich gelöscht werden?", "Mitarbeiter löschen", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                Program.AufgabenApi.DeleteMitarbeiter(mitarbeiter);
+        }
+
         private void miZeiterfassung_Click(object sender, EventArgs e)
         {
             Aufgabe aufgabe = GewählteAufgabe();
@@ -251,6 +278,7 @@ namespace AufgabenPlanung
             miVerwaltung.DropDownItems.Add("&Arbeitsgruppen …", null, miArbeitsgruppen_Click);
             miVerwaltung.DropDownItems.Add("Mitarbeiter zu &Gruppen …", null, miMitarbeiterZuGruppe_Click);
             miVerwaltung.DropDownItems.Add("Mitarbeiter &hinzufügen …", null, miMitarbeiterHinzufügen_Click);
+            miVerwaltung.DropDownItems.Add("Mitarbeiter &löschen …", null, miMitarbeiterLöschen_Click);
             miVerwaltung.Visible = Program.AufgabenApi.DieserMitarbeiter.IsAdmin;
             menu.Items.AddRange(new ToolStripItem[] { miDatei, miAufgabe, miVerwaltung });
 

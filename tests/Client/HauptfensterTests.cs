@@ -66,6 +66,52 @@ namespace AufgabenTests.Client
             api.Disconnect();
         }
 
+        /// <summary>
+        /// Verwaltung > Mitarbeiter löschen für den gewählten Mitarbeiterknoten: ein Abbruch bei der zweiten Aufgabe behält
+        /// den Mitarbeiter, sind alle Aufgaben weitergegeben und ist bestätigt, ist er gelöscht.
+        /// </summary>
+        [Fact]
+        public void Mitarbeiter_Loeschen_Erst_Nach_Weitergabe_Aller_Aufgaben()
+        {
+            var api = Anmelden(server.Port);
+            var kennung = Guid.NewGuid().ToString("N").Substring(0, 8);
+            foreach (var name in new[] { "geht" + kennung, "erbt" + kennung })
+                api.CreateMitarbeiter(new Mitarbeiter { USERNAME = name, PASSWORD = "geheim", EMAIL = name + "@test" });
+            Assert.True(Pumpe(() => api.Mitarbeiterliste["geht" + kennung] != null && api.Mitarbeiterliste["erbt" + kennung] != null));
+            var geht = api.Mitarbeiterliste["geht" + kennung];
+            var erbt = api.Mitarbeiterliste["erbt" + kennung];
+            var aufgaben = new[] { NeueAufgabe(api, "Erste " + kennung, "U", geht.USER_ID), NeueAufgabe(api, "Zweite " + kennung, "U", geht.USER_ID) };
+            void GibWeiter(Form dialog)
+            {
+                var box = Feld<ComboBox>(dialog, "cbMitarbeiter");
+                box.SelectedItem = box.Items.Cast<object>().Single(i => DialogTreiber.Feld<Mitarbeiter>(i, "dieserMitarbeiter").USER_ID == erbt.USER_ID);
+                Feld<Button>(dialog, "btnZuweisen").PerformClick();
+            }
+
+            var tipp = Einstellung("ShowTipOfTheDay", false);
+            AufUi(() =>
+            {
+                using (var treiber = new DialogTreiber())
+                {
+                    var form = new Aufgabenplanung_Form();
+                    form.Show();
+                    var baum = Feld<TreeView>(form, "tvAufgaben");
+                    baum.SelectedNode = Knoten(baum, "Mitarbeiter\\geht" + kennung);
+                    treiber.Dann("Aufgabe_zuweisen", GibWeiter).Dann("Aufgabe_zuweisen", dialog => dialog.Close()).Meldung();
+                    Klick(form, "miMitarbeiterLöschen_Click");
+                    Assert.Equal("Der Mitarbeiter wurde nicht gelöscht, weil noch nicht alle seine Aufgaben neu zugewiesen sind.", treiber.Meldungen.Single());
+                    treiber.Dann("Aufgabe_zuweisen", GibWeiter).Meldung(DialogResult.Yes);
+                    Klick(form, "miMitarbeiterLöschen_Click");
+                    Assert.True(Pumpe(() => Knoten(baum, "Mitarbeiter\\geht" + kennung) == null), "Mitarbeiter gelöscht");
+                    Assert.True(treiber.Fertig);
+                    form.Close();
+                }
+            });
+            Einstellung("ShowTipOfTheDay", tipp);
+            Assert.All(aufgaben, a => Assert.Equal(erbt.USER_ID, api.GetAufgabe(a.A_NR).AUFGABE_AN_ID));
+            api.Disconnect();
+        }
+
         [Fact]
         public void Zukuenftige_Und_Erledigte_Nur_In_Ihren_Knoten()
         {
