@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using AufgabenPlanung.CustomControls;
+using AufgabenPlanung.Hilfsklassen;
 using AufgabenPlanung.Verwaltung;
 using AufgabenPlanung.Zeiterfassung;
 using DevComponents.DotNetBar.Metro;
@@ -34,6 +36,7 @@ namespace AufgabenPlanung
         private DataGridView dgvAufgaben;
         private ToolStripMenuItem miVerwaltung;
         private readonly float grundSchriftgröße;
+        private readonly System.Collections.Generic.HashSet<long> offeneKarussellAnfragen = new System.Collections.Generic.HashSet<long>();
 
         public Aufgabenplanung_Form()
         {
@@ -43,6 +46,9 @@ namespace AufgabenPlanung
             SetFontSize();
             InitializeTreeView();
             Program.AufgabenApi.VerwaltungUpdated += AufgabenApi_VerwaltungUpdated;
+            Program.AufgabenApi.ServerNachrichtReceived += AufgabenApi_ServerNachrichtReceived;
+            Program.AufgabenApi.KarussellAnfrageReceived += AufgabenApi_KarussellAnfrageReceived;
+            Program.AufgabenApi.KarussellAnfrageExpired += AufgabenApi_KarussellAnfrageExpired;
         }
 
         /// <summary>
@@ -164,7 +170,47 @@ namespace AufgabenPlanung
         private void Aufgabenplanung_Form_FormClosed(object sender, FormClosedEventArgs e)
         {
             Program.AufgabenApi.VerwaltungUpdated -= AufgabenApi_VerwaltungUpdated;
+            Program.AufgabenApi.ServerNachrichtReceived -= AufgabenApi_ServerNachrichtReceived;
+            Program.AufgabenApi.KarussellAnfrageReceived -= AufgabenApi_KarussellAnfrageReceived;
+            Program.AufgabenApi.KarussellAnfrageExpired -= AufgabenApi_KarussellAnfrageExpired;
         }
+
+        #region Servernachrichten
+        private void AufgabenApi_ServerNachrichtReceived(object sender, ServerNachricht nachricht)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+                {
+                    if (nachricht.Type == ServerNachrichtType.FiveStarWarning && !AufgabenGlobals.ShowingFiveStarWarning)
+                    {
+                        AufgabenGlobals.ShowingFiveStarWarning = true;
+                        MessageBox.Show(this, "Eine begonnene Aufgabe mit fünf Sternen ist in weniger als 4 Stunden fällig oder schon überfällig.", "Wichtige Aufgabe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        AufgabenGlobals.ShowingFiveStarWarning = false;
+                    }
+                    else if (nachricht.Type == ServerNachrichtType.KarussellaufgabeAngenommen)
+                        MessageBox.Show(this, $"Der Server hat Ihnen die Karussellaufgabe \"{nachricht.Aufgabe.TITEL}\" zugewiesen.", "Karussellaufgabe", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }));
+        }
+
+        private void AufgabenApi_KarussellAnfrageReceived(object sender, Aufgabe aufgabe)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+                {
+                    offeneKarussellAnfragen.Add(aufgabe.A_NR);
+                    bool annehmen = MessageBox.Show(this, $"Möchten Sie die Karussellaufgabe \"{aufgabe.TITEL}\" übernehmen?", "Karussellaufgabe", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+                    // Eine abgelaufene Anfrage hat die AufgabenApi schon abgelehnt.
+                    if (offeneKarussellAnfragen.Remove(aufgabe.A_NR))
+                        Program.AufgabenApi.AnswerKarussellAufgabenRequest(aufgabe.A_NR, annehmen);
+                }));
+        }
+
+        private void AufgabenApi_KarussellAnfrageExpired(object sender, long A_NR)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() => offeneKarussellAnfragen.Remove(A_NR)));
+        }
+        #endregion
 
         #region Menü
         private void miEinstellungen_Click(object sender, EventArgs e)

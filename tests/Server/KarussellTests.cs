@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
+using AufgabenPlanung;
+using AufgabenTests.Client;
 using Xunit;
 
 namespace AufgabenTests.Server
@@ -53,6 +56,41 @@ namespace AufgabenTests.Server
                 Assert.Equal(0, api.GetAufgabe(a).BEARBEITET_USERID);
                 k1.Dispose();
                 k2.Dispose();
+                api.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// Das Hauptfenster fragt das angemeldete Mitglied nach dem Angebot (mit dem Titel) und sendet sein "Ja".
+        /// </summary>
+        [Fact]
+        public void Karussell_HauptfensterFragtUndNimmtAn()
+        {
+            using (var server = new ServerFixture(("KARUSSELL_ZEIT", 1)))
+            {
+                var admin = new AufgabenApi("127.0.0.1", server.Port);
+                Assert.True(admin.Login("admin", "admin"));
+                var (m, g) = MitgliedInNeuerGruppe(admin, "fenster");
+                admin.Disconnect();
+                var api = new AufgabenApi("127.0.0.1", server.Port);
+                Assert.True(api.Login(m.USERNAME, "pw"));
+                FormTreiber.SetzeApi(api);
+                api.CreateAufgabe(Karussellaufgabe("Fenster", g, 0));
+                var a = Convert.ToInt64(api.GetAufgaben(g.GRUPPEN_ID, SubNodeType.KeinSubNode).Rows[0]["A_NR"]);
+                var tipp = FormTreiber.Einstellung("ShowTipOfTheDay", false);
+                FormTreiber.AufUi(() =>
+                {
+                    using (var treiber = new DialogTreiber().Meldung(DialogResult.Yes))
+                    {
+                        var form = new Aufgabenplanung_Form();
+                        form.Show();
+                        Assert.True(FormTreiber.Pumpe(() => treiber.Fertig, 75), "keine Anfrage");
+                        Assert.Equal("Möchten Sie die Karussellaufgabe \"Fenster\" übernehmen?", treiber.Meldungen.Single());
+                        form.Close();
+                    }
+                });
+                FormTreiber.Einstellung("ShowTipOfTheDay", tipp);
+                Assert.True(Warte(() => api.GetAufgabe(a).BEARBEITET_USERID == m.USER_ID));
                 api.Disconnect();
             }
         }
