@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using AufgabenPlanung.CustomControls;
+using AufgabenPlanung.Hilfsklassen;
 using AufgabenPlanung.Verwaltung;
 using AufgabenPlanung.Zeiterfassung;
 using DevComponents.DotNetBar.Metro;
@@ -34,6 +36,7 @@ namespace AufgabenPlanung
         private DataGridView dgvAufgaben;
         private ToolStripMenuItem miVerwaltung;
         private readonly float grundSchriftgröße;
+        private readonly System.Collections.Generic.HashSet<long> offeneKarussellAnfragen = new System.Collections.Generic.HashSet<long>();
 
         public Aufgabenplanung_Form()
         {
@@ -44,6 +47,9 @@ namespace AufgabenPlanung
             InitializeTreeView();
             Program.AufgabenApi.VerwaltungUpdated += AufgabenApi_VerwaltungUpdated;
             Program.AufgabenApi.AufgabeUpdated += AufgabenApi_AufgabeUpdated;
+            Program.AufgabenApi.ServerNachrichtReceived += AufgabenApi_ServerNachrichtReceived;
+            Program.AufgabenApi.KarussellAnfrageReceived += AufgabenApi_KarussellAnfrageReceived;
+            Program.AufgabenApi.KarussellAnfrageExpired += AufgabenApi_KarussellAnfrageExpired;
         }
 
         /// <summary>
@@ -172,7 +178,47 @@ namespace AufgabenPlanung
         {
             Program.AufgabenApi.VerwaltungUpdated -= AufgabenApi_VerwaltungUpdated;
             Program.AufgabenApi.AufgabeUpdated -= AufgabenApi_AufgabeUpdated;
+            Program.AufgabenApi.ServerNachrichtReceived -= AufgabenApi_ServerNachrichtReceived;
+            Program.AufgabenApi.KarussellAnfrageReceived -= AufgabenApi_KarussellAnfrageReceived;
+            Program.AufgabenApi.KarussellAnfrageExpired -= AufgabenApi_KarussellAnfrageExpired;
         }
+
+        #region Servernachrichten
+        private void AufgabenApi_ServerNachrichtReceived(object sender, ServerNachricht nachricht)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+                {
+                    if (nachricht.Type == ServerNachrichtType.FiveStarWarning && !AufgabenGlobals.ShowingFiveStarWarning)
+                    {
+                        AufgabenGlobals.ShowingFiveStarWarning = true;
+                        MessageBox.Show(this, "Eine begonnene Aufgabe mit fünf Sternen ist in weniger als 4 Stunden fällig oder schon überfällig.", "Wichtige Aufgabe", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        AufgabenGlobals.ShowingFiveStarWarning = false;
+                    }
+                    else if (nachricht.Type == ServerNachrichtType.KarussellaufgabeAngenommen)
+                        MessageBox.Show(this, $"Der Server hat Ihnen die Karussellaufgabe \"{nachricht.Aufgabe.TITEL}\" zugewiesen.", "Karussellaufgabe", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }));
+        }
+
+        private void AufgabenApi_KarussellAnfrageReceived(object sender, Aufgabe aufgabe)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() =>
+                {
+                    offeneKarussellAnfragen.Add(aufgabe.A_NR);
+                    bool annehmen = MessageBox.Show(this, $"Möchten Sie die Karussellaufgabe \"{aufgabe.TITEL}\" übernehmen?", "Karussellaufgabe", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+                    // Eine abgelaufene Anfrage hat die AufgabenApi schon abgelehnt.
+                    if (offeneKarussellAnfragen.Remove(aufgabe.A_NR))
+                        Program.AufgabenApi.AnswerKarussellAufgabenRequest(aufgabe.A_NR, annehmen);
+                }));
+        }
+
+        private void AufgabenApi_KarussellAnfrageExpired(object sender, long A_NR)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new Action(() => offeneKarussellAnfragen.Remove(A_NR)));
+        }
+        #endregion
 
         #region Menü
         private void miEinstellungen_Click(object sender, EventArgs e)
@@ -220,6 +266,33 @@ namespace AufgabenPlanung
             }
         }
 
+        private void miMitarbeiterLöschen_Click(object sender, EventArgs e)
+        {
+            Mitarbeiter mitarbeiter = AktuellerNode?.HauptNode == NodeType.AbsolutAlle ? Program.AufgabenApi.Mitarbeiterliste.FirstOrDefault(m => m.USER_ID == AktuellerNode.Value) : null;
+            if (mitarbeiter == null)
+            {
+                MessageBox.Show("Bitte wählen Sie zuerst einen Mitarbeiter im Baum.", "Kein Mitarbeiter gewählt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            // Der Server löscht mit dem Mitarbeiter alle Aufgaben, die an ihn gehen, die er bearbeitet oder angelegt hat.
+            DataRow[] aufgaben = Program.AufgabenApi.GetAufgaben(NodeType.AbsolutAlle, SubNodeType.Zukünftige).Select($"(AUFGABE_AN_G_ODER_U = 'U' AND AUFGABE_AN_ID = {mitarbeiter.USER_ID}) OR BEARBEITET_USERID = {mitarbeiter.USER_ID} OR ANLAGE_USERID = {mitarbeiter.USER_ID}");
+            int zuweisungCount = 0;
+            foreach (DataRow drAufgabe in aufgaben)
+            {
+                Aufgabe_zuweisen form = new Aufgabe_zuweisen(Program.AufgabenApi.GetAufgabe(Convert.ToInt64(drAufgabe["A_NR"]), true), mitarbeiter);
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    break;
+                zuweisungCount++;
+            }
+            if (zuweisungCount != aufgaben.Length)
+            {
+                MessageBox.Show("Der Mitarbeiter wurde nicht gelöscht, weil noch nicht alle seine Aufgaben neu zugewiesen sind.", Sprachen.Arbeitsgruppen_Form_lang.MsgBoxArbeitsgruppeLöschenAbgebrochenTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (MessageBox.Show($"Soll der Mitarbeiter \"{mitarbeiter.USERNAME}\" wirklich gelöscht werden?", "Mitarbeiter löschen", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                Program.AufgabenApi.DeleteMitarbeiter(mitarbeiter);
+        }
+
         private void miZeiterfassung_Click(object sender, EventArgs e)
         {
             Aufgabe aufgabe = GewählteAufgabe();
@@ -259,6 +332,7 @@ namespace AufgabenPlanung
             miVerwaltung.DropDownItems.Add("&Arbeitsgruppen …", null, miArbeitsgruppen_Click);
             miVerwaltung.DropDownItems.Add("Mitarbeiter zu &Gruppen …", null, miMitarbeiterZuGruppe_Click);
             miVerwaltung.DropDownItems.Add("Mitarbeiter &hinzufügen …", null, miMitarbeiterHinzufügen_Click);
+            miVerwaltung.DropDownItems.Add("Mitarbeiter &löschen …", null, miMitarbeiterLöschen_Click);
             miVerwaltung.Visible = Program.AufgabenApi.DieserMitarbeiter.IsAdmin;
             menu.Items.AddRange(new ToolStripItem[] { miDatei, miAufgabe, miVerwaltung });
 
