@@ -60,6 +60,7 @@ namespace AufgabenTests.Manager
         {
             var manager = StarteManager(out var domain);
             manager.SpeichereEinstellung("ServerPort", "23456");
+            Assert.False(manager.SpeichereEinstellung("ServerPort", "zehn")); // abgelehnt, der Manager läuft weiter
             manager.SpeichereEinstellung("SMTP_PASSWORT", "geheim");
             manager.SpeichereLetztenArbeitstag(TagDerWoche.Donnerstag);
             AppDomain.Unload(domain); // schreibt die Registry wie das Beenden des Managers
@@ -90,6 +91,11 @@ namespace AufgabenTests.Manager
         public void FirewallRegel_WirdHinzugefügtUndEntfernt()
         {
             var manager = StarteManager(out var domain);
+            manager.FirewallRegelHinzufügen();
+            manager.FirewallRegelHinzufügen();
+            Assert.True(manager.FirewallRegelVorhanden());
+            manager.SpeichereEinstellung("ServerPort", "23457"); // die Regel gilt für den alten Port
+            Assert.False(manager.FirewallRegelVorhanden());
             manager.FirewallRegelHinzufügen();
             Assert.True(manager.FirewallRegelVorhanden());
             manager.FirewallRegelEntfernen();

@@ -42,7 +42,7 @@ namespace AufgabenServerManager
 
             lvEinstellungen.Items.Clear();
             foreach (var feld in typeof(ServerConfiguration.ServerConfig).GetFields().Where(f => f.Name != nameof(ServerConfiguration.ServerConfig.LetzterArbeitsTag)))
-                lvEinstellungen.Items.Add(new ListViewItem(new[] { feld.Name, Convert.ToString(feld.GetValue(konfiguration)) }));
+                lvEinstellungen.Items.Add(new RegistryListBoxItem(feld.Name, 0) { Text = feld.Name, SubItems = { Convert.ToString(feld.GetValue(konfiguration)) } });
 
             cbLetzterArbeitstag.SelectedItem = (TagDerWoche)cfg.ServerKonfiguration.LetzterArbeitsTag;
             ZeigeFirewallRegel();
@@ -50,13 +50,23 @@ namespace AufgabenServerManager
 
         /// <summary>
         /// Speichert den Wert im Typ, den ServerConfiguration zurückliest: Zahlen als DWORD, das SMTP-Passwort verschlüsselt.
+        /// Ein Text, der nicht in diesen Typ passt, wird nicht gespeichert (false).
         /// </summary>
-        internal void SpeichereEinstellung(string name, string text)
+        internal bool SpeichereEinstellung(string name, string text)
         {
             var typ = typeof(ServerConfiguration.ServerConfig).GetField(name).FieldType;
-            object wert = name == "SMTP_PASSWORT" ? Crypter.Encrypt(text) : typ.IsEnum ? Enum.Parse(typ, text) : Convert.ChangeType(text, typ);
+            object wert;
+            try
+            {
+                wert = name == "SMTP_PASSWORT" ? Crypter.Encrypt(text) : typ.IsEnum ? Enum.Parse(typ, text) : Convert.ChangeType(text, typ);
+            }
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException)
+            {
+                return false;
+            }
             cfg.WriteKeyValue(new KeyValuePair<string, object>(name, wert));
             LadeEinstellungen();
+            return true;
         }
 
         /// <summary>
@@ -77,6 +87,9 @@ namespace AufgabenServerManager
 
         internal void FirewallRegelHinzufügen()
         {
+            // Höchstens eine Regel dieses Namens: eine vorhandene (auch für einen früheren Port) wird ersetzt.
+            if (firewall.Rules.Cast<INetFwRule>().Any(r => r.Name == firewallRegel))
+                firewall.Rules.Remove(firewallRegel);
             var regel = (INetFwRule2)new FWRule();
             regel.Name = firewallRegel;
             regel.Description = "Eingehende Verbindungen zum AufgabenServer";
@@ -95,7 +108,7 @@ namespace AufgabenServerManager
             ZeigeFirewallRegel();
         }
 
-        internal bool FirewallRegelVorhanden() => firewall.Rules.Cast<INetFwRule>().Any(r => r.Name == firewallRegel);
+        internal bool FirewallRegelVorhanden() => firewall.Rules.Cast<INetFwRule2>().Any(r => r.Name == firewallRegel && r.LocalPorts == cfg.ServerKonfiguration.ServerPort.ToString());
 
         private void ZeigeFirewallRegel()
         {
@@ -112,7 +125,11 @@ namespace AufgabenServerManager
         private void btnSpeichern_Click(object sender, EventArgs e)
         {
             if (lvEinstellungen.SelectedItems.Count == 1)
-                SpeichereEinstellung(lvEinstellungen.SelectedItems[0].Text, tbWert.Text);
+            {
+                var zeile = (RegistryListBoxItem)lvEinstellungen.SelectedItems[0];
+                if (!SpeichereEinstellung(zeile.RegistryValueName, tbWert.Text))
+                    MessageBox.Show(this, $"Der Wert \"{tbWert.Text}\" passt nicht zur Einstellung {zeile.RegistryValueName}.", Text);
+            }
         }
 
         private void cbLetzterArbeitstag_SelectionChangeCommitted(object sender, EventArgs e)
