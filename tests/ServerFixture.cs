@@ -73,8 +73,8 @@ namespace AufgabenTests
         }
 
         /// <summary>
-        /// Beendet den Server mit SIGTERM, wie mono-service es erwartet (OnStop). Das eingebettete Firebird braucht
-        /// danach beim Prozessende oft minutenlang; nach 10 s wird der Prozess deshalb beendet.
+        /// Beendet den Server mit SIGTERM, wie mono-service es erwartet (OnStop). Endet er nicht binnen 10 s, ist das ein Fehler
+        /// (der Prozess wird dann getötet, damit er nicht weiterläuft).
         /// </summary>
         public void Stoppe()
         {
@@ -82,7 +82,10 @@ namespace AufgabenTests
                 return;
             Process.Start("kill", "-TERM " + prozess.Id).WaitForExit();
             if (!prozess.WaitForExit(10000))
+            {
                 prozess.Kill();
+                throw new InvalidOperationException("Der Server endet nicht binnen 10 s nach SIGTERM:" + Environment.NewLine + Ausgabe);
+            }
             prozess.WaitForExit();
         }
 

@@ -180,9 +180,17 @@ namespace AufgabenServer
         }
 
 
+        /// <summary>
+        /// Closes every connection of the embedded Firebird, pooled or not. Without this they stay open until the
+        /// process ends, and Firebird's own cleanup at process exit then never finishes under mono-service.
+        /// </summary>
+        [System.Runtime.InteropServices.DllImport("fbembed")]
+        private static extern int fb_shutdown(uint timeout, int reason);
+
         protected override void OnStop()
         {
             ServerStoppen();
+            fb_shutdown(5000, 0);
         }
 
         /// <summary>
