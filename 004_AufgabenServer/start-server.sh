@@ -10,8 +10,11 @@ exe=$here/bin/Debug/net48/AufgabenServer.exe
 [ -f "$exe" ] || dotnet build "$here/AufgabenServer.csproj" -nologo -v q
 "$here/db/create-db.sh" "$db"
 
-# Die Einstellungen, die ServerConfiguration aus HKLM\SOFTWARE\AufgabenServer liest.
-csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\AufgabenServer\"); k.SetValue(\"ServerHost\", \"127.0.0.1\"); ${AUFGABEN_PORT:+k.SetValue(\"ServerPort\", $AUFGABEN_PORT); }k.SetValue(\"DbName\", @\"$db\"); k.Close();"
+# Die Einstellungen, die ServerConfiguration aus HKLM\SOFTWARE\AufgabenServer liest; gibt den Port aus.
+port=$(csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\AufgabenServer\"); k.SetValue(\"ServerHost\", \"127.0.0.1\"); ${AUFGABEN_PORT:+k.SetValue(\"ServerPort\", $AUFGABEN_PORT); }k.SetValue(\"DbName\", @\"$db\"); Console.WriteLine(k.GetValue(\"ServerPort\", 5698)); k.Close();")
+
+# Unter Mono zählt IsPortAvailable auch TIME_WAIT-Sockets eines vorigen Laufs auf dem Port, OnStart lauscht dann nicht: abwarten.
+while [ -n "$(ss -Htn state time-wait "( sport = :$port )")" ]; do sleep 1; done
 
 # FbServerType.Embedded lädt libfbembed: Debians libfbclient mit der Engine12 öffnet die Datei selbst.
 fbembed=$here/bin/fbembed
