@@ -51,7 +51,7 @@ namespace wyDay.Controls
         }
 
         /// <summary>
-        /// Meldet UpdateAvailable, wenn UpdateVersion.txt neben der Anwendung eine höhere Version nennt, sonst CheckingFailed.
+        /// Meldet UpdateAvailable, wenn UpdateVersion.txt neben der Anwendung eine höhere Version nennt, CheckingFailed, wenn die Datei fehlt oder keine Version nennt.
         /// </summary>
         public void ForceCheckForUpdate(bool recheck)
         {
@@ -63,10 +63,10 @@ namespace wyDay.Controls
         {
             string datei = Path.Combine(Path.GetDirectoryName(anwendung.Location), "UpdateVersion.txt");
             Version neu;
-            if (File.Exists(datei) && Version.TryParse(File.ReadAllText(datei).Trim(), out neu) && neu > anwendung.GetName().Version)
+            if (!File.Exists(datei) || !Version.TryParse(File.ReadAllText(datei).Trim(), out neu))
+                CheckingFailed?.Invoke(this, new FailArgs { ErrorMessage = "Keine lesbare Version in " + datei + " gefunden." });
+            else if (neu > anwendung.GetName().Version)
                 UpdateAvailable?.Invoke(this, EventArgs.Empty);
-            else
-                CheckingFailed?.Invoke(this, new FailArgs { ErrorMessage = "Keine neuere Version in " + datei + " gefunden." });
         }
     }
 }
