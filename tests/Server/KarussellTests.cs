@@ -47,6 +47,15 @@ namespace AufgabenTests.Server
                 Assert.Equal("Zwang", api.GetAufgabe(f).TITEL);
                 Assert.Equal(m2.USER_ID, api.GetAufgabe(f).BEARBEITET_USERID);
 
+                // Zwei offene Anfragen an ein Mitglied: Ablehnen gibt nur die abgelehnte frei, das Karussell bietet sie
+                // wieder an, die erste bleibt angefragt und läuft unten ab.
+                k1.VergissEreignisse();
+                api.CreateAufgabe(Karussellaufgabe("Zweite", g1, 0));
+                var c = Nummer(k1.WarteAuf("KarussellAnfrage:", Minute));
+                k1.VergissEreignisse();
+                k1.Rufe("AnswerKarussellAufgabenRequest", c, false);
+                Assert.NotNull(k1.WarteAuf("KarussellAnfrage:" + c, 2 * Minute));
+
                 var rest = (int)(abgelaufenAb - DateTime.Now).TotalMilliseconds + Minute;
                 Assert.Equal(a, Nummer(k1.WarteAuf("KarussellAnfrageExpired:", rest)));
                 Assert.True(Warte(() => api.GetAufgabe(a).DENYCOUNT == 1));

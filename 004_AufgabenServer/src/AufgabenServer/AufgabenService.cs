@@ -349,7 +349,7 @@ namespace AufgabenServer
         {
             // The timer is stopped while this run works and restarted on every exit path, so runs
             // never overlap even when the work takes longer than the interval. An exception thrown
-            // here leaves the timer stopped.
+            // here leaves the timer stopped: no task is offered again until the service restarts.
             AUFGABEN_KARUSSEL_TIMER.Stop();
 
             // The loop works on a copy so the shared list can change during iteration without
@@ -477,7 +477,7 @@ namespace AufgabenServer
                         protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Aufgabe(aufgabe), ObjectNachricht.ObjektType.Karussellaufgabe));
 
                         // Add throws if this A_NR is already present. Entries are removed when a
-                        // request expires or the requesting client disconnects.
+                        // request is answered or expires, or the requesting client disconnects.
                         ServerHilfsklasse.aufgabenInBearbeitung.Add(A_NR, (ServerMitarbeiter)ausgewaehltMitarbeiter);
 
                         Angefragt neueAnfrage = new Angefragt()

@@ -16,9 +16,9 @@ namespace AufgabenServer
 
         public override bool Equals(object obj)
         {
-            // Equality compares only UserId, so Contains or Remove on KarusselAngefragt match any
-            // entry of that user, whatever its A_NR.
-            return obj == null || !GetType().Equals(obj.GetType()) ? false : ((Angefragt)obj).UserId == UserId ? true : false;
+            // Equality compares A_NR and UserId, so Contains or Remove on KarusselAngefragt match
+            // only the request of that task to that user.
+            return obj == null || !GetType().Equals(obj.GetType()) ? false : ((Angefragt)obj).A_NR == A_NR && ((Angefragt)obj).UserId == UserId ? true : false;
         }
 
         public override int GetHashCode()

@@ -515,15 +515,11 @@ namespace AufgabenServer
                         {
                             temp.DENYCOUNT++;
                             temp.UpdateAufgabe();
-                            if (ServerHilfsklasse.KarusselAngefragt.Contains(new Angefragt { UserId = DieserMitarbeiter.USER_ID }))
-                                ServerHilfsklasse.KarusselAngefragt.Remove(new Angefragt
-                                { UserId = DieserMitarbeiter.USER_ID }); // Angefragt aus Liste löschen...
-
                         }
 
-                        if (ServerHilfsklasse.KarusselAngefragt.Contains(new Angefragt { UserId = DieserMitarbeiter.USER_ID }))
+                        if (ServerHilfsklasse.KarusselAngefragt.Contains(new Angefragt { A_NR = a_nr, UserId = DieserMitarbeiter.USER_ID }))
                             ServerHilfsklasse.KarusselAngefragt.Remove(new Angefragt
-                            { UserId = DieserMitarbeiter.USER_ID }); // Angefragt aus Liste löschen...
+                            { A_NR = a_nr, UserId = DieserMitarbeiter.USER_ID }); // Angefragt aus Liste löschen...
 
                         if (ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(a_nr))
                             ServerHilfsklasse.aufgabenInBearbeitung.Remove(a_nr);
