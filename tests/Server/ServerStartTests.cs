@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using AufgabenLibrary;
 using Xunit;
 
@@ -35,6 +38,19 @@ namespace AufgabenTests.Server
             Assert.False(api.IsLoggedIn);
             Assert.False(api.Login("niemand", "admin"));
             api.Disconnect();
+        }
+
+        [Fact]
+        public void GleichzeitigeAnUndAbmeldungenEinesMitarbeiters_BeendenDenServerNicht()
+        {
+            for (var runde = 0; runde < 5; runde++)
+            {
+                var clients = Enumerable.Range(0, 3).Select(_ => ZweiterClient.Starte(server.Port, null, null)).ToArray();
+                Assert.True(Task.WaitAll(clients.Select(c => Task.Run(() => c.Rufe("Login", "admin", "admin"))).ToArray(), 30000), "Anmeldungen hängen: der Server läuft nicht mehr");
+                Assert.True(Task.WaitAll(clients.Select(c => Task.Run(() => c.Dispose())).ToArray(), 30000));
+            }
+            Thread.Sleep(1000);
+            Assert.True(Task.Run(() => ZweiterClient.Starte(server.Port, "admin", "admin").Dispose()).Wait(30000));
         }
     }
 

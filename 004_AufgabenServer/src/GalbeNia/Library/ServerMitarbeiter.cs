@@ -294,7 +294,14 @@ namespace GalbeNia.Library
                 string selectCommand = "UPDATE PERSONAL SET LASTONLINE = current_timestamp WHERE PERS_N_NR = @USER_ID";
                 var selectCmd = new FbCommand(selectCommand, conn);
                 selectCmd.Parameters.AddWithValue("@USER_ID", USER_ID);
-                selectCmd.ExecuteNonQuery();
+                try
+                {
+                    selectCmd.ExecuteNonQuery();
+                }
+                catch (FbException ex) when (ex.ErrorCode == 335544336)
+                {
+                    // Update-Konflikt (isc_deadlock): eine andere Verbindung dieses Mitarbeiters schreibt LASTONLINE im selben Augenblick.
+                }
 
                 conn.Close();
             }
