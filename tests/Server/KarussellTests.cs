@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using AufgabenPlanung;
 using AufgabenTests.Client;
 using Xunit;
@@ -26,12 +27,20 @@ namespace AufgabenTests.Server
                 Assert.True(api.Login("admin", "admin"));
                 var (m1, g1) = MitgliedInNeuerGruppe(api, "eins");
                 var (m2, g2) = MitgliedInNeuerGruppe(api, "zwei");
+
+                // Eine zur Bearbeitung geöffnete Aufgabe (gesperrt, bevor ihr Mitglied angemeldet ist) lässt das Karussell aus;
+                // nach der Freigabe bietet es sie an.
+                api.CreateAufgabe(Karussellaufgabe("Ablaufen", g1, 0));
+                var a = Convert.ToInt64(api.GetAufgaben(g1.GRUPPEN_ID, SubNodeType.KeinSubNode).Rows[0]["A_NR"]);
+                Assert.True(api.GetAufgabe(a, BearbeitenAktion.Bearbeiten).DarfBearbeiten);
                 var k1 = ZweiterClient.Starte(server.Port, m1.USERNAME, "pw");
                 var k2 = ZweiterClient.Starte(server.Port, m2.USERNAME, "pw");
+                Thread.Sleep(Minute);
+                Assert.Null(k1.WarteAuf("KarussellAnfrage:", 0));
+                api.AufgabeFreigeben(a);
 
                 // Eine unbeantwortete Anfrage läuft nach 5 Minuten ab; der Client lehnt sie dann ab.
-                api.CreateAufgabe(Karussellaufgabe("Ablaufen", g1, 0));
-                var a = Nummer(k1.WarteAuf("KarussellAnfrage:", Minute));
+                Assert.Equal(a, Nummer(k1.WarteAuf("KarussellAnfrage:", Minute)));
                 var abgelaufenAb = DateTime.Now.AddMinutes(5);
 
                 // Ablehnen zählt DENYCOUNT hoch, die Aufgabe wird wieder angeboten; Annehmen weist sie zu.

@@ -158,8 +158,7 @@ namespace AufgabenPlanung.Verwaltung
             DialogResult JaNein = MessageBox.Show(Sprachen.Aufgabe_zuweisen_Form_lang.MsgBoxAufgabeLöschen, Sprachen.Aufgabe_zuweisen_Form_lang.MsgBoxAufgabeLöschenTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (JaNein == DialogResult.Yes)
             {
-                // Closes the dialog only after a confirmed deletion. Answering No leaves the
-                // handler without changes.
+                // Closes the dialog only after a confirmed deletion; answering No keeps the dialog open.
                 Program.AufgabenApi.DeleteAufgabe(dieseAufgabe);
                 this.Close();
             }

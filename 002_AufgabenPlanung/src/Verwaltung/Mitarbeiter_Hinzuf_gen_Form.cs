@@ -144,8 +144,7 @@ namespace AufgabenPlanung.Verwaltung
             List<Users> users = new List<Users>();
             try
             {
-                // The domain is taken from the current Windows session, so the lookup only works
-                // on a PC joined to that domain.
+                // The domain is the Domäne setting, or the current Windows session's domain when that is empty.
                 string strDirEntry = "LDAP://" + (Properties.Settings.Default.Domäne.Length > 0 ? Properties.Settings.Default.Domäne : System.Environment.UserDomainName);
                 DirectoryEntry directoryEntry = new DirectoryEntry(strDirEntry);
                 DirectorySearcher searcher = new DirectorySearcher(directoryEntry)

@@ -348,8 +348,8 @@ namespace AufgabenServer
         private void AUFGABEN_KARUSSEL_TIMER_Elapsed(object sender, ElapsedEventArgs e)
         {
             // The timer is stopped while this run works and restarted on every exit path, so runs
-            // never overlap even when the work takes longer than the interval. An exception thrown
-            // here leaves the timer stopped: no task is offered again until the service restarts.
+            // never overlap even when the work takes longer than the interval. A task someone has
+            // open for editing ends the run early, so the Add below does not throw for it.
             AUFGABEN_KARUSSEL_TIMER.Stop();
 
             // The loop works on a copy so the shared list can change during iteration without
@@ -402,6 +402,13 @@ namespace AufgabenServer
                 if (aufgabe.AUFGABE_AN_G_ODER_U == "U")
                 {
                     ServerLog.WriteLine(string.Format("Die Aufgabe {0} ID: {1} kann nicht verteilt werden, da es sich bei der Aufgabe um keine Gruppenaufgabe handelt.", aufgabe.TITEL, aufgabe.A_NR), LogTyp.WARNUNG, true);
+                    AUFGABEN_KARUSSEL_TIMER.Start();
+                    return;
+                }
+
+                if (ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(A_NR))
+                {
+                    ServerLog.WriteLine(string.Format("Die Aufgabe {0} ID: {1} wird gerade bearbeitet und wird in diesem Durchlauf nicht verteilt.", aufgabe.TITEL, aufgabe.A_NR), LogTyp.INFO, true);
                     AUFGABEN_KARUSSEL_TIMER.Start();
                     return;
                 }
@@ -476,8 +483,8 @@ namespace AufgabenServer
                     {
                         protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Aufgabe(aufgabe), ObjectNachricht.ObjektType.Karussellaufgabe));
 
-                        // Add throws if this A_NR is already present. Entries are removed when a
-                        // request is answered or expires, or the requesting client disconnects.
+                        // A_NR is not present here: a task in aufgabenInBearbeitung ended the run above. Entries
+                        // are removed when a request is answered or expires, or the requesting client disconnects.
                         ServerHilfsklasse.aufgabenInBearbeitung.Add(A_NR, (ServerMitarbeiter)ausgewaehltMitarbeiter);
 
                         Angefragt neueAnfrage = new Angefragt()
