@@ -50,12 +50,25 @@ namespace AufgabenTests.Server
             Assert.NotNull(api.Mitarbeiterliste["admin"]);
             Assert.NotNull(api.MitarbeiterlisteAlle["admin"]);
             Assert.NotNull(api.Arbeitsgruppen);
-            var updates = 0;
-            api.VerwaltungUpdated += (s, e) => Interlocked.Increment(ref updates);
+            int updates = 0, laufend = 0, ueberlappend = 0;
+            api.VerwaltungUpdated += (s, e) =>
+            {
+                Interlocked.Increment(ref updates);
+                if (Interlocked.Increment(ref laufend) > 1)
+                    Interlocked.Increment(ref ueberlappend);
+                Thread.Sleep(100);
+                Interlocked.Decrement(ref laufend);
+            };
 
             var name = Name("kollege");
             LegeMitarbeiterAn(api, name);
             Assert.True(updates > 0);
+            // Schnell aufeinanderfolgende Meldungen laufen nacheinander, nicht gleichzeitig.
+            var vorher = updates;
+            for (var i = 0; i < 5; i++)
+                api.CreateArbeitsgruppe(new Arbeitsgruppe { GRUPPEN_NAME = Name("gruppe") });
+            Warte(() => updates >= vorher + 5 && laufend == 0, "eine Meldung je neue Gruppe");
+            Assert.Equal(0, ueberlappend);
             var online = api.GetUserOnlineAnzahl();
 
             var zweiter = ZweiterClient.Starte(server.Port, name, "geheim");

@@ -25,13 +25,14 @@ namespace AufgabenLibrary.ServerLibrary
 
     /// <summary>
     /// Nimmt die empfangenen Nachrichten des Servers entgegen und verteilt sie auf einem eigenen Thread,
-    /// Antworten gehen der Reihe nach an NachrichtReceived, Meldungen des Servers an die Rückrufe der AufgabenApi
-    /// auf dem ThreadPool, damit diese die AufgabenApi erneut aufrufen können.
+    /// Antworten gehen der Reihe nach an NachrichtReceived, Meldungen des Servers einzeln und in der Reihenfolge ihres
+    /// Eintreffens an die Rückrufe der AufgabenApi auf einem zweiten Thread, damit diese die AufgabenApi erneut aufrufen können.
     /// </summary>
     public class NachrichtenQueue
     {
         readonly AufgabenApi api;
         readonly BlockingCollection<byte[]> warteschlange = new BlockingCollection<byte[]>();
+        readonly BlockingCollection<Action> meldungen = new BlockingCollection<Action>();
 
         public static event EventHandler<CustomEventArgs> NachrichtReceived;
 
@@ -45,6 +46,7 @@ namespace AufgabenLibrary.ServerLibrary
         {
             this.api = api;
             new Thread(Verteile) { Name = "NachrichtenQueue", IsBackground = true }.Start();
+            new Thread(RufeMeldungenAuf) { Name = "NachrichtenQueue.Meldungen", IsBackground = true }.Start();
         }
 
         public void Enqueue(byte[] nachricht)
@@ -107,13 +109,18 @@ namespace AufgabenLibrary.ServerLibrary
             }
         }
 
-        static void Aufrufen(Action aktion)
+        void Aufrufen(Action aktion)
         {
-            ThreadPool.QueueUserWorkItem(_ =>
+            meldungen.Add(aktion);
+        }
+
+        void RufeMeldungenAuf()
+        {
+            foreach (var aktion in meldungen.GetConsumingEnumerable())
             {
                 try { aktion(); }
                 catch (Exception ex) { Console.WriteLine("NachrichtenQueue: " + ex.Message); }
-            });
+            }
         }
     }
 }
