@@ -264,7 +264,8 @@ namespace AufgabenLibrary
             var result = enableRtf;
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -279,7 +280,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -290,11 +292,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             RtfModeEnabled = result && empfangen;
             return RtfModeEnabled;
@@ -317,7 +321,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -332,7 +337,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -343,11 +349,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result && empfangen;
         }
@@ -375,7 +383,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -390,7 +399,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -401,11 +411,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             if (empfangen)
             {
@@ -423,7 +435,7 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -444,7 +456,7 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
@@ -466,7 +478,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -481,7 +494,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -492,11 +506,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
         }
         /// <summary>
         /// Lade die Liste der verfügbaren Arbeitsgruppen vom AufgabenServer.
@@ -511,7 +527,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -526,7 +543,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -537,11 +555,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             if (empfangen)
             {
@@ -565,7 +585,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -582,7 +603,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -593,11 +615,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -612,7 +636,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -629,7 +654,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -640,11 +666,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -718,7 +746,7 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -744,7 +772,7 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
@@ -766,7 +794,7 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -791,7 +819,7 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
@@ -825,7 +853,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -841,7 +870,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -859,6 +889,8 @@ namespace AufgabenLibrary
             }
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
             return result;
         }
 
@@ -873,7 +905,8 @@ namespace AufgabenLibrary
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -888,7 +921,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -899,11 +933,13 @@ namespace AufgabenLibrary
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -915,7 +951,8 @@ namespace AufgabenLibrary
         {
             List<Aufgabe> result = new List<Aufgabe>();
             var clientProtokel = new ClientProtokoll<RequestKundenAufgaben>(new RequestKundenAufgaben(kundennummer));
-            EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
             bool empfangen = false;
 
             void ProcessNachricht (object sender, CustomEventArgs e)
@@ -933,7 +970,8 @@ namespace AufgabenLibrary
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -945,10 +983,12 @@ namespace AufgabenLibrary
             clientProtokel.Send(ServerConnection.Connection);
             while(!empfangen && IsConnected)
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1023,7 +1063,8 @@ WIEDERHOLUNG_BIS, NICHT_UEBERSPRINGEN FROM {tableToUse} WHERE (AUFGABE_AN_G_ODER
             var result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1038,7 +1079,8 @@ WIEDERHOLUNG_BIS, NICHT_UEBERSPRINGEN FROM {tableToUse} WHERE (AUFGABE_AN_G_ODER
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1049,11 +1091,13 @@ WIEDERHOLUNG_BIS, NICHT_UEBERSPRINGEN FROM {tableToUse} WHERE (AUFGABE_AN_G_ODER
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1170,7 +1214,8 @@ $"ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             var result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1185,7 +1230,8 @@ $"ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1200,6 +1246,8 @@ $"ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             }
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1230,7 +1278,8 @@ WHERE (AUFGABE_AN_G_ODER_U = 'G' AND AUFGABE_AN_ID = {GRUPPEN_ID.ToString()})";
             var result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1245,7 +1294,8 @@ WHERE (AUFGABE_AN_G_ODER_U = 'G' AND AUFGABE_AN_ID = {GRUPPEN_ID.ToString()})";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1256,11 +1306,13 @@ WHERE (AUFGABE_AN_G_ODER_U = 'G' AND AUFGABE_AN_ID = {GRUPPEN_ID.ToString()})";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1328,7 +1380,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var result = new DataTable();
             var empfangen = false;
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1343,7 +1396,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1354,11 +1408,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1379,7 +1435,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1396,7 +1453,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -1408,11 +1466,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1433,7 +1493,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
 
             void ProcessNachricht(object sender, CustomEventArgs e)
@@ -1451,7 +1512,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1462,11 +1524,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1486,7 +1550,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
 
             void ProcessNachricht(object sender, CustomEventArgs e)
@@ -1504,7 +1569,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1515,11 +1581,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1540,7 +1608,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1557,7 +1626,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1568,11 +1638,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1592,7 +1664,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1609,7 +1682,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1620,11 +1694,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1640,7 +1716,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             var result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1655,7 +1732,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1666,11 +1744,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1691,7 +1771,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1708,7 +1789,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1719,11 +1801,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1756,7 +1840,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             var result = new DataTable();
             bool empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1771,7 +1856,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1782,11 +1868,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -1804,7 +1892,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1821,7 +1910,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1832,11 +1922,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1853,7 +1945,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1870,7 +1963,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1881,11 +1975,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1903,7 +1999,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1920,7 +2017,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -1931,11 +2029,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return returnValue;
         }
@@ -1947,7 +2047,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable data = new DataTable();
             bool empfangen = false;
 
-            EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -1962,7 +2063,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                         break;
 
                     case ServerProtokoll<OperationFailedNachricht> protokoll:
-                        throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                        fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                        break;
                 }
 
                 ewh.Set();
@@ -1972,10 +2074,12 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             } while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             if (data.Rows.Count == 0)
             {
@@ -2016,7 +2120,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable data = new DataTable();
             bool empfangen = false;
 
-            EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2031,7 +2136,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                         break;
 
                     case ServerProtokoll<OperationFailedNachricht> protokoll:
-                        throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                        fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                        break;
                 }
 
                 ewh.Set();
@@ -2041,10 +2147,12 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             } while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             if (data.Rows.Count == 0)
             {
@@ -2084,7 +2192,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2099,7 +2208,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2110,11 +2220,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return (IKunde)returnValue;
         }
@@ -2133,7 +2245,7 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             ServerProtokoll<OperationFailedNachricht> fehlerNachricht = null;
             void ProcessNachricht(object sender, CustomEventArgs e)
@@ -2161,7 +2273,7 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
@@ -2188,7 +2300,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2209,7 +2322,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
                           
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2220,11 +2334,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2253,7 +2369,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2270,7 +2387,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2281,11 +2399,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2312,7 +2432,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2329,7 +2450,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -2341,11 +2463,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2367,7 +2491,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2384,7 +2509,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -2396,11 +2522,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2429,7 +2557,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2446,7 +2575,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -2458,11 +2588,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2490,7 +2622,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2506,7 +2639,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2517,11 +2651,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2540,7 +2676,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2556,7 +2693,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2567,11 +2705,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
          
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2591,7 +2731,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2608,7 +2749,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     
@@ -2624,6 +2766,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             }
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2642,7 +2786,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable result = new DataTable();
             bool empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2659,7 +2804,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2670,11 +2816,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2694,7 +2842,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2711,7 +2860,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -2723,11 +2873,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2742,7 +2894,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             DataTable result = new DataTable();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2760,7 +2913,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2771,11 +2925,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2821,7 +2977,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             var result = new Zeiterfassung();
             var empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2837,7 +2994,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -2852,6 +3010,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             }
             
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -2955,7 +3115,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
             var punkte = new MitarbeiterPunkte() { PunkteEmpfangen = false };
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
@@ -2975,7 +3136,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
                     ewh.Set();
                 }
@@ -2985,11 +3147,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
-            while (!punkte.PunkteEmpfangen && IsConnected);
+            while (!punkte.PunkteEmpfangen && fehler == null && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return punkte;
         }
@@ -3009,7 +3173,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             var result = new DataTable();
             bool empfangen = false;
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
 
             void ProcessNachricht(object sender, CustomEventArgs e)
@@ -3025,7 +3190,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                             break;
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
                     ewh.Set();
@@ -3036,11 +3202,13 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             }
             while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
 
             return result;
         }
@@ -3064,7 +3232,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
         {
             var clientProtokoll = new ClientProtokoll<VergleicheDruckVorlageDateTimeNachricht>(new VergleicheDruckVorlageDateTimeNachricht(dateiDatum, type));
 
-            var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            Exception fehler = null;
+            using var ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             bool empfangen = false;
 
@@ -3096,7 +3265,8 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                         case ServerProtokoll<OperationFailedNachricht> protokoll:
 
-                            throw new InvalidRequestException(protokoll.Nachricht.Exception);
+                            fehler = new InvalidRequestException(protokoll.Nachricht.Exception);
+                            break;
                     }
 
 
@@ -3108,10 +3278,12 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
             clientProtokoll.Send(ServerConnection.Connection);
             do
             {
-                ewh.WaitOne();
+                ewh.WaitOne(1000);
             } while (!empfangen && IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= ProcessNachricht;
+            if (fehler != null)
+                throw fehler;
         }
     }
 }

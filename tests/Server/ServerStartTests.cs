@@ -57,11 +57,15 @@ namespace AufgabenTests.Server
     public class ServerDatenbankTests
     {
         [Fact]
-        public void ErsterStart_AktualisiertAufVersion26_ZweiterStartAendertNichts()
+        public async Task ErsterStart_AktualisiertAufVersion26_ZweiterStartAendertNichts()
         {
             using (var server = new ServerFixture())
             {
+                var api = new AufgabenApi("127.0.0.1", server.Port);
                 server.Stoppe();
+                // Eine Anfrage an den beendeten Server kehrt zurück, statt auf eine Antwort zu warten.
+                var anfrage = Task.Run(() => api.GetKunden());
+                Assert.True(await Task.WhenAny(anfrage, Task.Delay(10000)) == anfrage, "GetKunden wartet auf den beendeten Server");
                 Assert.Contains("Update der Datenbank abgeschlossen", server.Ausgabe);
                 Assert.DoesNotContain("Beim updaten der Datenbank ist ein Fehler aufgetreten", server.Ausgabe);
                 Assert.Equal("26", server.Abfrage("SELECT TRIM(KEY_VALUE) FROM KONFIGURATION WHERE KEY_NAME = 'DBVERSION';"));
