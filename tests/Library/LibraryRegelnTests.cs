@@ -1,6 +1,11 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using AufgabenLibrary;
+using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary;
 using Xunit;
 
 namespace AufgabenTests.Library
@@ -37,6 +42,40 @@ namespace AufgabenTests.Library
             Assert.NotEqual(geheim, Crypter.Encrypt("Passwört 123"));
             Assert.Equal("", Crypter.Decrypt("kein base64!"));
             Assert.Equal("", Crypter.Decrypt(geheim.Substring(0, 24)));
+        }
+
+        [Fact]
+        public void Connect_OhneAntwortAufDieProtokollabfrage_SchliesstDieVerbindung()
+        {
+            var stumm = new TcpListener(IPAddress.Loopback, 0);
+            stumm.Start();
+            var port = ((IPEndPoint)stumm.LocalEndpoint).Port;
+
+            Assert.Throws<InvalidVersionException>(() => new ServerConnection().Connect("127.0.0.1", port, 500));
+            using (var gegenstelle = stumm.AcceptSocket())
+            {
+                gegenstelle.ReceiveTimeout = 5000;
+                var puffer = new byte[4096];
+                while (gegenstelle.Receive(puffer) > 0) { }
+            }
+            stumm.Stop();
+        }
+
+        [Fact]
+        public async Task Connect_AnEineIpOhneAntwort_HaeltDenTimeoutEin()
+        {
+            // Die Warteschlange des Listeners ist mit einer Verbindung voll: weitere Verbindungsaufbauten bleiben unbeantwortet.
+            var voll = new TcpListener(IPAddress.Loopback, 0);
+            voll.Start(0);
+            var port = ((IPEndPoint)voll.LocalEndpoint).Port;
+            using (var erster = new TcpClient())
+            {
+                erster.Connect(IPAddress.Loopback, port);
+                var verbinden = Task.Run(() => new ServerConnection().Connect("127.0.0.1", port, 500));
+                Assert.True(await Task.WhenAny(verbinden, Task.Delay(10000)) == verbinden, "Connect wartet über den Timeout hinaus");
+                Assert.False(await verbinden);
+            }
+            voll.Stop();
         }
 
         [Fact]

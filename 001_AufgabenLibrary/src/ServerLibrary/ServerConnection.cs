@@ -163,7 +163,7 @@ namespace AufgabenLibrary.ServerLibrary
 
                     IAsyncResult result = Connection.BeginConnect(ip, _port, null, null);
 
-                    result.AsyncWaitHandle.WaitOne();
+                    result.AsyncWaitHandle.WaitOne(timeout, true);
 
                     if (Connection.Connected)
                     {
@@ -230,12 +230,21 @@ namespace AufgabenLibrary.ServerLibrary
                     NachrichtenQueue.NachrichtReceived -= protokollEmpfangen;
                 }
 
-                if (serverProtokollVersion == null)
-                    throw new InvalidVersionException("Die Version des Servers ist veraltet. Bitte führen Sie ein Update des AufgabenServers durch.", InvalidVersionException.OutdatedVersion.Server);
-                else if (serverProtokollVersion < ProtokollDaten.ProtokollVersion)
-                    throw new InvalidVersionException("Die Version des Servers ist veraltet. Bitte führen Sie ein Update des AufgabenServers durch.", InvalidVersionException.OutdatedVersion.Server);
-                else if (serverProtokollVersion > ProtokollDaten.ProtokollVersion && !AufgabenApi.IstAufgabenplanung)
-                    throw new InvalidVersionException($"Die Version der API ist veraltet.{Environment.NewLine}Ihre Version: {ProtokollDaten.ProtokollVersion}{Environment.NewLine}Server Version: {serverProtokollVersion}{Environment.NewLine}{Environment.NewLine} Bitte führen Sie ein Update der AufgabenLibrary durch.", InvalidVersionException.OutdatedVersion.Client);
+                try
+                {
+                    if (serverProtokollVersion == null)
+                        throw new InvalidVersionException("Die Version des Servers ist veraltet. Bitte führen Sie ein Update des AufgabenServers durch.", InvalidVersionException.OutdatedVersion.Server);
+                    else if (serverProtokollVersion < ProtokollDaten.ProtokollVersion)
+                        throw new InvalidVersionException("Die Version des Servers ist veraltet. Bitte führen Sie ein Update des AufgabenServers durch.", InvalidVersionException.OutdatedVersion.Server);
+                    else if (serverProtokollVersion > ProtokollDaten.ProtokollVersion && !AufgabenApi.IstAufgabenplanung)
+                        throw new InvalidVersionException($"Die Version der API ist veraltet.{Environment.NewLine}Ihre Version: {ProtokollDaten.ProtokollVersion}{Environment.NewLine}Server Version: {serverProtokollVersion}{Environment.NewLine}{Environment.NewLine} Bitte führen Sie ein Update der AufgabenLibrary durch.", InvalidVersionException.OutdatedVersion.Client);
+                }
+                catch (InvalidVersionException)
+                {
+                    // Socket und Empfangsthread nicht offen lassen
+                    Disconnect(false);
+                    throw;
+                }
                 #endregion
 
                 OnConnected(EventArgs.Empty);
