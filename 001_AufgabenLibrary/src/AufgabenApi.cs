@@ -3164,7 +3164,7 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
                 throw new LoginRequiredException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
 
             string sql = @"SELECT AUFGABE_START, AUFGABE_FAELLIG, ERLEDIGT_PROZENT, AUFGABE_DAUER 
-            FROM AUFGABEN WHERE BEARBEITET_USERID = @USER_ID AND AUFGABE_START < @AUFGABE_START AND AUFGABE_FAELLIG >= @AUFGABE_FAELLIG";
+            FROM AUFGABEN WHERE BEARBEITET_USERID = @USER_ID AND AUFGABE_START <= @AUFGABE_FAELLIG AND AUFGABE_FAELLIG >= @AUFGABE_START";
 
 
             var clientProtokoll = new ClientProtokoll<RequestDataNachricht>(new RequestDataNachricht(sql, new DatenbankParameter[] { new DatenbankParameter("@USER_ID", USER_ID), 

@@ -109,9 +109,10 @@ namespace AufgabenTests.Server
             Assert.Equal(5, punkte.PunkteZeitraum);
             Assert.Equal(1, punkte.AnzahlAufgabenVergütet);
             Assert.Equal(1, punkte.PunkteVerlauf.Rows.Count);
+            // Auch eine Aufgabe, die erst im Zeitraum beginnt, fällt in ihn.
+            api.SendSql($"INSERT INTO AUFGABEN (A_NR, TITEL, AUFGABE_START, AUFGABE_FAELLIG, ERLEDIGT_PROZENT, AUFGABE_DAUER, BEARBEITET_USERID) VALUES (GEN_ID(GEN_AUFGABEN_ID, 1), 'Auslastung ab heute', '{heute:yyyy-MM-dd}', '{heute.AddDays(3):yyyy-MM-dd}', 20, 2, {m.USER_ID})");
             var auslastung = api.GetMitarbeiterAuslastung(new Zeitraum(heute.AddDays(-1), heute.AddDays(1)), m.USER_ID);
-            Assert.Equal(1, auslastung.Rows.Count);
-            Assert.Equal(10, Convert.ToInt32(auslastung.Rows[0]["ERLEDIGT_PROZENT"]));
+            Assert.Equal(new[] { 10, 20 }, auslastung.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r["ERLEDIGT_PROZENT"])).OrderBy(p => p));
 
             api.DeleteMitarbeiter(m);
             Warte(() => api.MitarbeiterlisteAlle[name] == null && api.Mitarbeiterliste[name] == null, "Mitarbeiter gelöscht");
