@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using AufgabenLibrary.Library;
 
 namespace AufgabenLibrary
@@ -749,14 +750,14 @@ namespace AufgabenLibrary
                 // 08:00 plus 3 h gives 11:00, plus 2 h ends at 13:00.
                 start = start.AddHours(random.Next(2, 7));
                 var end = start.AddHours(random.Next(2, 5));
-                // The times are inserted as text from DateTime.ToString, which follows the current
-                // culture. The database must accept that format. The worker is a random user, not
+                // The times are inserted as text in the form yyyy-MM-dd HH:mm:ss, which the database
+                // reads whatever the current culture is. The worker is a random user, not
                 // necessarily the assignee.
                 var sm1 = api.SendSql(@"INSERT INTO AUFGABEN_ZEIT (A_NR,PERS_N_NR,ENDZEIT,ANFANGSZEIT) VALUES (" 
                     + longValue.ToString()
                     + ","
                     + api.randomUser("admin").USER_ID.ToString()
-                    + ",'" + end.ToString() + "','" + start.ToString() + "')");
+                    + ",'" + end.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','" + start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "')");
                 if (sm1.Status)
                 {
                     Console.WriteLine($"[SUCCESS] Updated Aufgabe Zeiterfassung {longValue}");
