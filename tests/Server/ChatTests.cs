@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using AufgabenLibrary;
 using AufgabenLibrary.Exceptions;
@@ -53,6 +54,10 @@ namespace AufgabenTests.Server
             var api = new AufgabenApi("127.0.0.1", server.Port);
             Assert.Throws<LoginRequiredException>(() => api.SendeChatNachricht(1, "Hallo"));
             api.Disconnect();
+
+            // Aus einem Client in einer eigenen AppDomain kommt sie ebenso an.
+            using (var zweiter = ZweiterClient.Starte(server.Port, null, null))
+                Assert.IsType<LoginRequiredException>(Assert.Throws<TargetInvocationException>(() => zweiter.Rufe("SendeChatNachricht", 1, "Hallo")).InnerException);
         }
     }
 }

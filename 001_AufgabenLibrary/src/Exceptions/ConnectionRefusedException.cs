@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace AufgabenLibrary.Exceptions
 {
@@ -43,6 +44,20 @@ namespace AufgabenLibrary.Exceptions
         {
             Host = host;
             Port = port;
+        }
+
+        protected ConnectionRefusedException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            Host = info.GetString(nameof(Host));
+            Port = info.GetInt32(nameof(Port));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(Host), Host);
+            info.AddValue(nameof(Port), Port);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace AufgabenLibrary.Exceptions
 {
@@ -9,6 +10,7 @@ namespace AufgabenLibrary.Exceptions
     public partial class LoginRequiredException : Exception
     {
         public LoginRequiredException(string message, Exception inner) : base(message, inner) { }
+        protected LoginRequiredException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
     [Serializable]
@@ -22,5 +24,23 @@ namespace AufgabenLibrary.Exceptions
 
         public ZeiterfassungException(string message) : base(message) { }
         public ZeiterfassungException(string message, Exception inner) : base(message, inner) { }
+        public ZeiterfassungException(string message, bool aufgabeExistiert, int zeitGestartetVonUserId) : base(message)
+        {
+            AufgabeExistiert = aufgabeExistiert;
+            ZeitGestartetVonUserId = zeitGestartetVonUserId;
+        }
+
+        ZeiterfassungException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            AufgabeExistiert = info.GetBoolean(nameof(AufgabeExistiert));
+            ZeitGestartetVonUserId = info.GetInt32(nameof(ZeitGestartetVonUserId));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(AufgabeExistiert), AufgabeExistiert);
+            info.AddValue(nameof(ZeitGestartetVonUserId), ZeitGestartetVonUserId);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace AufgabenLibrary.Exceptions
 {
@@ -31,6 +32,10 @@ namespace AufgabenLibrary.Exceptions
         /// </summary>
         /// <param name="message">Eine Nachricht die die Fehlerursache enthält.</param>
         public InvalidRequestException(string message) : base(message)
+        {
+        }
+
+        protected InvalidRequestException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace AufgabenLibrary.Exceptions
 {
@@ -34,6 +35,18 @@ namespace AufgabenLibrary.Exceptions
             : base(message, inner)
         {
             VersionOutdated = versionOutdated;
+        }
+
+        protected InvalidVersionException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            VersionOutdated = (OutdatedVersion)info.GetInt32(nameof(VersionOutdated));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(VersionOutdated), (int)VersionOutdated);
         }
 
         /// <summary>
