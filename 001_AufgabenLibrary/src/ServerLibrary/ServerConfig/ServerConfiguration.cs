@@ -237,7 +237,10 @@ namespace AufgabenLibrary.ServerLibrary.ServerConfig
 
         #region KeyExists
         public bool KeyExists(string keyName)
-            => Registry.LocalMachine.OpenSubKey(reg_key_path).GetValue(keyName) != null;
+        {
+            using (RegistryKey Key = Registry.LocalMachine.OpenSubKey(reg_key_path))
+                return Key.GetValue(keyName) != null;
+        }
         #endregion
 
         #region DeleteKey
@@ -245,8 +248,8 @@ namespace AufgabenLibrary.ServerLibrary.ServerConfig
         {
             if (KeyExists(keyName) == true)
             {
-                RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree);
-                Key.DeleteValue(keyName);
+                using (RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree))
+                    Key.DeleteValue(keyName);
             }
         }
         #endregion
@@ -254,35 +257,41 @@ namespace AufgabenLibrary.ServerLibrary.ServerConfig
         #region GetKeyValue
         private object GetKeyValue(string keyName)
         {
-            RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree);
-            return Key.GetValue(keyName);
+            using (RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree))
+                return Key.GetValue(keyName);
         }
         #endregion
 
         #region WriteKeyValue
         public void WriteKeyValue(KeyValuePair<string, object> keyValuePair)
         {
-            RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree);
-            Key.SetValue(keyValuePair.Key, keyValuePair.Value);
+            using (RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree))
+                Key.SetValue(keyValuePair.Key, keyValuePair.Value);
         }
         #endregion
 
         #region RegKeyExists
-        private bool RegKeyExists() => Registry.LocalMachine.OpenSubKey(reg_key_path) != null;
+        private bool RegKeyExists()
+        {
+            using (RegistryKey Key = Registry.LocalMachine.OpenSubKey(reg_key_path))
+                return Key != null;
+        }
         #endregion
 
         #region CreateDefaultKey
         private void CreateDefaultKey()
         {
-            RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree);
-            foreach (KeyValuePair<string, object> pair in keys)
+            using (RegistryKey Key = Registry.LocalMachine.CreateSubKey(reg_key_path, RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
-                if (pair.Key == "Color")
+                foreach (KeyValuePair<string, object> pair in keys)
                 {
-                    continue;
-                }
+                    if (pair.Key == "Color")
+                    {
+                        continue;
+                    }
 
-                Key.SetValue(pair.Key, pair.Value);
+                    Key.SetValue(pair.Key, pair.Value);
+                }
             }
         }
         #endregion
