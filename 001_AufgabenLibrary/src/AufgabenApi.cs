@@ -167,7 +167,7 @@ namespace AufgabenLibrary
         public String Host { get; set; }
         public AufgabenApi()
         {
-            Port = 1;
+            Port = 5698;
             Host = String.Empty;
             Suche = new Suche(this);
 
