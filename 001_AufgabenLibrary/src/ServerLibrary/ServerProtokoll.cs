@@ -63,7 +63,7 @@ namespace AufgabenLibrary.ServerLibrary
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine("#ServerProtokoll1", ex.Message);
+                    Console.WriteLine("#ServerProtokoll1 {0}", ex.Message);
                 }
             }
         }
