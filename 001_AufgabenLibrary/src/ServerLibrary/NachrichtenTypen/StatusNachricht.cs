@@ -35,7 +35,7 @@ namespace AufgabenLibrary.ServerLibrary.NachrichtenTypen
 		{
 			if (statusCode <= 0)
 			{
-				throw new ArgumentOutOfRangeException("Der Parameter statusCode darf nicht kleiner oder gleich 0 sein. Diese Werte sind vom Server reserviert.");
+				throw new ArgumentOutOfRangeException(nameof(statusCode), "Der Parameter statusCode darf nicht kleiner oder gleich 0 sein. Diese Werte sind vom Server reserviert.");
 			}
 			Status = false;
 			StatusCode = statusCode;
