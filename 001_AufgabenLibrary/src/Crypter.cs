@@ -24,7 +24,9 @@ namespace AufgabenLibrary
                 encryptor.Key = keysHashed;
                 CryptoStream cStream = new CryptoStream( mStream, encryptor.CreateDecryptor(), CryptoStreamMode.Read );
                 byte[] bytes = new byte[mStream.Length - length + 1];
-                int decryptedByteCount = cStream.Read( bytes, 0, bytes.Length );
+                int decryptedByteCount = 0, gelesen;
+                while ( ( gelesen = cStream.Read( bytes, decryptedByteCount, bytes.Length - decryptedByteCount ) ) > 0 )
+                    decryptedByteCount += gelesen;
                 cStream.Close();
                 encryptor.Clear();
                 return Encoding.UTF8.GetString( bytes, 0, decryptedByteCount );
