@@ -1,11 +1,15 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using AufgabenLibrary;
 using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.Library;
 using AufgabenLibrary.ServerLibrary;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using Xunit;
 
 namespace AufgabenTests.Library
@@ -76,6 +80,42 @@ namespace AufgabenTests.Library
                 Assert.False(await verbinden);
             }
             voll.Stop();
+        }
+
+        [Fact]
+        public async Task Anfrage_MitOperationFailedAntwort_WirftInvalidRequestException()
+        {
+            // Eine Gegenstelle, die die Protokollabfrage beantwortet und jede weitere Anfrage (hier die Einstellungen, die Connect lädt) mit OperationFailedNachricht.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var verbinden = Task.Run(() => new AufgabenApi("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port));
+            using (var socket = listener.AcceptSocket())
+            {
+                _ = Task.Run(() =>
+                {
+                    var leser = new StreamReader(new NetworkStream(socket), Encoding.UTF8);
+                    var text = new StringBuilder();
+                    int zeichen;
+                    while ((zeichen = leser.Read()) > 0)
+                    {
+                        if (zeichen != GlobaleVariabeln.Delimiter)
+                        {
+                            text.Append((char)zeichen);
+                            continue;
+                        }
+                        var anfrage = (IAufgabenApiProtokoll)NachrichtenSerializer.DeserializeObject(text.ToString());
+                        text.Clear();
+                        if (anfrage is ClientProtokoll<ProtokollNachricht>)
+                            new ServerProtokoll<ProtokollNachricht>(new ProtokollNachricht(), anfrage.AnfrageId).Send(socket);
+                        else
+                            new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(null, new Exception("nicht möglich")), anfrage.AnfrageId).Send(socket);
+                    }
+                });
+
+                Assert.True(await Task.WhenAny(verbinden, Task.Delay(10000)) == verbinden, "Die Anfrage wartet trotz Fehlerantwort");
+                await Assert.ThrowsAsync<InvalidRequestException>(() => verbinden);
+            }
+            listener.Stop();
         }
 
         [Fact]
