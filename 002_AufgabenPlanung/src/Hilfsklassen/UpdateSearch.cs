@@ -23,7 +23,7 @@ namespace AufgabenPlanung.Hilfsklassen
         public bool IsUpdateAvailable()
         {
             ClientProtokoll<ObjectNachricht> clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.ClientVersion));
-            EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             bool empfangen = false;
             bool result = false;
@@ -54,9 +54,10 @@ namespace AufgabenPlanung.Hilfsklassen
         public void StartUpdate()
         {
             ClientProtokoll<ClientDataNachricht> clientProtokoll = new ClientProtokoll<ClientDataNachricht>(new ClientDataNachricht());
-            EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
+            using EventWaitHandle ewh = new EventWaitHandle(false, EventResetMode.ManualReset);
 
             bool empfangen = false;
+            Exception fehler = null;
             Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 
             EventHandler<CustomEventArgs> handler = (sender, e) =>
@@ -73,7 +74,7 @@ namespace AufgabenPlanung.Hilfsklassen
                         var failedNachricht = e.Nachricht as ServerProtokoll<OperationFailedNachricht>;
                         if (failedNachricht != null)
                         {
-                            throw new InvalidRequestException(failedNachricht.Nachricht.Exception);
+                            fehler = new InvalidRequestException(failedNachricht.Nachricht.Exception);
                         }
                     }
                     ewh.Set();
@@ -81,9 +82,11 @@ namespace AufgabenPlanung.Hilfsklassen
             };
             NachrichtenQueue.NachrichtReceived += handler;
             clientProtokoll.Send(Program.AufgabenApi.ServerConnection.Connection);
-            do { ewh.WaitOne(); } while (!empfangen && Program.AufgabenApi.IsConnected);
+            do { ewh.WaitOne(1000); } while (!empfangen && Program.AufgabenApi.IsConnected);
 
             NachrichtenQueue.NachrichtReceived -= handler;
+            if (fehler != null)
+                throw fehler;
 
             string tmpPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string basisPfad = Path.GetFullPath(tmpPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
