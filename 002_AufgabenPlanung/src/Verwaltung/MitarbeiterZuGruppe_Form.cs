@@ -198,6 +198,7 @@ namespace AufgabenPlanung.Verwaltung
             g.DrawImage(source, new Rectangle(0, 0, source.Width, source.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel, ia);
 
             g.Dispose();
+            ia.Dispose();
 
             return bmp;
         }
@@ -231,6 +232,9 @@ namespace AufgabenPlanung.Verwaltung
 
             // Den ausgewählten Mitarbeiter ermitteln
             IEnumerable<AufgabenLibrary.Library.Mitarbeiter> mit = Program.AufgabenApi.Mitarbeiterliste.Where(m => m.USERNAME == ausgewählterMitarbeiter);
+            // Before an employee is chosen, or once the chosen one is gone, both lists stay empty.
+            if (!mit.Any())
+                return;
             
             //Gruppen aktiv oder Inaktiv in die Listbox laden
             foreach (AufgabenLibrary.Library.Arbeitsgruppe item in Program.AufgabenApi.Arbeitsgruppen)
@@ -394,6 +398,7 @@ namespace AufgabenPlanung.Verwaltung
             lbAktiveGruppen.Refresh();
             UserWurdeVerändert = true;
             btnSpeichern.Enabled = true;
+            cbMitarbeiter.Enabled = false;
     }
 
         private void lbAktiveGruppen_DragDrop(object sender, DragEventArgs e)
@@ -412,6 +417,7 @@ namespace AufgabenPlanung.Verwaltung
 
             UserWurdeVerändert = true;
             btnSpeichern.Enabled = true;
+            cbMitarbeiter.Enabled = false;
         }
 
         private void lbAktiveGruppen_DragOver(object sender, DragEventArgs e)
