@@ -102,7 +102,7 @@ namespace AufgabenPlanung.Zeiterfassung
             {
                 this.zeiterfassung.ENDZEIT = DateTime.Now;
                 this.zeiterfassung.NOTIZ = tbNotiz.Text;
-                this.zeiterfassung = Program.AufgabenApi.ZeiterfassungBeenden(zeiterfassung, false);
+                this.zeiterfassung = Program.AufgabenApi.ZeiterfassungBeenden(zeiterfassung, false) ?? this.zeiterfassung;
                 if(this.zeiterfassung != null && !this.zeiterfassung.ZEITERFASSUNG_IST_AKTIV)
                     this.Close();
             }
@@ -163,7 +163,7 @@ namespace AufgabenPlanung.Zeiterfassung
         {
             this.lblStatus.Text = Zeiterfassung_Form_lang.lblStatusSpeichern;
             this.zeiterfassung.NOTIZ = tbNotiz.Text;
-            this.zeiterfassung = Program.AufgabenApi.ZeiterfassungNotizUpdaten(this.zeiterfassung);
+            this.zeiterfassung = Program.AufgabenApi.ZeiterfassungNotizUpdaten(this.zeiterfassung) ?? this.zeiterfassung;
             this.lblStatus.Text = Zeiterfassung_Form_lang.lblStatusGespeichert;
             await Task.Delay(1000);
             this.lblStatus.Text = string.Empty;
