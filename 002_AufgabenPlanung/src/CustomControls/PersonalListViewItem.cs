@@ -31,7 +31,7 @@ namespace AufgabenPlanung.CustomControls
         /// </summary>
         /// <param name="info">Serialisierungsinfos</param>
         /// <param name="context">streaming context</param>
-        protected PersonalListViewItem (SerializationInfo info, StreamingContext context)
+        protected PersonalListViewItem (SerializationInfo info, StreamingContext context) : base(info, context)
         {
             // The key "dieserMitarbeiter" must match the one written in Serialize, or restoring
             // the employee fails.
