@@ -53,11 +53,13 @@ namespace AufgabenPlanung.Hilfsklassen
                 var variableHttpWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(versionURL));
                 variableHttpWebRequest.Credentials = CredentialCache.DefaultCredentials;
                 variableHttpWebRequest.UserAgent = "Aufgabenplanung/" + Application.ProductVersion;
-                var variableHttpWebResponse = (HttpWebResponse)variableHttpWebRequest.GetResponse();
-                var variableResponseStream = variableHttpWebResponse.GetResponseStream();
-                var variableResponseStreamReader = new StreamReader(variableResponseStream);
+                using var variableHttpWebResponse = (HttpWebResponse)variableHttpWebRequest.GetResponse();
+                using var variableResponseStream = variableHttpWebResponse.GetResponseStream();
+                using var variableResponseStreamReader = new StreamReader(variableResponseStream);
 
                 latestVersionAvailable = variableResponseStreamReader.ReadToEnd();
+                // Ein Text, der keine Versionsnummer aus drei Zahlen ist, geht wie ein nicht erreichbarer Server in den catch.
+                LatestVersion();
 
                 variableResponseStreamReader.Close();
                 variableResponseStream.Close();
