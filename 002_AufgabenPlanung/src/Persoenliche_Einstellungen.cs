@@ -543,7 +543,7 @@ namespace AufgabenPlanung
             {
                 // The designer gets an empty data source and the fixed sample values below, so the
                 // template can be laid out without a real task.
-                ListLabel LL = new ListLabel
+                using ListLabel LL = new ListLabel
                 {
                     LicensingInfo = Druckvorlagen.LL_Key,
                     DataSource = new List<string>(),
@@ -561,13 +561,14 @@ namespace AufgabenPlanung
                 LL.Core.LlDefineVariable("ANLAGE_DATUM", DateTime.Now.AddDays(-5).ToString());
                 LL.Design();
 
-                // Any exception from the designer or from this second check is swallowed without a
-                // message, unlike the task-list variant below.
+                // Any exception from the designer or from this second check is shown in a message,
+                // as in the task-list variant below.
                 Program.AufgabenApi.PrüfeDruckVorlage(Druckvorlagen.GetVorlageDateTime(DruckvorlageType.Aufgabe), DruckvorlageType.Aufgabe);
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -581,7 +582,7 @@ namespace AufgabenPlanung
             {
                 // Uses the static view and AktuellerNode of the main form as live data; if
                 // AktuellerNode is null, its Text throws and the message box shows the error.
-                ListLabel LL = new ListLabel
+                using ListLabel LL = new ListLabel
                 {
                     LicensingInfo = Druckvorlagen.LL_Key,
                     DataSource = Aufgabenplanung_Form.view,

@@ -125,9 +125,10 @@ namespace AufgabenPlanung.CustomControls
             ImageAttributes attributes = new ImageAttributes();
             attributes.SetColorMatrix(colorMatrix);
             g.DrawImage(source, new Rectangle(0, 0, source.Width, source.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel, attributes);
-            // Only the Graphics is released here; the returned bitmap must stay alive while the
-            // button shows it.
+            // Only the Graphics and the attributes are released here; the returned bitmap must stay
+            // alive while the button shows it.
             g.Dispose();
+            attributes.Dispose();
 
             return result;
         }

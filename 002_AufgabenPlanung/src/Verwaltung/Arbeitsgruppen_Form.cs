@@ -175,7 +175,7 @@ namespace AufgabenPlanung.Verwaltung
 				// to GetAufgabe.
 				long.TryParse(drAufgabe["A_NR"].ToString(), out aufgabe_nr);
 				
-				Aufgabe_zuweisen form = new Aufgabe_zuweisen(Program.AufgabenApi.GetAufgabe(aufgabe_nr, true));
+				using Aufgabe_zuweisen form = new Aufgabe_zuweisen(Program.AufgabenApi.GetAufgabe(aufgabe_nr, true));
 				if (form.ShowDialog() != DialogResult.OK)
 				{
 					break;

@@ -146,14 +146,14 @@ namespace AufgabenPlanung.Verwaltung
             {
                 // The domain is the Domäne setting, or the current Windows session's domain when that is empty.
                 string strDirEntry = "LDAP://" + (Properties.Settings.Default.Domäne.Length > 0 ? Properties.Settings.Default.Domäne : System.Environment.UserDomainName);
-                DirectoryEntry directoryEntry = new DirectoryEntry(strDirEntry);
-                DirectorySearcher searcher = new DirectorySearcher(directoryEntry)
+                using DirectoryEntry directoryEntry = new DirectoryEntry(strDirEntry);
+                using DirectorySearcher searcher = new DirectorySearcher(directoryEntry)
                 {
                     Filter = ("(&(objectClass=user)(objectCategory=person))"),
                     PropertiesToLoad = { "samaccountname", "mail", "displayname" }
                 };
                 SearchResult current;
-                SearchResultCollection coll = searcher.FindAll();
+                using SearchResultCollection coll = searcher.FindAll();
                 if (coll != null)
                 {
                     for (int counter = 0; counter < coll.Count; counter++)

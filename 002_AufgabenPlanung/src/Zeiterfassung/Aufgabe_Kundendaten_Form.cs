@@ -81,15 +81,17 @@ namespace AufgabenPlanung.Zeiterfassung
             {
                 this.dieseAufgabe.AUFGABE_WIRD_ABGERECHNET = this.chkAufgabeWirdAbgerechnet.Checked;
                 this.dieseAufgabe.KUNDENNUMMER = this.tbKundennummer.Text;
+                this.Kundennummer = this.tbKundennummer.Text;
             }
             else
             {
                 // Neuanlage des Kunden
-                Kunden_Daten_Form kundenDatenForm = new Kunden_Daten_Form(this.tbKundennummer.Text);
+                using Kunden_Daten_Form kundenDatenForm = new Kunden_Daten_Form(this.tbKundennummer.Text);
                 if (kundenDatenForm.ShowDialog() == DialogResult.OK)
                 {
                     this.dieseAufgabe.AUFGABE_WIRD_ABGERECHNET = this.chkAufgabeWirdAbgerechnet.Checked;
                     this.dieseAufgabe.KUNDENNUMMER = this.tbKundennummer.Text;
+                    this.Kundennummer = this.tbKundennummer.Text;
                     this.DialogResult = DialogResult.OK;
                 }
                 else
@@ -104,7 +106,7 @@ namespace AufgabenPlanung.Zeiterfassung
 
         private void btnSucheKundennummer_Click(object sender, EventArgs e)
         {
-            Kunden_Form kundenForm = new Kunden_Form(true, this.tbKundennummer.Text);
+            using Kunden_Form kundenForm = new Kunden_Form(true, this.tbKundennummer.Text);
             // On OK both number and name come from the chosen customer. On cancel the text stays
             // as typed.
             if (kundenForm.ShowDialog() == DialogResult.OK)
