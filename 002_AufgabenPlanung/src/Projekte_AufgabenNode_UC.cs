@@ -7,7 +7,7 @@ namespace AufgabenPlanung
 {
     public partial class Projekte_AufgabenNode_UC : UserControl
     {
-        private bool m_Expanded = true;
+        private bool m_Expanded = false;
         private int m_ExpandedHeight;
         public DevComponents.Tree.Node Papa = new DevComponents.Tree.Node();
 

@@ -11,7 +11,7 @@ namespace AufgabenPlanung
 	public class Projekte_ProjektNode_UC : UserControl
 	{
 		private int m_ExpandedHeight;
-        private bool m_Expanded = true;
+        private bool m_Expanded = false;
 		private Aufgabe Aufgabe;
         public Node Papa = new Node();
 		private System.ComponentModel.IContainer components;

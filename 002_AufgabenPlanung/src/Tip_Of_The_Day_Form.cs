@@ -245,9 +245,9 @@ namespace AufgabenPlanung
                 var sr = new StreamReader(_tipFile, Encoding.Default);
                 string tips = sr.ReadToEnd();
                 sr.Close();
-                // Each line is one tip. For CRLF files each element keeps its trailing '\r'. A
-                // final newline adds an empty last element, which counts as a tip.
-                _tips = tips.Split('\n');
+                // Each line is one tip. For CRLF files each element keeps its trailing '\r'. Empty
+                // elements, such as the one after a final newline, are dropped and count as no tip.
+                _tips = tips.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             }
             catch (Exception ex)
             {

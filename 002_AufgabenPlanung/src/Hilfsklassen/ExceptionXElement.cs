@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 namespace AufgabenPlanung.Hilfsklassen
 {
@@ -51,7 +52,7 @@ namespace AufgabenPlanung.Hilfsklassen
                 {
                     xml.Add(new XElement("Data",
                         from entry in exception.Data.Cast<System.Collections.DictionaryEntry>()
-                        let key = entry.Key.ToString()
+                        let key = XmlConvert.EncodeName(entry.Key.ToString())
                         let value = entry.Value == null ? "null" : entry.Value.ToString()
                         select new XElement(key, value)));
                 }
