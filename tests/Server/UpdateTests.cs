@@ -86,7 +86,7 @@ namespace AufgabenTests.Server
         /// <summary>
         /// Sendet ein Protokoll wie UpdateSearch des Clients und wartet auf die Antwort mit derselben AnfrageId.
         /// </summary>
-        static IAufgabenApiProtokoll Anfrage<T>(AufgabenApi api, ClientProtokoll<T> protokoll) where T : IClientNachricht
+        internal static IAufgabenApiProtokoll Anfrage<T>(AufgabenApi api, ClientProtokoll<T> protokoll) where T : IClientNachricht
         {
             IAufgabenApiProtokoll antwort = null;
             var ewh = new ManualResetEvent(false);

@@ -4,6 +4,8 @@ using System.Threading;
 using AufgabenLibrary;
 using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.Library;
+using AufgabenLibrary.ServerLibrary;
+using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using Xunit;
 
 namespace AufgabenTests.Server
@@ -192,6 +194,43 @@ namespace AufgabenTests.Server
             if (!warKonfiguriert)
                 api.SendSql("UPDATE KONFIGURATION SET KEY_VALUE = '0' WHERE KEY_NAME = 'ISCONFIGURED'");
             api.Disconnect();
+        }
+
+        /// <summary>
+        /// Der Server selbst hält die Regel der AufgabenApi ein: Protokolle, die ohne ihre Prüfung ankommen, führt er nach der
+        /// Konfiguration ohne Anmeldung nicht aus.
+        /// </summary>
+        [Fact]
+        public void OhneAnmeldung_ServerFuehrtNachDerKonfigurationNichtsAus()
+        {
+            var admin = Anmelden();
+            var warKonfiguriert = admin.IsConfigured;
+            admin.SendSql("UPDATE KONFIGURATION SET KEY_VALUE = '1' WHERE KEY_NAME = 'ISCONFIGURED'");
+            var api = new AufgabenApi("127.0.0.1", server.Port);
+            var name = Name("ohnelogin");
+            try
+            {
+                new ClientProtokoll<MitarbeiterNachricht>(new MitarbeiterNachricht(new Mitarbeiter { USERNAME = name, PASSWORD = "pw", IsActive = true },
+                    MitarbeiterNachricht.MitarbeiterAktion.Angelegen)).Send(api.ServerConnection.Connection);
+                var sql = (ServerProtokoll<StatusNachricht>)UpdateTests.Anfrage(api, new ClientProtokoll<SqlNachricht>(
+                    new SqlNachricht("UPDATE KONFIGURATION SET KEY_VALUE = '0' WHERE KEY_NAME = 'ISCONFIGURED'")));
+                Assert.False(sql.Nachricht.Status);
+                Assert.True(admin.IsConfigured);
+                Assert.IsType<ServerProtokoll<OperationFailedNachricht>>(UpdateTests.Anfrage(api, new ClientProtokoll<RequestDataNachricht>(
+                    new RequestDataNachricht("SELECT * FROM PERSONAL", RequestDataAktion.Custom))));
+
+                // Die Antworten kamen nach dem Mitarbeiter-Protokoll derselben Verbindung: es ist verarbeitet.
+                var probe = new AufgabenApi("127.0.0.1", server.Port);
+                Assert.False(probe.Login(name, "pw"));
+                probe.Disconnect();
+            }
+            finally
+            {
+                if (!warKonfiguriert)
+                    admin.SendSql("UPDATE KONFIGURATION SET KEY_VALUE = '0' WHERE KEY_NAME = 'ISCONFIGURED'");
+                api.Disconnect();
+                admin.Disconnect();
+            }
         }
     }
 }

@@ -210,7 +210,21 @@ namespace AufgabenServer
 
                 if (deserialized)
                 {
-				if (nachricht is ClientProtokoll<AufgabenNachricht>)
+                // SQL, Datenabfragen, Kunden und die Verwaltung (Mitarbeiter, Gruppen, Bereinigung) wie in der AufgabenApi
+                // nur mit Login oder solange der Server nicht konfiguriert ist. Eine wartende Anfrage bekommt den Fehler.
+				if (!istEingeloggt && (nachricht is ClientProtokoll<SqlNachricht> || nachricht is ClientProtokoll<RequestDataNachricht> || nachricht is ClientProtokoll<KundenNachricht>
+				    || nachricht is ClientProtokoll<MitarbeiterNachricht> || nachricht is ClientProtokoll<GruppenNachricht> || nachricht is ClientProtokoll<DatenbankbereinigungNachricht>)
+				    && ServerFunktionen.IsConfigured())
+				{
+				    Exception loginFehlt = new UnauthorizedAccessException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
+				    if (nachricht is ClientProtokoll<SqlNachricht> sqlProtokoll)
+				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), sqlProtokoll.AnfrageId);
+				    else if (nachricht is ClientProtokoll<KundenNachricht> kundenProtokoll)
+				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), kundenProtokoll.AnfrageId);
+				    else if (nachricht is ClientProtokoll<RequestDataNachricht> datenProtokoll)
+				        result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, loginFehlt), datenProtokoll.AnfrageId);
+				}
+				else if (nachricht is ClientProtokoll<AufgabenNachricht>)
 				{
                     ClientProtokoll<AufgabenNachricht> clientProtokoll = (nachricht as ClientProtokoll<AufgabenNachricht>);
                     if (istEingeloggt)
