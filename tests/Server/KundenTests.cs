@@ -54,6 +54,8 @@ namespace AufgabenTests.Server
             Assert.Empty(api.GetAufgaben(nr));
             Assert.Equal(aufgabe.A_NR, api.GetAufgaben(neu).Single().A_NR);
 
+            // Die Datenbank lässt einen Kunden, an dem eine Aufgabe hängt, nicht unmittelbar löschen.
+            Assert.False(api.SendSql($"DELETE FROM KUNDEN WHERE KUNDENNUMMER = '{neu}'").Status);
             Assert.True(api.DeleteKunde(api.GetKunde(neu)).Status);
             Assert.Null(api.GetKunde(neu));
             Assert.Empty(api.GetAufgaben(neu));
@@ -72,6 +74,10 @@ namespace AufgabenTests.Server
             Assert.False(doppelt.Status);
             Assert.Equal(500, doppelt.StatusCode);
             Assert.Equal("Erster", api.GetKunde(nr).Kundenname);
+            var andere = NeueNummer();
+            Assert.True(api.InsertKunde(new Kunde { Kundennummer = andere, Kundenname = "Anderer" }).Status);
+            Assert.False(api.UpdateKunde(new Kunde { AlteKundennummer = andere, Kundennummer = nr, Kundenname = "Umbenannt" }).Status);
+            Assert.Equal("Anderer", api.GetKunde(andere).Kundenname);
 
             var abzurechnen = NeueKundenaufgabe(api, nr, true);
             NeueKundenaufgabe(api, nr, false);

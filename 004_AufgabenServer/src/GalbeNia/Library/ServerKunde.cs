@@ -192,9 +192,9 @@ namespace GalbeNia.Library
                 }
                 catch (Exception ex)
                 {
-                    // Errors are logged and rolled back but not rethrown, so the caller cannot
-                    // tell a failed delete from a successful one. The log tags match those in
-                    // UpdateKunde, so the message alone does not show which method failed.
+                    // Errors are logged, rolled back and rethrown, so the caller can tell a failed
+                    // delete from a successful one. The log tags match those in UpdateKunde, so the
+                    // message alone does not show which method failed.
                     AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde1 - Message: {0} HResult: {1}", ex.Message, ex.HResult.ToString()), LogTyp.FEHLER, true);
                     // something went wrong while updating the database
                     // rollback the transaction
@@ -208,6 +208,7 @@ namespace GalbeNia.Library
                     {
                         AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.FEHLER, true);
                     }
+                    throw;
                 }
                 finally
                 {
@@ -283,6 +284,7 @@ WHERE KUNDENNUMMER = @ALTEKUNDENNUMMER";
                     {
                         AufgabenService.ServerLog.WriteLine(string.Format("#UpdateKunde2 - Message: {0} HResult: {1}", ex2.Message, ex2.HResult.ToString()), LogTyp.FEHLER, true);
                     }
+                    throw;
                 }
                 finally
                 {
