@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -73,6 +75,27 @@ namespace AufgabenTests.Server
                 Assert.Contains("Prüfe auf Datenbank Update", zweiterLauf);
                 Assert.DoesNotContain("Datenbank wird upgedatet", zweiterLauf);
                 Assert.Equal("26", server.Abfrage("SELECT TRIM(KEY_VALUE) FROM KONFIGURATION WHERE KEY_NAME = 'DBVERSION';"));
+            }
+        }
+
+        /// <summary>
+        /// Scheitert ein früher Schritt (die Spalte DENYCOUNT gibt es schon), bleibt die Version stehen und der Start scheitert;
+        /// Schritt 17 räumt die NULL-Werte trotzdem auf, bevor er die Spalten NOT NULL macht.
+        /// </summary>
+        [Fact]
+        public void FehlgeschlagenerSchritt_HebtDieVersionNicht()
+        {
+            using (var server = new ServerFixture())
+            {
+                server.Stoppe();
+                File.Delete(server.DbPfad);
+                Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(ServerFixture.RepoPfad, "004_AufgabenServer", "db", "create-db.sh")}\" \"{server.DbPfad}\"") { UseShellExecute = false }).WaitForExit();
+                server.Abfrage("ALTER TABLE AUFGABEN ADD DENYCOUNT SMALLINT;");
+
+                Assert.Throws<InvalidOperationException>(() => server.Starte());
+                Assert.Contains("Beim updaten der Datenbank ist ein Fehler aufgetreten", server.Ausgabe);
+                Assert.Equal("1", server.Abfrage("SELECT TRIM(KEY_VALUE) FROM KONFIGURATION WHERE KEY_NAME = 'DBVERSION';"));
+                Assert.Equal("FLOATNN", server.Abfrage("SELECT TRIM(RDB$FIELD_SOURCE) FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'PERSONAL' AND RDB$FIELD_NAME = 'STUNDENLOHN';"));
             }
         }
     }

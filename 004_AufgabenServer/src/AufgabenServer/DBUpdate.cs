@@ -45,9 +45,12 @@ namespace AufgabenServer
                 dbversion = cmd.ExecuteScalar();
                 if (fbver.State != System.Data.ConnectionState.Closed) fbver.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                // Die Version ist unbekannt: nichts updaten, der Start scheitert mit dem Fehler.
                 Fehler = true;
+                FehlerText.Append(ex.Message);
+                return;
             }
 
             if (dbversion == null)
@@ -98,6 +101,7 @@ namespace AufgabenServer
             {
                 ret.Add(rdr["columns"].ToString().Trim());
             }
+            rdr.Close();
             cmd.Dispose();
 
             return ret;
@@ -263,7 +267,7 @@ namespace AufgabenServer
 
                 if (!zeiten.Contains("UNTERSCHRIFT"))
                 {
-                    Fehler = SQLStatement("CREATE DOMAIN IMAGE AS BLOB SUB_TYPE 0 SEGMENT SIZE 16384;");
+                    Fehler = SQLStatement("CREATE DOMAIN IMAGE AS BLOB SUB_TYPE 0 SEGMENT SIZE 16384;") || Fehler;
                     Fehler = SQLStatement("ALTER TABLE ZEITEN ADD UNTERSCHRIFT IMAGE") || Fehler;
                 }
                 if (!zeiten.Contains("UNTERSCHRIFTNAME"))
@@ -341,9 +345,9 @@ namespace AufgabenServer
                 Fehler = SQLStatement("create domain intnn as int default 0 not null;") || Fehler;
 
                 // Einen UPDATE davor, damit beim Domain-Update nicht abgekackt wird, wenn noch NULL-Werte da sind.
-                Fehler = Fehler || SQLStatement("UPDATE PERSONAL SET STUNDENLOHN = 0 WHERE STUNDENLOHN IS NULL");
-                Fehler = Fehler || SQLStatement("UPDATE PERSONAL SET MAX_STUNDEN = 0 WHERE MAX_STUNDEN IS NULL");
-                Fehler = Fehler || SQLStatement("UPDATE PERSONAL SET MAX_AUFGABEN = 0 WHERE MAX_AUFGABEN IS NULL");
+                Fehler = SQLStatement("UPDATE PERSONAL SET STUNDENLOHN = 0 WHERE STUNDENLOHN IS NULL") || Fehler;
+                Fehler = SQLStatement("UPDATE PERSONAL SET MAX_STUNDEN = 0 WHERE MAX_STUNDEN IS NULL") || Fehler;
+                Fehler = SQLStatement("UPDATE PERSONAL SET MAX_AUFGABEN = 0 WHERE MAX_AUFGABEN IS NULL") || Fehler;
 
                 Fehler = SQLStatement("ALTER TABLE PERSONAL ALTER STUNDENLOHN type floatnn") || Fehler;
                 Fehler = SQLStatement("ALTER TABLE PERSONAL ALTER MAX_STUNDEN type floatnn") || Fehler;
