@@ -139,8 +139,8 @@ CREATE TABLE PROJEKTE (
 );
 
 /* IDs aus dem Generator, wenn das INSERT keine mitgibt: PERSONAL und AUFGABEN_ZEIT werden
-   ohne Schluessel eingefuegt (RETURNING), PERSONALGRUPPEN mit MAX(PG_ID)+1 (NULL bei leerer
-   Tabelle). AUFGABEN und KOMMENTARE holen ihre ID selbst mit GEN_ID. */
+   ohne Schluessel eingefuegt (RETURNING). PERSONALGRUPPEN bekommt vom Server COALESCE(MAX(PG_ID), 0)+1,
+   AUFGABEN und KOMMENTARE holen ihre ID selbst mit GEN_ID. */
 SET TERM ^ ;
 CREATE TRIGGER PERSONAL_BI FOR PERSONAL ACTIVE BEFORE INSERT POSITION 0 AS
 BEGIN

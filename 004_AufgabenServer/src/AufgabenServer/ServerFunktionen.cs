@@ -469,7 +469,14 @@ ORDER BY AUFGABE_FAELLIG DESC";
                 else
                     sql = "UPDATE KONFIGURATION SET KEY_VALUE = CURRENT_TIMESTAMP WHERE KEY_NAME = 'AUFGABEN_CHANGED_TIME'";
                 FbCommand cmd = new FbCommand(sql, thisConnection);
-                cmd.ExecuteNonQuery();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                catch (FbException ex) when (ex.ErrorCode == 335544336)
+                {
+                    // Update-Konflikt (isc_deadlock): eine andere Verbindung schreibt die Zeit im selben Augenblick.
+                }
                 thisConnection.Close();
             }
         }

@@ -12,6 +12,8 @@ namespace GalbeNia.Library
     internal sealed class ServerArbeitsgruppe : Arbeitsgruppe
     {
         string FbConnectionString { get; set; }
+
+        static readonly object insertSperre = new object();
         
         /// <summary>
         /// Reads name, leader and members from the database at once, so the connection string must
@@ -149,11 +151,11 @@ namespace GalbeNia.Library
             using (FbConnection conn = new FbConnection(FbConnectionString))
             {
                 conn.Open();
-                // The new PG_ID is MAX(PG_ID) + 1, e.g. existing IDs 3 and 7 give 8; RETURNING
-                // hands it back so GRUPPEN_ID matches the stored row. Two inserts that run at the
-                // same time can compute the same value.
+                // The new PG_ID is MAX(PG_ID) + 1, e.g. existing IDs 3 and 7 give 8, and 1 in an
+                // empty table; RETURNING hands it back so GRUPPEN_ID matches the stored row. Inserts
+                // run one at a time (insertSperre), so two of them cannot compute the same value.
                 string sqlInsert = @"INSERT INTO PERSONALGRUPPEN(PG_ID, PG_NAME, PG_N_NR_CHEFF)
-                                    VALUES((SELECT MAX(PG_ID) + 1 FROM PERSONALGRUPPEN), @GRUPPEN_NAME, @GRUPPENCHEF_ID) RETURNING PG_ID";
+                                    VALUES((SELECT COALESCE(MAX(PG_ID), 0) + 1 FROM PERSONALGRUPPEN), @GRUPPEN_NAME, @GRUPPENCHEF_ID) RETURNING PG_ID";
                 using (FbCommand cmd = new FbCommand(sqlInsert, conn))
                 {
                     cmd.Parameters.AddWithValue("@GRUPPEN_NAME", this.GRUPPEN_NAME);
@@ -161,7 +163,9 @@ namespace GalbeNia.Library
 
                     // RETURNING makes ExecuteScalar yield the generated PG_ID rather than a row
                     // count.
-                    var scalar = cmd.ExecuteScalar();
+                    object scalar;
+                    lock (insertSperre)
+                        scalar = cmd.ExecuteScalar();
                     
                     this.GRUPPEN_ID = Convert.ToInt32(scalar);
                     conn.Close();
