@@ -915,7 +915,8 @@ namespace AufgabenServer
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
-				        Type[] types = assembly.GetTypes();
+				        // Der Importer (IKundenImport) kommt zuerst dran; hat die dll keinen, scheitert der erste Typ mit einer Fehlerantwort.
+				        Type[] types = assembly.GetTypes().OrderBy(t => !typeof(IKundenImport).IsAssignableFrom(t)).ToArray();
 				        foreach (var importType in types)
 				        {
 				            try
