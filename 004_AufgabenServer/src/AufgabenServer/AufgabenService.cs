@@ -260,8 +260,8 @@ namespace AufgabenServer
             {
                 ServerLog.WriteLine("Der Server konnte nicht gestartet werden, da keine IP zur verfügung steht!", LogTyp.FEHLER, true);
                 ServerHilfsklasse.eventLog.WriteEventLog("Der Server konnte nicht gestartet werden, da keine IP zur verfügung steht!", EventLogEntryType.Error);
-                // Exit code 0 ends the whole process at this point.
-                Environment.Exit(0);
+                // Exit code 1 ends the whole process at this point and reports the failed start.
+                Environment.Exit(1);
             }
 
             _port = ServerHilfsklasse.cfg.ServerKonfiguration.ServerPort;
@@ -300,17 +300,18 @@ namespace AufgabenServer
         }
 
         /// <summary>
-        /// Stop the listener first so no new clients arrive. Each client is then told to stop, and
-        /// this call blocks, checking every second, until that client has finished sending and
-        /// receiving.
+        /// Abort the accept thread first, then stop the listener, so no new clients arrive and the
+        /// blocked accept does not end in an unhandled socket exception. Each client is then told
+        /// to stop, and this call blocks, checking every second, until that client has finished
+        /// sending and receiving.
         /// </summary>
         private void ServerStoppen()
         {
-            if (listener != null)
-                listener.Stop();
             if (empfangeClientsThread != null)
                 if (empfangeClientsThread.IsAlive)
                     empfangeClientsThread.Abort();
+            if (listener != null)
+                listener.Stop();
             // A copy is used because disconnecting clients remove themselves from ClientThreads.
             List<ServerThread> Connections = new List<ServerThread>(ServerHilfsklasse.ClientThreads); ;
             IEnumerator enumerator = Connections.GetEnumerator();
@@ -328,8 +329,8 @@ namespace AufgabenServer
 
 
         /// <summary>
-        /// This blocks on AcceptSocket in a loop. It ends when the listener is stopped or the
-        /// thread is aborted during shutdown.
+        /// This blocks on AcceptSocket in a loop. It ends when the thread is aborted during
+        /// shutdown, before the listener is stopped.
         /// </summary>
         public void Run()
         {
