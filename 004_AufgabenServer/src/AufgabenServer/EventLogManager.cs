@@ -25,8 +25,8 @@ namespace AufgabenServer
             // console and never reach the caller.
             try
             {
-                EventLog eventLog = new EventLog(LogName) { Source = "IxnotorAufgaben" };
-                eventLog.WriteEntry(message, logType, eventID);
+                using (EventLog eventLog = new EventLog(LogName) { Source = "IxnotorAufgaben" })
+                    eventLog.WriteEntry(message, logType, eventID);
             }
             catch (Exception ex)
             {

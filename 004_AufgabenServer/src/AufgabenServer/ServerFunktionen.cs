@@ -81,8 +81,9 @@ namespace AufgabenServer
         internal static void SendeChatNachricht(ServerProtokoll<ChatNachricht> msg)
         {
             // Every connection of the recipient gets the message, whether or not it is logged in.
-            // The query is lazy, so Count and foreach each scan the thread list again.
-            IEnumerable<ServerThread> st = ServerHilfsklasse.ClientThreads.Cast<ServerThread>().Where<ServerThread>(serverThread => serverThread.USER_ID == msg.Nachricht.EmpfängerId);
+            // The query is lazy, so Count and foreach each scan a copy of the thread list, which
+            // connecting and disconnecting clients do not change.
+            IEnumerable<ServerThread> st = new List<ServerThread>(ServerHilfsklasse.ClientThreads).Where<ServerThread>(serverThread => serverThread.USER_ID == msg.Nachricht.EmpfängerId);
             if (st.Count<ServerThread>() > 0)
             {
                 foreach (ServerThread x in st)
@@ -584,9 +585,9 @@ ORDER BY AUFGABE_FAELLIG DESC";
                 {
                     thisConnection.Open();
 
-                    // Only tasks that start before the given start and are due on or after the
-                    // given due date are returned, i.e. tasks covering the whole period.
-                    string sql = "SELECT AUFGABE_START,AUFGABE_FAELLIG,ERLEDIGT_PROZENT,AUFGABE_DAUER FROM AUFGABEN WHERE BEARBEITET_USERID = @USER_ID AND AUFGABE_START < @AUFGABE_START AND AUFGABE_FAELLIG >= @AUFGABE_FAELLIG";
+                    // Tasks that overlap the period are returned: they start before or when the period
+                    // ends and are due on or after its start.
+                    string sql = "SELECT AUFGABE_START,AUFGABE_FAELLIG,ERLEDIGT_PROZENT,AUFGABE_DAUER FROM AUFGABEN WHERE BEARBEITET_USERID = @USER_ID AND AUFGABE_START <= @AUFGABE_FAELLIG AND AUFGABE_FAELLIG >= @AUFGABE_START";
                     FbCommand cmd = new FbCommand(sql, thisConnection);
                     cmd.Parameters.AddWithValue("@USER_ID", USER_ID);
                     cmd.Parameters.AddWithValue("@AUFGABE_START", AUFGABE_START);

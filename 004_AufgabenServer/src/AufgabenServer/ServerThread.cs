@@ -353,16 +353,20 @@ namespace AufgabenServer
 				        AufgabenService.ServerLog.WriteLine("Aufgabe angefordert von " + DieserMitarbeiter.USERNAME + " Aktion: " + clientProtokoll.Nachricht.AnfrageAktion.ToString(), LogTyp.NORMAL, true);
 				        int UserID = 0;
 				        bool wannNachHause = false;
-				        if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				        // Prüfen und Eintragen unter einer Sperre, damit zwei gleichzeitige Anfragen die Aufgabe nicht beide bekommen.
+				        lock (ServerHilfsklasse.aufgabenInBearbeitung)
 				        {
-				            ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
-				            UserID = DieserMitarbeiter.USER_ID;
-                            wannNachHause = true;
-                        }
-				        else
-				        {
-				            ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
-				            UserID = user.USER_ID;
+				            if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				            {
+				                ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
+				                UserID = DieserMitarbeiter.USER_ID;
+                                wannNachHause = true;
+                            }
+				            else
+				            {
+				                ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
+				                UserID = user.USER_ID;
+				            }
 				        }
                         result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), wannNachHause, clientProtokoll.Nachricht.AnfrageAktion, UserID),
                             clientProtokoll.AnfrageId);
@@ -670,12 +674,12 @@ namespace AufgabenServer
 
 						if (clientProtokoll.Nachricht.IsDomainLogin)
 						{
-							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username);
+							IstEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username);
                             AufgabenService.ServerLog.WriteLine("Neue Domainloginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
                         }
 						else
 						{
-							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username, clientProtokoll.Nachricht.Passwort);
+							IstEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username, clientProtokoll.Nachricht.Passwort);
                             AufgabenService.ServerLog.WriteLine("Neue Loginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
                         }
 

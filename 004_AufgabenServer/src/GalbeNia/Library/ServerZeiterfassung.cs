@@ -297,9 +297,8 @@ namespace GalbeNia.Library
 			}
 
 			ClientZeiterfassung.ZEITERFASSUNG_EXISTIERT = true;
-			// The entry is flagged active although it has an end time; the flag only changes when
-			// StoppeZeiterfassung runs.
-			ClientZeiterfassung.ZEITERFASSUNG_IST_AKTIV = true;
+			// The entry already has its end time, so it is not a running timer.
+			ClientZeiterfassung.ZEITERFASSUNG_IST_AKTIV = false;
 			ClientZeiterfassung.Z_IDX = zeiterfassungsIdx;
 			return zeiterfassungsIdx;
 		}
