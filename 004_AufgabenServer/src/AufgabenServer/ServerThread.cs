@@ -210,7 +210,21 @@ namespace AufgabenServer
 
                 if (deserialized)
                 {
-				if (nachricht is ClientProtokoll<AufgabenNachricht>)
+                // SQL, Datenabfragen, Kunden und die Verwaltung (Mitarbeiter, Gruppen, Bereinigung) wie in der AufgabenApi
+                // nur mit Login oder solange der Server nicht konfiguriert ist. Eine wartende Anfrage bekommt den Fehler.
+				if (!istEingeloggt && (nachricht is ClientProtokoll<SqlNachricht> || nachricht is ClientProtokoll<RequestDataNachricht> || nachricht is ClientProtokoll<KundenNachricht>
+				    || nachricht is ClientProtokoll<MitarbeiterNachricht> || nachricht is ClientProtokoll<GruppenNachricht> || nachricht is ClientProtokoll<DatenbankbereinigungNachricht>)
+				    && ServerFunktionen.IsConfigured())
+				{
+				    Exception loginFehlt = new UnauthorizedAccessException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
+				    if (nachricht is ClientProtokoll<SqlNachricht> sqlProtokoll)
+				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), sqlProtokoll.AnfrageId);
+				    else if (nachricht is ClientProtokoll<KundenNachricht> kundenProtokoll)
+				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), kundenProtokoll.AnfrageId);
+				    else if (nachricht is ClientProtokoll<RequestDataNachricht> datenProtokoll)
+				        result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, loginFehlt), datenProtokoll.AnfrageId);
+				}
+				else if (nachricht is ClientProtokoll<AufgabenNachricht>)
 				{
                     ClientProtokoll<AufgabenNachricht> clientProtokoll = (nachricht as ClientProtokoll<AufgabenNachricht>);
                     if (istEingeloggt)
@@ -339,16 +353,20 @@ namespace AufgabenServer
 				        AufgabenService.ServerLog.WriteLine("Aufgabe angefordert von " + DieserMitarbeiter.USERNAME + " Aktion: " + clientProtokoll.Nachricht.AnfrageAktion.ToString(), LogTyp.NORMAL, true);
 				        int UserID = 0;
 				        bool wannNachHause = false;
-				        if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				        // Prüfen und Eintragen unter einer Sperre, damit zwei gleichzeitige Anfragen die Aufgabe nicht beide bekommen.
+				        lock (ServerHilfsklasse.aufgabenInBearbeitung)
 				        {
-				            ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
-				            UserID = DieserMitarbeiter.USER_ID;
-                            wannNachHause = true;
-                        }
-				        else
-				        {
-				            ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
-				            UserID = user.USER_ID;
+				            if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
+				            {
+				                ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
+				                UserID = DieserMitarbeiter.USER_ID;
+                                wannNachHause = true;
+                            }
+				            else
+				            {
+				                ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
+				                UserID = user.USER_ID;
+				            }
 				        }
                         result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), wannNachHause, clientProtokoll.Nachricht.AnfrageAktion, UserID),
                             clientProtokoll.AnfrageId);
@@ -656,12 +674,12 @@ namespace AufgabenServer
 
 						if (clientProtokoll.Nachricht.IsDomainLogin)
 						{
-							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username);
+							IstEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username);
                             AufgabenService.ServerLog.WriteLine("Neue Domainloginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
                         }
 						else
 						{
-							istEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username, clientProtokoll.Nachricht.Passwort);
+							IstEingeloggt = DieserMitarbeiter.Login(clientProtokoll.Nachricht.Username, clientProtokoll.Nachricht.Passwort);
                             AufgabenService.ServerLog.WriteLine("Neue Loginanfrage: " + clientProtokoll.Nachricht.Username, LogTyp.NORMAL, true);
                         }
 
@@ -901,7 +919,8 @@ namespace AufgabenServer
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
-				        Type[] types = assembly.GetTypes();
+				        // Der Importer (IKundenImport) kommt zuerst dran; hat die dll keinen, scheitert der erste Typ mit einer Fehlerantwort.
+				        Type[] types = assembly.GetTypes().OrderBy(t => !typeof(IKundenImport).IsAssignableFrom(t)).ToArray();
 				        foreach (var importType in types)
 				        {
 				            try
