@@ -216,6 +216,7 @@ namespace AufgabenTests.Server
                 var sql = (ServerProtokoll<StatusNachricht>)UpdateTests.Anfrage(api, new ClientProtokoll<SqlNachricht>(
                     new SqlNachricht("UPDATE KONFIGURATION SET KEY_VALUE = '0' WHERE KEY_NAME = 'ISCONFIGURED'")));
                 Assert.False(sql.Nachricht.Status);
+                Assert.IsType<LoginRequiredException>(sql.Nachricht.Exception);
                 Assert.True(admin.IsConfigured);
                 Assert.IsType<ServerProtokoll<OperationFailedNachricht>>(UpdateTests.Anfrage(api, new ClientProtokoll<RequestDataNachricht>(
                     new RequestDataNachricht("SELECT * FROM PERSONAL", RequestDataAktion.Custom))));

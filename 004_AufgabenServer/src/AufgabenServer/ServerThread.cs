@@ -216,7 +216,7 @@ namespace AufgabenServer
 				    || nachricht is ClientProtokoll<MitarbeiterNachricht> || nachricht is ClientProtokoll<GruppenNachricht> || nachricht is ClientProtokoll<DatenbankbereinigungNachricht>)
 				    && ServerFunktionen.IsConfigured())
 				{
-				    Exception loginFehlt = new UnauthorizedAccessException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
+				    Exception loginFehlt = new AufgabenLibrary.Exceptions.LoginRequiredException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
 				    if (nachricht is ClientProtokoll<SqlNachricht> sqlProtokoll)
 				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), sqlProtokoll.AnfrageId);
 				    else if (nachricht is ClientProtokoll<KundenNachricht> kundenProtokoll)
