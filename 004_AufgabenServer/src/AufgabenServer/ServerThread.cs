@@ -217,12 +217,11 @@ namespace AufgabenServer
 				    && ServerFunktionen.IsConfigured())
 				{
 				    Exception loginFehlt = new AufgabenLibrary.Exceptions.LoginRequiredException("Aktion erfordert Login am AufgabenServer. Bitte loggen Sie sich ein.");
-				    if (nachricht is ClientProtokoll<SqlNachricht> sqlProtokoll)
-				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), sqlProtokoll.AnfrageId);
-				    else if (nachricht is ClientProtokoll<KundenNachricht> kundenProtokoll)
-				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), kundenProtokoll.AnfrageId);
-				    else if (nachricht is ClientProtokoll<RequestDataNachricht> datenProtokoll)
-				        result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, loginFehlt), datenProtokoll.AnfrageId);
+				    int anfrageId = ((IAufgabenApiProtokoll)nachricht).AnfrageId;
+				    if (nachricht is ClientProtokoll<SqlNachricht> || nachricht is ClientProtokoll<KundenNachricht>)
+				        result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(loginFehlt), anfrageId);
+				    else if (nachricht is ClientProtokoll<RequestDataNachricht>)
+				        result = new ServerProtokoll<OperationFailedNachricht>(new OperationFailedNachricht(data, loginFehlt), anfrageId);
 				}
 				else if (nachricht is ClientProtokoll<AufgabenNachricht>)
 				{
