@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using System.Windows.Forms;
 
 using AufgabenLibrary;
@@ -93,7 +94,7 @@ namespace AufgabenServerManager
             var regel = (INetFwRule2)new FWRule();
             regel.Name = firewallRegel;
             regel.Description = "Eingehende Verbindungen zum AufgabenServer";
-            regel.Protocol = 6; // TCP
+            regel.Protocol = (int)ProtocolType.Tcp;
             regel.LocalPorts = cfg.ServerKonfiguration.ServerPort.ToString();
             regel.Direction = NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN;
             regel.Enabled = true;
