@@ -201,7 +201,7 @@ namespace AufgabenPlanung
             this.cbTheme.SelectedIndexChanged += CbTheme_SelectedIndexChanged;
 
             // ColorPicker Color
-            eStyle aktuellesTheme = (eStyle)Properties.Settings.Default.StyleManagerStyle;
+            eStyle aktuellesTheme = Properties.Settings.Default.StyleManagerStyle;
             bool disabled = (aktuellesTheme == eStyle.Office2013 || aktuellesTheme == eStyle.Office2010Black 
                               || aktuellesTheme == eStyle.VisualStudio2012Dark || aktuellesTheme == eStyle.VisualStudio2012Light || aktuellesTheme == eStyle.Windows8);
             cpbFarben.Enabled = !disabled;

@@ -59,7 +59,7 @@ namespace AufgabenPlanung
 			set {
 				this.m_Expanded = value;
 				System.Drawing.Size size = this.Size;
-                if ((((object)this.Parent) is TreeGX))
+                if (this.Parent is TreeGX)
                 {
                     size = ((TreeGX)this.Parent).GetLayoutRectangle(this.Bounds).Size;
                 }

@@ -83,12 +83,12 @@ namespace AufgabenPlanung
         /// </summary>
         private static string GetAppPath()
         {
-            string userDataPath= Path.Combine(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) });
+            string userDataPath= Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             if (!Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH")))
             {
                 Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH"));
             }
-            userDataPath = Path.Combine(new string[] { Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH") });
+            userDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH");
             if (!Directory.Exists(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH"), "AufgabenTool")))
             {
                 Directory.CreateDirectory(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ixnotor_Deutschland_GmbH"), "AufgabenTool"));
@@ -251,7 +251,7 @@ namespace AufgabenPlanung
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("Could not open tips file - {0}", ex.Message.ToString()));
+                MessageBox.Show(string.Format("Could not open tips file - {0}", ex.Message));
                 // Disabling Next keeps the button from indexing into the tips that failed to load.
                 btnNextTip.Enabled = false;
             }
