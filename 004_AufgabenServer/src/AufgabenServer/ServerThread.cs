@@ -833,7 +833,7 @@ namespace AufgabenServer
                     try
                     {
                         ClientProtokoll<RequestAufgabeNachricht> clientProtokoll = (nachricht as ClientProtokoll<RequestAufgabeNachricht>);
-                        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, clientProtokoll.Nachricht.IstErledigteAufgabe);
+                        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, clientProtokoll.Nachricht.IstAktiveAufgabe);
                         Aufgabe.EnableRtfText = RtfModeEnabled;
                         AufgabenService.ServerLog.WriteLine("Daten zur Aufgabe " + Aufgabe.A_NR.ToString() + " angefordert...", LogTyp.NORMAL, true);
                         result = new ServerProtokoll<ObjectNachricht>(

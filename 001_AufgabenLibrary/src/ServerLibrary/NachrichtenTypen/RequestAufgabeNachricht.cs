@@ -10,15 +10,15 @@ namespace AufgabenLibrary.ServerLibrary.NachrichtenTypen
 			get;
 		}
 
-		public bool IstErledigteAufgabe
+		public bool IstAktiveAufgabe
 		{
 			get;
 		}
 
-		public RequestAufgabeNachricht(long A_NR, bool istErledigteAufgabe)
+		public RequestAufgabeNachricht(long A_NR, bool istAktiveAufgabe)
 		{
 			this.A_NR = A_NR;
-			IstErledigteAufgabe = istErledigteAufgabe;
+			IstAktiveAufgabe = istAktiveAufgabe;
 		}
 	}
 }
