@@ -6,8 +6,6 @@ using AufgabenLibrary.Library;
 using AufgabenLibrary.Exceptions;
 using AufgabenLibrary.ServerLibrary;
 using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
-using System.Diagnostics;
-using System.Net;
 using System.Collections.Generic;
 using System.IO;
 
@@ -377,8 +375,6 @@ namespace AufgabenLibrary
         {
             var clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.MitarbeiterAktiv));
 
-            var AnfrageId = clientProtokoll.AnfrageId;
-
             var result = new Mitarbeiter[] { };
 
             var empfangen = false;
@@ -388,7 +384,7 @@ namespace AufgabenLibrary
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
-                if (e.AnfrageId == AnfrageId)
+                if (e.AnfrageId == clientProtokoll.AnfrageId)
                 {
                     empfangen = true;
 
@@ -429,8 +425,6 @@ namespace AufgabenLibrary
         {
             var clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.MitarbeiterAlle));
 
-            var AnfrageId = clientProtokoll.AnfrageId;
-
             var result = new Mitarbeiter[] { };
 
             var empfangen = false;
@@ -439,7 +433,7 @@ namespace AufgabenLibrary
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
-                if (e.AnfrageId == AnfrageId)
+                if (e.AnfrageId == clientProtokoll.AnfrageId)
                 {
                     switch (e.Nachricht)
                     {
@@ -474,8 +468,6 @@ namespace AufgabenLibrary
         {
             var clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.Einstellungen));
 
-            var AnfrageId = clientProtokoll.AnfrageId;
-
             var empfangen = false;
 
             Exception fehler = null;
@@ -483,7 +475,7 @@ namespace AufgabenLibrary
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
-                if (e.AnfrageId == AnfrageId)
+                if (e.AnfrageId == clientProtokoll.AnfrageId)
                 {
                     empfangen = true;
 
@@ -521,8 +513,6 @@ namespace AufgabenLibrary
         {
             var clientProtokoll = new ClientProtokoll<ObjectNachricht>(new ObjectNachricht(ObjectNachricht.ObjektType.Arbeitsgruppen));
 
-            var AnfrageId = clientProtokoll.AnfrageId;
-
             var result = new Arbeitsgruppe[] { };
 
             var empfangen = false;
@@ -532,7 +522,7 @@ namespace AufgabenLibrary
 
             void ProcessNachricht(object sender, CustomEventArgs e)
             {
-                if (e.AnfrageId == AnfrageId)
+                if (e.AnfrageId == clientProtokoll.AnfrageId)
                 {
                     empfangen = true;
 
@@ -707,10 +697,6 @@ namespace AufgabenLibrary
 
             if (IsConnected) return true;
 
-            IPAddress test;
-
-            var success = IPAddress.TryParse(Host, out test);
-
             var result = ServerConnection.Connect(Host, Port, timeout);
 
             if (result)
@@ -847,8 +833,6 @@ namespace AufgabenLibrary
 
             var clientProtokoll = new ClientProtokoll<RequestAufgabeNachricht>(new RequestAufgabeNachricht(A_NR, istAktiveAufgabe));
 
-            var watch = new Stopwatch();
-
             Aufgabe result = null;
 
             var empfangen = false;
@@ -861,7 +845,6 @@ namespace AufgabenLibrary
                 if (e.AnfrageId == clientProtokoll.AnfrageId)
                 {
                     empfangen = true;
-                    watch.Stop();
 
                     switch (e.Nachricht)
                     {
@@ -879,8 +862,6 @@ namespace AufgabenLibrary
                 }
             }
             NachrichtenQueue.NachrichtReceived += ProcessNachricht;
-
-            watch.Start();
 
             clientProtokoll.Send(ServerConnection.Connection);
             while (!empfangen && IsConnected)
