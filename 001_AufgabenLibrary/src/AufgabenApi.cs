@@ -3236,10 +3236,10 @@ $" ANLAGE_USERID = {DieserMitarbeiter.USER_ID.ToString()}";
 
                             if (dateiDatum != protokoll.Nachricht.DateiDatum)
                             {
-                                var worker = new ClientProtokoll<UploadDruckVorlageNachricht>(
+                                var uploadProtokoll = new ClientProtokoll<UploadDruckVorlageNachricht>(
                                     new UploadDruckVorlageNachricht(Druckvorlagen.GetDruckvorlage(protokoll.Nachricht.Type), protokoll.Nachricht.Type));
 
-                                worker.Send(ServerConnection.Connection);
+                                uploadProtokoll.Send(ServerConnection.Connection);
                             }
 
                             break;
