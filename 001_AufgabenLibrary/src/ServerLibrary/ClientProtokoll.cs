@@ -42,7 +42,7 @@ namespace AufgabenLibrary.ServerLibrary
         {
             ZeitpunktAbgesendet = DateTime.Now;
 
-            string json = NachrichtenSerializer.SerializeObject((this)) + Encoding.UTF8.GetString(new[] { GlobaleVariabeln.Delimiter });
+            string json = NachrichtenSerializer.SerializeObject(this) + Encoding.UTF8.GetString(new[] { GlobaleVariabeln.Delimiter });
             byte[] nachrichtenBytes = Encoding.UTF8.GetBytes(json);
 
             lock (this)

@@ -45,7 +45,7 @@ namespace AufgabenLibrary.ServerLibrary
             ZeitpunktAbgesendet = DateTime.Now;
 
             StringBuilder sb = new StringBuilder();
-            sb.Append(NachrichtenSerializer.SerializeObject((this)));
+            sb.Append(NachrichtenSerializer.SerializeObject(this));
             sb.Append(Encoding.UTF8.GetString(new[] { GlobaleVariabeln.Delimiter }));
 
             byte[] nachrichtenBytes = Encoding.UTF8.GetBytes(sb.ToString());
