@@ -459,10 +459,9 @@ namespace AufgabenLibrary.Library
         /// <returns></returns>
         public IEnumerable<Mitarbeiter> GetMitarbeiterOnline()
         {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.IsOnline)
-                        yield return enumerator.Current;
+            foreach (var mitarbeiter in this)
+                if (mitarbeiter.IsOnline)
+                    yield return mitarbeiter;
         }
 
         /// <summary>
@@ -471,10 +470,9 @@ namespace AufgabenLibrary.Library
         /// <returns></returns>
         public IEnumerable<Mitarbeiter> GetAdmins()
         {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.IsAdmin)
-                        yield return enumerator.Current;
+            foreach (var mitarbeiter in this)
+                if (mitarbeiter.IsAdmin)
+                    yield return mitarbeiter;
         }
 
         /// <summary>
@@ -483,10 +481,9 @@ namespace AufgabenLibrary.Library
         /// <returns></returns>
         public IEnumerable<Mitarbeiter> GetMitarbeiter()
         {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.USERNAME.ToUpper() != "ADMIN")
-                        yield return enumerator.Current;
+            foreach (var mitarbeiter in this)
+                if (mitarbeiter.USERNAME.ToUpper() != "ADMIN")
+                    yield return mitarbeiter;
         }
 
         /// <summary>
