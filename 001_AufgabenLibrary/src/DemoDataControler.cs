@@ -327,7 +327,7 @@ namespace AufgabenLibrary
             api.CreateMitarbeiter(user);
             // Counts the staff created in the loop. Only the first random name, where the count is
             // 0, becomes an admin.
-            var onlyOnce = 0;
+            var createdCount = 0;
             foreach(var name in namePool.GetRandomElements(5))
             {
                 user = new Mitarbeiter();
@@ -335,21 +335,21 @@ namespace AufgabenLibrary
                 user.PASSWORD = name;
                 user.EMAIL = $"{name}@localhost";
                 // With five draws, exactly one of the random staff is an admin.
-                user.IsAdmin = onlyOnce == 0;
+                user.IsAdmin = createdCount == 0;
                 api.CreateMitarbeiter(user);
                 Console.WriteLine("Created User: " + name);
-                onlyOnce += 1;
+                createdCount += 1;
                 // One-second pause after each user creation.
                 System.Threading.Thread.Sleep(1000);
             }
 
             var random = new Random();
-            // After the loop onlyOnce is 5, so every listed user, including admin, gets random
+            // After the loop createdCount is 5, so every listed user, including admin, gets random
             // limits. Random.Next has an exclusive upper bound, so both limits fall in 2..19.
             foreach(var user_ in api.Mitarbeiterliste)
             {
-                user_.MAX_AUFGABEN = onlyOnce == 0 ? 0 : random.Next(2, 20);
-                user_.MAX_STUNDEN = onlyOnce == 0 ? 0 : random.Next(2, 20);
+                user_.MAX_AUFGABEN = createdCount == 0 ? 0 : random.Next(2, 20);
+                user_.MAX_STUNDEN = createdCount == 0 ? 0 : random.Next(2, 20);
                 // The hourly wage is set for all users here, because only the admin got a value at
                 // creation.
                 user_.STUNDENLOHN = 10;
@@ -416,8 +416,8 @@ namespace AufgabenLibrary
             var titlePos = 0;
             Console.WriteLine("Aufgaben Type 1");
             // Random.Next(3, 5) yields 3 or 4 tasks.
-            var type1Count = random.Next(3, 5);
-            for (int i = 0; i < type1Count; i++)
+            var taskCount = random.Next(3, 5);
+            for (int i = 0; i < taskCount; i++)
             {
                 var task = new Aufgabe();
                 var dateEnd = DateTime.Now;
@@ -463,8 +463,8 @@ namespace AufgabenLibrary
 
             Console.WriteLine("Aufgaben Type 2");
             // Random.Next(2, 3) always yields exactly 2.
-            type1Count = random.Next(2, 3);
-            for (int i = 0; i < type1Count; i++)
+            taskCount = random.Next(2, 3);
+            for (int i = 0; i < taskCount; i++)
             {
                 var task = new Aufgabe();
                 var dateEnd = DateTime.Now;
@@ -504,8 +504,8 @@ namespace AufgabenLibrary
 
             Console.WriteLine("Aufgaben Type 3");
             // Yields 1 or 2 tasks.
-            type1Count = random.Next(1, 3);
-            for (var i = 0; i < type1Count; i++)
+            taskCount = random.Next(1, 3);
+            for (var i = 0; i < taskCount; i++)
             {
                 var task = new Aufgabe();
                 var tmpEnddate = DateTime.Now;
@@ -547,8 +547,8 @@ namespace AufgabenLibrary
 
             Console.WriteLine("Aufgaben Type 4");
             // Yields 2..4 tasks, built the same way as type 3.
-            type1Count = random.Next(2, 5);
-            for (var i = 0; i < type1Count; i++)
+            taskCount = random.Next(2, 5);
+            for (var i = 0; i < taskCount; i++)
             {
                 var task = new Aufgabe();
                 var tmpEnddate = DateTime.Now;
@@ -588,8 +588,8 @@ namespace AufgabenLibrary
 
             Console.WriteLine("Aufgaben Type 5");
             // Yields 2..4 group tasks.
-            type1Count = random.Next(2, 5);
-            for (var i = 0; i < type1Count; i++)
+            taskCount = random.Next(2, 5);
+            for (var i = 0; i < taskCount; i++)
             {
                 var task = new Aufgabe();
                 DateTime start, end;
@@ -700,19 +700,19 @@ namespace AufgabenLibrary
             // Shuffles the rows and marks 2 or 3 of them as fully done.
             foreach (var r in data.AsEnumerable().OrderBy(r => random.Next()).Take(random.Next(2,4)))
             {
-                long longValue;
-                // If A_NR does not parse, longValue stays 0 and GetAufgabe is called with 0.
-                Int64.TryParse(r["A_NR"].ToString(), out longValue);
-                var task = api.GetAufgabe(longValue, true);
+                long taskNumber;
+                // If A_NR does not parse, taskNumber stays 0 and GetAufgabe is called with 0.
+                Int64.TryParse(r["A_NR"].ToString(), out taskNumber);
+                var task = api.GetAufgabe(taskNumber, true);
                 task.ERLEDIGT_PROZENT = 100;
                 var sm =api.UpdateAufgabe(task);
                 if(sm.Status)
                 {
-                    Console.WriteLine($"[SUCCESS] Updated Aufgabe {longValue} Fortschritt: {task.ERLEDIGT_PROZENT}");
+                    Console.WriteLine($"[SUCCESS] Updated Aufgabe {taskNumber} Fortschritt: {task.ERLEDIGT_PROZENT}");
                 }
                 else
                 {
-                    Console.WriteLine($"[ERROR] Error updating Aufgabe {longValue} " +
+                    Console.WriteLine($"[ERROR] Error updating Aufgabe {taskNumber} " +
                                       $"({sm.StatusCode}): {sm.Exception}");
                 }
             }
@@ -728,19 +728,19 @@ namespace AufgabenLibrary
             // rows minus 1.
             foreach (var r in data.AsEnumerable().OrderBy(r => random.Next()).Take(random.Next(5, data.Rows.Count)))
             {
-                long longValue;
-                Int64.TryParse(r["A_NR"].ToString(), out longValue);
-                var task = api.GetAufgabe(longValue, true);
+                long taskNumber;
+                Int64.TryParse(r["A_NR"].ToString(), out taskNumber);
+                var task = api.GetAufgabe(taskNumber, true);
                 // Progress is 10..89 percent.
                 task.ERLEDIGT_PROZENT = random.Next(10, 90);
                 var sm =api.UpdateAufgabe(task);
                 if(sm.Status)
                 {
-                    Console.WriteLine($"[SUCCESS] Updated Aufgabe {longValue} Fortschritt: {task.ERLEDIGT_PROZENT}");
+                    Console.WriteLine($"[SUCCESS] Updated Aufgabe {taskNumber} Fortschritt: {task.ERLEDIGT_PROZENT}");
                 }
                 else
                 {
-                    Console.WriteLine($"[ERROR] Error updating Aufgabe {longValue} " +
+                    Console.WriteLine($"[ERROR] Error updating Aufgabe {taskNumber} " +
                                       $"({sm.StatusCode}): {sm.Exception}");
                 }
 
@@ -754,17 +754,17 @@ namespace AufgabenLibrary
                 // reads whatever the current culture is. The worker is a random user, not
                 // necessarily the assignee.
                 var sm1 = api.SendSql(@"INSERT INTO AUFGABEN_ZEIT (A_NR,PERS_N_NR,ENDZEIT,ANFANGSZEIT) VALUES (" 
-                    + longValue.ToString()
+                    + taskNumber.ToString()
                     + ","
                     + api.randomUser("admin").USER_ID.ToString()
                     + ",'" + end.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','" + start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "')");
                 if (sm1.Status)
                 {
-                    Console.WriteLine($"[SUCCESS] Updated Aufgabe Zeiterfassung {longValue}");
+                    Console.WriteLine($"[SUCCESS] Updated Aufgabe Zeiterfassung {taskNumber}");
                 }
                 else
                 {
-                    Console.WriteLine($"[ERROR] Error updating Aufgabe Zeiterfassung {longValue} " +
+                    Console.WriteLine($"[ERROR] Error updating Aufgabe Zeiterfassung {taskNumber} " +
                                       $"({sm1.StatusCode}): {sm1.Exception}");
                 } 
             }
