@@ -1,133 +1,245 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace AufgabenLibrary.Library
 {
     /// <summary>
-    /// Beschreibt eine Kontaktadresse, um sich mit dem Ambulanten Pflegedienst in Verbindung zu setzen.
+    /// Beschreibt eine allgemeine Aufgabe bzw. Task.
     /// </summary>
     [Serializable]
-    public struct Adresse
+    public class Aufgabe
     {
         /// <summary>
-        /// Gets or sets die Kundenname.
+        /// Wird auf true gesetzt, wenn diese Aufgabe die ist, die momentan im Client überarbeiten wird, verwendet.
         /// </summary>
-        public string Kundenname { get; set; }
+        protected bool IstAktiveAufgabe = false;
 
+        private int _ERLEDIGT_PROZENT;
 
         /// <summary>
-        /// Gets or sets der Ansprechpartner im Ambulanten Pflegedienst.
-        /// </summary>
-        public string Ansprechpartner { get; set; }
-
-        /// <summary>
-        /// Gets or sets die Strasse des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Strasse { get; set; }
-
-        /// <summary>
-        /// Gets or sets die Ort in für den Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Ort { get; set; }
-
-        /// <summary>
-        /// Gets or sets die Postleitzahl des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Postleitzahl { get; set; }
-
-        /// <summary>
-        /// Gets or sets das Land des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Land { get; set; }
-
-        /// <summary>
-        /// Gets or sets die Telefonnummer des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Telefonnummer { get; set; }
-    }
-
-    /// <summary>
-    /// Eine Klasse für die Chat-Operationen.
-    /// </summary>
-    public static class Chat
-    {
-        /// <summary>
-        /// Änderr den Online-Status des aktuellen Nutzer.
-        /// </summary>
-        /// <param name="newStatus">Der neue Status des Benutzers.</param>
-        /// <returns>True, wenn erfolgreich.</returns>
-        public static bool ChangeStatus(ChatStatus newStatus)
-        {
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// Beschreibt einen Kommentar zu einer Aufgabe.
-    /// </summary>
-    [Serializable]
-    public class Kommentar
-    {
-        /// <summary>
-        /// Gets die Kommentar-ID.
+        /// Gets die eindeutige ID dieser Aufgabe.
         /// </summary>
         /// <value>
-        /// Die Kommentar-ID.
+        /// Die eindeutige ID dieser Aufgabe.
         /// </value>
-        public long KOMMENTAR_ID { get; protected set; }
-
-        public int USER_ID { get; set; }
-
-        public long A_NR { get; set; }
-
-        public DateTime KOMMENTAR_DATUM { get; protected set; }
+        public long A_NR { get; protected internal set; }
 
         /// <summary>
-        /// Gets or sets der Kommentar
+        /// Gets or sets der Titel der Aufgabe.
+        /// </summary>
+        public string TITEL { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Gets or sets die Beschreibung für den Mitarbeiter, der die Aufgab übernommen hat.
+        /// </summary>
+        public string BESCHREIBUNG { get; set; } = string.Empty;
+        /// <summary>
+        /// Gets or sets die RTF-Kodierte Beschreibung für den Mitarbeiter, der die Aufgab übernommen hat.
+        /// </summary>
+        public string BESCHREIBUNG_RTF { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Gets die User-ID des Benutzers, der die Aufgabe angelegt hat.
         /// </summary>
         /// <value>
-        /// Der Kommentar.
+        /// Die Anlage userid.
         /// </value>
-        public string KOMMENTAR { get; set; } = string.Empty;
-
-        public bool KOMMENTAR_EXISTIERT { get; protected set; }
+        public int ANLAGE_USERID { get; set; }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="Kommentar"/> class.
+        /// Gets das Datum der Aufgabenanlage.
+        /// <para>Hinweis: Gibt die Zeit als UTC zurück.</para>
         /// </summary>
-        public Kommentar()
-        { }
+        /// <value>
+        /// Das Datum der Aufgabenanlage.
+        /// </value>
+        public DateTime ANLAGE_DATUM { get; protected set; }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="Kommentar"/> class.
+        /// Gets or sets das Datum, wann der ausführende Mitarbeiter mit der Aufgabe beginnen kann.
         /// </summary>
-        /// <param name="dieserKommentar">Der Kommentar.</param>
-        public Kommentar(Kommentar dieserKommentar)
+        /// <value>
+        /// Die Aufgabe start.
+        /// </value>
+        public DateTime AUFGABE_START { get; set; }
+
+        /// <summary>
+        /// Gets or sets das Datum, an welchem die Aufgab fällig sein soll.
+        /// </summary>
+        public DateTime AUFGABE_FAELLIG { get; set; }
+
+        /// <summary>
+        /// Gets or sets die Zeit in Stunden, die der produzierende Mitarbeiter für die Aufgabe benötigt.
+        /// </summary>
+        public float AUFGABE_DAUER { get; set; }
+
+        /// <summary>
+        /// Gets or sets die Zeit in Stunden, die der Mitarbeiter, der gerade produziert, bisher für diese Aufgabe gebraucht hat.
+        /// </summary>
+        public float ZEIT_GEBRAUCHT { get; set; }
+
+        private string _AUFGABE_AN_G_ODER_U = "U";
+        /// <summary>
+        /// Gets or sets einen String, ob die Aufgabe für einen Mitarbeiter ('U') oder eine ganze Gruppe ('G') ist.
+        /// </summary>
+        /// <value>
+        /// Für Benutzer (U) oder Gruppe (G).
+        /// </value>
+        /// <exception cref="System.ArgumentOutOfRangeException">Wenn der übergebene Wert weder U noch G ist.</exception>
+        public string AUFGABE_AN_G_ODER_U
         {
-            KOMMENTAR_ID = dieserKommentar.KOMMENTAR_ID;
-            USER_ID = dieserKommentar.USER_ID;
-            A_NR = dieserKommentar.A_NR;
-            KOMMENTAR_DATUM = dieserKommentar.KOMMENTAR_DATUM;
-            KOMMENTAR = dieserKommentar.KOMMENTAR;
-            KOMMENTAR_EXISTIERT = dieserKommentar.KOMMENTAR_EXISTIERT;
+            get
+            {
+                return _AUFGABE_AN_G_ODER_U;
+            }
+            set
+            {
+                if (value.ToUpper() != "U" && value.ToUpper() != "G")
+                    throw new ArgumentOutOfRangeException("Es sind nur U oder G zulässig.");
+
+                _AUFGABE_AN_G_ODER_U = value.ToUpper();
+            }
         }
 
-    }
-
-    /// <summary>
-    /// Beschreibt einen Kunden mit allen Informationen.
-    /// </summary>
-    [Serializable]
-    public class Kunde : IKunde
-    {
         /// <summary>
-        /// Gets or sets IMMER LEER BLEIBEN!
+        /// Gets or sets die User-ID für einen Mitarbeiter oder Gruppen-ID für eine Gruppe. Siehe AUFGABE_AN_G_ODER_U.
+        /// </summary>
+        public int AUFGABE_AN_ID { get; set; }
+
+        /// <summary>
+        /// Gets or sets die Prozentzahl, bis zu der der ausführende Mitarbeiter mit seiner Arbeit angekommen ist. (0-100).
         /// </summary>
         /// <value>
-        /// Die alte Kundennummer.
+        /// Der Prozentanteil.
         /// </value>
-        public string AlteKundennummer { get; set; } = string.Empty;
+        public int ERLEDIGT_PROZENT
+        {
+            get
+            {
+                return _ERLEDIGT_PROZENT;
+            }
+            set
+            {
+                if (value > 100) value = 100; else if (value < 0) value = 0;
+                _ERLEDIGT_PROZENT = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets die User-ID des Mitarbeiters, der zuletzt die Aufgabe überarbeitet hat.
+        /// </summary>
+        public int BEARBEITET_USERID { get; set; }
+
+        private int _WIEDERHOLUNG;
+        /// <summary>
+        /// Gets or sets den Wert, wie die Aufgabe sich wiederholt. Siehe AufgabenWiederholung für die verfügbaren Inhalte.
+        /// </summary>
+        public int WIEDERHOLUNG
+        {
+            get
+            {
+                return _WIEDERHOLUNG;
+            }
+            set
+            {
+                if (!Enum.IsDefined(typeof(HilfsDaten.AufgabenWiederholung), value))
+                    value = 0;
+
+                _WIEDERHOLUNG = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets den ersten Teil des Intervallstring, der spezifiert, wann die Aufgabe sich wiederholen soll.
+        /// </summary>
+        public string INTERVAL_TEIL1 { get; set; } = string.Empty;
+        /// <summary>
+        /// Gets or sets den zweiten Teil des Intervallstring, der spezifiert, wann die Aufgabe sich wiederholen soll.
+        /// </summary>
+        public string INTERVAL_TEIL2 { get; set; } = string.Empty;
+        /// <summary>
+        /// Gets or sets den dritten Teil des Intervallstring, der spezifiert, wann die Aufgabe sich wiederholen soll.
+        /// </summary>
+        public string INTERVAL_TEIL3 { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Gets das Datum der Aufgaben-Erfüllung bzw. -Erledigung.
+        /// <para>Hinweis: Gibt die Zeit als UTC zurück.</para>
+        /// </summary>
+        /// <value>
+        /// Das Datum der Aufgaben-Erledigung.
+        /// </value>
+        public DateTime ERLEDIGT_AM { get; protected set; }
+
+        /// <summary>
+        /// Gets or sets einen Wert, ob der Administrator informiert werden soll, wenn der angesetzte Mitarbeiter die Aufgabe erledigt hat.
+        /// </summary>
+        public bool EMAIL_WENN_ERLEDIGT { get; set; }
+
+        private int _WICHTIGKEIT = 3;
+        /// <summary>
+        /// Gets or sets die Wichtigkeit dieser Aufgabe.
+        /// </summary>
+        public int WICHTIGKEIT
+        {
+            get
+            {
+                return _WICHTIGKEIT;
+            }
+            set
+            {
+                if (value < 1 || value > 5) throw new ArgumentOutOfRangeException("Die Wichtigkeit kann nicht kleiner als 1 und nicht größer als 5 sein.");
+                _WICHTIGKEIT = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets den letzten Änderungszeitpunkt der Aufgabe.
+        /// <para>Hinweis: Gibt die Zeit als UTC zurück.</para>
+        /// </summary>
+        /// <value>
+        /// Der letzte Änderungszeitpunkt.
+        /// </value>
+        public DateTime LASTCHANGE { get; protected set; }
+
+        /// <summary>
+        /// Gets or sets eine Zahl, die beschreibt, wie oft ein Mitarbeiter die Aufgabe abgelehnt hat.
+        /// </summary>
+        public int DENYCOUNT { get; set; }
+
+        /// <summary>
+        /// Gets or sets einen Wert, der festlegt ob es siche um eine Karusselaufgabe jeden Tag handelt.
+        /// </summary>
+        public bool KARUSSEL_AUFGABE { get; set; }
+
+        /// <summary>
+        /// Gets or sets die finale Wiederholung der Aufgabe.
+        /// </summary>
+        public DateTime WIEDERHOLUNG_BIS { get; set; } = MinBisdatum;
+
+        /// <summary>
+        /// Gets die Arbeitsgruppe mit all ihren Informationen.
+        /// </summary>
+        /// <value>
+        /// Die Gruppe.
+        /// </value>
+        public Arbeitsgruppe GRUPPE { get; protected set; } = new Arbeitsgruppe();
+
+        /// <summary>
+        /// Gets or sets einen Wert, ob die Aufgabe durch ein Karusell geschickt werden darf, wenn es entsprechend konfiguriert ist.
+        /// </summary>
+        public bool NICHT_UEBERSPRINGEN { get; set; }
+
+        /// <summary>
+        /// Gets die Kommentare zu der Aufgabe.
+        /// </summary>
+        public List<Kommentar> KOMMENTARE { get; protected set; } = new List<Kommentar>();
+
+        /// <summary>
+        /// Gets or sets einen Wert, der angibt ob die Aufgabe schon in der Datenbank vorhanden ist oder nicht.
+        /// Verwendet für das Updateing.
+        /// </summary>
+        public bool AUFGABE_EXISTIERT { get; protected set; }
 
         /// <summary>
         /// Gets or sets die Kundennummer.
@@ -135,583 +247,129 @@ namespace AufgabenLibrary.Library
         /// <value>
         /// Die Kundennummer.
         /// </value>
-        public string Kundennummer { get; set; } = string.Empty;
+        public string KUNDENNUMMER { get; set; } = string.Empty;
 
         /// <summary>
-        /// Gets or sets die Kundenname.
-        /// </summary>
-        public string Kundenname { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets der Ansprechpartner im Ambulanten Pflegedienst.
-        /// </summary>
-        public string Ansprechpartner { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets die Strasse des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Strasse { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets die Ort in für den Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Ort { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets die Postleitzahl des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Postleitzahl { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets das Land des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Land { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets or sets die Telefonnummer des Ambulanten Pflegedienstes.
-        /// </summary>
-        public string Telefonnummer { get; set; } = string.Empty;
-
-        public Kunde() { }
-
-        public Kunde(IKunde kunde)
-        {
-            AlteKundennummer = kunde.AlteKundennummer;
-            Kundennummer = kunde.Kundennummer;
-            Kundenname = kunde.Kundenname;
-            Ansprechpartner = kunde.Ansprechpartner;
-            Ort = kunde.Ort;
-            Strasse = kunde.Strasse;
-            Postleitzahl = kunde.Postleitzahl;
-            Land = kunde.Land;
-            Telefonnummer = kunde.Telefonnummer;
-        }
-    }
-
-    /// <summary>
-    /// Beschreibt einen Mitarbeiter.
-    /// </summary>
-    [Serializable]
-    public class Mitarbeiter
-    {
-        /// <summary>
-        /// Gets or sets den Status, ob der Benutzer online ist oder nicht.
+        /// Gets or sets eine Flag, ob die Aufgabe bereits abgerechnet wird. Wenn diese auf true gesetzt wird kann die Aufgabe nicht mehr bearbeitet werden.
         /// </summary>
         /// <value>
-        ///   <c>true</c> wenn der Mitarbeiter online ist, sonst <c>false</c>.
+        /// Wenn true, dann wird die Aufgabe bereits abgerechnet.
         /// </value>
-        public bool IsOnline { get; set; }
+        public bool AUFGABE_WIRD_ABGERECHNET { get; set; }
 
         /// <summary>
-        /// Gets a string with all the user ids of groups this user belongs to, separated by commas.
+        /// Gets or sets eine Flag, die die andere Import-Art ausschaltet.
         /// </summary>
-        public string GruppenString
+        public bool KOMMT_VON_TOBIT { get; set; }
+
+        /// <summary>
+        /// Gets or sets die Adresse des Ambulanten Pflegedienstes.
+        /// </summary>
+        public Adresse ADRESSE { get; set; }
+
+        /// <summary>
+        /// Gets or sets wenn es sich um eine Kundenaufgabe handelt.
+        /// </summary>
+        public bool IST_KUNDENAUFGABE { get; set; }
+
+        /// <summary>
+        /// Gets a value indicating ob RTF klassifizierter Text versendet wird.
+        /// </summary>
+        public bool EnableRtfText
         {
             get
             {
-                return string.Join(",", GruppenMitgliedschaften);
-            }
-        }
-
-        /// <summary>
-        /// Gets a string with all the user ids of groups this user leads, separated by commas.
-        /// </summary>
-        public string GruppenChefString
-        {
-            get
-            {
-                return string.Join(",", IstGruppenChefVon);
-            }
-        }
-
-        /// <summary>
-        /// Gets a value indicating whether ob der Mitarbeiter Gruppenchef von irgendeiner Gruppe ist.
-        /// </summary>
-        /// <value>
-        ///   <c>true</c> wenn der Mitarbeiter Gruppenchef einer Gruppe ist, sonst <c>false</c>.
-        /// </value>
-        public bool IstGruppenchef
-        {
-            get
-            {
-                // member is group leader
-                return (IstGruppenChefVon.Count > 0);
-            }
-        }
-
-        /// <summary>
-        /// Gets or sets den Eindeutigen Bezeichner des Mitarbeiters.
-        /// </summary>
-        public string USERNAME { get; set; } = string.Empty;
-
-        /// <summary>
-        /// Gets den Eindeutigen Identifikator des Mitarbeiters.
-        /// </summary>
-        public int USER_ID { get; protected set; }
-
-        protected string _PASSWORD = "";
-        /// <summary>
-        /// Gets or sets das Passwort des Mitarbeiters.
-        /// </summary>
-        public string PASSWORD
-        {
-            get
-            {
-                return _PASSWORD;
+                return _enableRtfText;
             }
             set
             {
-                _PASSWORD = Hilfsklassen.GetSHA1(value);
+                if (!value) BESCHREIBUNG_RTF = string.Empty;
+                _enableRtfText = value;
             }
         }
 
         /// <summary>
-        /// Gets or sets die EMail-Adresse des Mitarbeiters.
+        /// Gets den Eindeutigen Identifier dieses Projektes, falls vorhanden.
         /// </summary>
-        public string EMAIL { get; set; } = string.Empty;
+        public long PROJEKT_ID { get; protected set; }
 
         /// <summary>
-        /// Gets or sets ein Wert, welcher angibt, ob der Mitarbeiter ein Administrator ist oder nicht.
+        /// Gets or sets the vorhergehende Aufgabe seitens des Projektplaners. Wird nur für Software-AV verwendet.
         /// </summary>
-        /// <value>
-        ///   <c>true</c> wenn der Mitarbeiter Administrator ist, sonst <c>false</c>.
-        /// </value>
-        public bool IsAdmin { get; set; }
+        public long PROJEKT_VORGAENGER_ID { get; set; }
 
         /// <summary>
-        /// Gets or sets ein Wert, welcher angibt, ob der Mitarbeiter aktiv ist oder nicht.
+        /// Gets or sets wenn die Aufgabe bereits gestartet ist (Start muss fix bleiben).
         /// </summary>
-        /// <value>
-        ///   <c>true</c> wenn der Mitarbeiter aktiv ist, sonst <c>false</c>.
-        /// </value>
-        public bool IsActive { get; set; }
-        /// <summary>
-        /// Gets den letzten Zeitstempel, wann der Client die anderen Benutzer gepinged hat.
-        /// </summary>
-        public DateTime LASTONLINE { get; protected set; }
-        /// <summary>
-        /// Gets or sets den Stundenlohn des Mitarbeiters.
-        /// </summary>
-        public float STUNDENLOHN { get; set; }
-        /// <summary>
-        /// Gets or sets die maximale Anzahl von Stunden, die er pro Woche arbeiten kann.
-        /// </summary>
-        public float MAX_STUNDEN { get; set; }
-        /// <summary>
-        /// Gets or sets die maximale Anzahl von Aufgaben, die der Mitarbeiter annehmen kann. -1 bedeutet unendlich.
-        /// </summary>
-        public int MAX_AUFGABEN { get; set; }
-        /// <summary>
-        /// Gets or sets the GUTHABEN.
-        /// </summary>
-        /// <value>
-        /// The GUTHABEN.
-        /// </value>
-        public int GUTHABEN { get; set; }
-        /// <summary>
-        /// Gets die user_ids aller Gruppen, die der Mitarbeiter leitet.
-        /// </summary>
-        public List<int> IstGruppenChefVon { get; protected set; } = new List<int>();
-        /// <summary>
-        /// Gets die user_ids aller Gruppen, denen der Mitarbeiter angehört.
-        /// </summary>
-        public List<int> GruppenMitgliedschaften { get; protected set; } = new List<int>();
-        /// <summary>
-        /// Gets a value indicating whether dieser Mitarbeiter in der Datenbank steht und git muss.
-        /// </summary>
-        public bool USER_EXISTS { get; protected set; }
+        public bool PROJEKT_START_FIX { get; set; }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="Mitarbeiter"/> class.
+        /// Gets or sets the minimal Abstand der Start-Aufgabe zu ihrem Vorgänger.
         /// </summary>
-        public Mitarbeiter() { }
+        public DateTime PROJEKT_START_DISTANCE { get; set; }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="Mitarbeiter"/> class.
+        /// Gets or sets den Namen des Knotens im MSProjekt.
         /// </summary>
-        /// <param name="dieserMitarbeiter">Der Mitarbeiter.</param>
-        public Mitarbeiter(Mitarbeiter dieserMitarbeiter)
+        public string PROJEKT_NODE_NAME { get; set; } = string.Empty;
+
+        private bool _enableRtfText = true;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="Aufgabe"/> class.
+        /// </summary>
+        public Aufgabe() { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="Aufgabe"/> class that contains values copied from another instance.
+        /// </summary>
+        /// <param name="dieseAufgabe">Die Aufgabe, von welcher die Informationen kopiert werden sollen.</param>
+        public Aufgabe(Aufgabe dieseAufgabe)
         {
-            USER_ID = dieserMitarbeiter.USER_ID;
-            USERNAME = dieserMitarbeiter.USERNAME;
-            _PASSWORD = dieserMitarbeiter.PASSWORD;
-            EMAIL = dieserMitarbeiter.EMAIL;
-            IsActive = dieserMitarbeiter.IsActive;
-            IsAdmin = dieserMitarbeiter.IsAdmin;
-            LASTONLINE = dieserMitarbeiter.LASTONLINE;
-            STUNDENLOHN = dieserMitarbeiter.STUNDENLOHN;
-            MAX_STUNDEN = dieserMitarbeiter.MAX_STUNDEN;
-            MAX_AUFGABEN = dieserMitarbeiter.MAX_AUFGABEN;
-            GUTHABEN = dieserMitarbeiter.GUTHABEN;
-            IstGruppenChefVon = dieserMitarbeiter.IstGruppenChefVon;
-            GruppenMitgliedschaften = dieserMitarbeiter.GruppenMitgliedschaften;
-            USER_EXISTS = dieserMitarbeiter.USER_EXISTS;
-            IsOnline = dieserMitarbeiter.IsOnline;
+            IstAktiveAufgabe = dieseAufgabe.IstAktiveAufgabe;
+            A_NR = dieseAufgabe.A_NR;
+            TITEL = dieseAufgabe.TITEL;
+            BESCHREIBUNG = dieseAufgabe.BESCHREIBUNG;
+            BESCHREIBUNG_RTF = dieseAufgabe.BESCHREIBUNG_RTF;
+            ANLAGE_USERID = dieseAufgabe.ANLAGE_USERID;
+            ANLAGE_DATUM = dieseAufgabe.ANLAGE_DATUM;
+            AUFGABE_START = dieseAufgabe.AUFGABE_START;
+            AUFGABE_FAELLIG = dieseAufgabe.AUFGABE_FAELLIG;
+            AUFGABE_DAUER = dieseAufgabe.AUFGABE_DAUER;
+            ZEIT_GEBRAUCHT = dieseAufgabe.ZEIT_GEBRAUCHT;
+            AUFGABE_AN_G_ODER_U = dieseAufgabe.AUFGABE_AN_G_ODER_U;
+            AUFGABE_AN_ID = dieseAufgabe.AUFGABE_AN_ID;
+            ERLEDIGT_PROZENT = dieseAufgabe.ERLEDIGT_PROZENT;
+            BEARBEITET_USERID = dieseAufgabe.BEARBEITET_USERID;
+            WIEDERHOLUNG = dieseAufgabe.WIEDERHOLUNG;
+            INTERVAL_TEIL1 = dieseAufgabe.INTERVAL_TEIL1;
+            INTERVAL_TEIL2 = dieseAufgabe.INTERVAL_TEIL2;
+            INTERVAL_TEIL3 = dieseAufgabe.INTERVAL_TEIL3;
+            ERLEDIGT_AM = dieseAufgabe.ERLEDIGT_AM;
+            EMAIL_WENN_ERLEDIGT = dieseAufgabe.EMAIL_WENN_ERLEDIGT;
+            WICHTIGKEIT = dieseAufgabe.WICHTIGKEIT;
+            LASTCHANGE = dieseAufgabe.LASTCHANGE;
+            DENYCOUNT = dieseAufgabe.DENYCOUNT;
+            KARUSSEL_AUFGABE = dieseAufgabe.KARUSSEL_AUFGABE;
+            WIEDERHOLUNG_BIS = dieseAufgabe.WIEDERHOLUNG_BIS;
+            KOMMT_VON_TOBIT = dieseAufgabe.KOMMT_VON_TOBIT;
+            NICHT_UEBERSPRINGEN = dieseAufgabe.NICHT_UEBERSPRINGEN;
+            GRUPPE = dieseAufgabe.GRUPPE;
+            KOMMENTARE = dieseAufgabe.KOMMENTARE;
+            AUFGABE_EXISTIERT = dieseAufgabe.AUFGABE_EXISTIERT;
+            KUNDENNUMMER = dieseAufgabe.KUNDENNUMMER;
+            AUFGABE_WIRD_ABGERECHNET = dieseAufgabe.AUFGABE_WIRD_ABGERECHNET;
+            ADRESSE = dieseAufgabe.ADRESSE;
+            IST_KUNDENAUFGABE = dieseAufgabe.IST_KUNDENAUFGABE;
+            EnableRtfText = dieseAufgabe.EnableRtfText;
+
+            PROJEKT_ID = dieseAufgabe.PROJEKT_ID;
+            PROJEKT_VORGAENGER_ID = dieseAufgabe.PROJEKT_VORGAENGER_ID;
+            PROJEKT_START_FIX = dieseAufgabe.PROJEKT_START_FIX;
+            PROJEKT_START_DISTANCE = dieseAufgabe.PROJEKT_START_DISTANCE;
+            PROJEKT_NODE_NAME = dieseAufgabe.PROJEKT_NODE_NAME;
         }
 
-        /// <summary>
-        /// Returns a <see cref="System.String" /> that represents this instance.
-        /// </summary>
-        /// <returns>
-        /// A <see cref="System.String" /> that represents this instance.
-        /// </returns>
-        public override string ToString()
-        {
-            return USERNAME;
-        }
-    }
-
-    /// <summary>
-    /// Eine Kollektion von Mitarbeitern, speziell entwickelt für den AufgabenVerwalter.
-    /// </summary>
-    public sealed class MitarbeiterCollection : List<Mitarbeiter>
-    {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="MitarbeiterCollection"/> class.
-        /// </summary>
-        public MitarbeiterCollection() : base() { }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="MitarbeiterCollection"/> class.
-        /// </summary>
-        /// <param name="mitarbeiter">Die Menge von Mitarbeiter.</param>
-        public MitarbeiterCollection(Mitarbeiter[] mitarbeiter)
-            : this()
-        {
-            if (mitarbeiter != null)
-                this.AddRange(mitarbeiter);
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="MitarbeiterCollection"/> class.
-        /// </summary>
-        /// <param name="mitarbeiter">Die Menge von Mitarbeitern.</param>
-        public MitarbeiterCollection(List<Mitarbeiter> mitarbeiter)
-            : this()
-        {
-            if (mitarbeiter != null)
-                AddRange(mitarbeiter);
-        }
-
-        /// <summary>
-        /// Gets den Mitarbeiter mit dem angegenenen Benutzernamen.
-        /// </summary>
-        public Mitarbeiter this[string username]
-        {
-            get
-            {
-                return this.Where(x => x.USERNAME == username).FirstOrDefault();
-            }
-        }
-
-        /// <summary>
-        /// Gets den Mitarbeiter mit der angegebenen User-Id.
-        /// </summary>
-        public Mitarbeiter this[int user_id]
-        {
-            get
-            {
-                return this.Where(x => x.USER_ID == user_id).FirstOrDefault();
-            }
-        }
-
-        /// <summary>
-        /// Gibt true wenn der Mitarbeiter mit der angegebenen ID online ist.
-        /// </summary>
-        public bool IstOnline(int userID)
-        {
-            return !Contains(userID)
-                ? false
-                : this[userID].IsOnline;
-        }
-
-        /// <summary>
-        /// Gibt true zurück, wenn der Mitarbeiter mit dem angegebenen Benutzernamen online ist.
-        /// </summary>
-        public bool IstOnline(string username)
-        {
-            return !Contains(username)
-                ? false
-                : this[username].IsOnline;
-        }
-
-        /// <summary>
-        /// Gets die Anzahl der Mitarbeiter, die online sind.
-        /// </summary>
-        /// <returns></returns>
-        internal int GetAnzahlSindOnline()
-        {
-            int anzahl = 0;
-            foreach (var mitarbeiter in this)
-            {
-                if (mitarbeiter.IsOnline)
-                {
-                    anzahl++;
-                }
-            }
-
-            return anzahl;
-        }
-
-        /// <summary>
-        /// Gets die Mitarbeiter, die online sind.
-        /// </summary>
-        /// <returns></returns>
-        public IEnumerable<Mitarbeiter> GetMitarbeiterOnline()
-        {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.IsOnline)
-                        yield return enumerator.Current;
-        }
-
-        /// <summary>
-        /// Gets liste der Administratoren.
-        /// </summary>
-        /// <returns></returns>
-        public IEnumerable<Mitarbeiter> GetAdmins()
-        {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.IsAdmin)
-                        yield return enumerator.Current;
-        }
-
-        /// <summary>
-        /// Gets a list of all Mitarbeiter in the collection that are not the administrator.
-        /// </summary>
-        /// <returns></returns>
-        public IEnumerable<Mitarbeiter> GetMitarbeiter()
-        {
-            using (var enumerator = GetEnumerator())
-                while (enumerator.MoveNext())
-                    if (enumerator.Current.USERNAME.ToUpper() != "ADMIN")
-                        yield return enumerator.Current;
-        }
-
-        /// <summary>
-        /// Holt eine Liste aller Gruppenmitglieder
-        /// </summary>
-        /// <param name="gruppenId">Die Gruppen user_id.</param>
-        /// <param name="nurOnline">Wenn true, nur die momentan Online befindlichen Mitglieder holen.</param>
-        public IEnumerable<Mitarbeiter> GetMitarbeiter(int gruppenId, bool nurOnline = false)
-        {
-            var liste = nurOnline
-                ? GetMitarbeiterOnline()
-                : this;
-
-            foreach (var mitarbeiter in liste)
-                if (mitarbeiter.GruppenMitgliedschaften.Contains(gruppenId))
-                    yield return mitarbeiter;
-        }
-
-        /// <summary>
-        /// Returns true wenn der angegebene User in der Liste ist.
-        /// </summary>
-        public bool Contains(int userID)
-        {
-            return this[userID] != null;
-        }
-
-        /// <summary>
-        /// Returns true wenn der Mitarbeiter mit dem angegebenen Benutzernamen in der Liste ist.
-        /// </summary>
-        public bool Contains(string username)
-        {
-            return this[username] != null;
-        }
-
-        public void RemoveId(int userID)
-        {
-            if (Contains(userID))
-                Remove(this[userID]);
-        }
-
-        /// <summary>
-        /// Sucht einen zufälligen Mitarbeiter aus er Liste aus und gibt ihn zurück.
-        /// </summary>
-        public Mitarbeiter RandomElement()
-        {
-            return this.RandomElementUsing(new Random());
-        }
-
-        /// <summary>
-        /// Sucht einen zufälligen Mitarbeiter aus er Liste aus und gibt ihn zurück.
-        /// </summary>
-        public Mitarbeiter RandomElementUsing(Random rand)
-        {
-            int i = rand.Next(0, this.Count());
-            return this.ElementAt(i);
-        }
-    }
-
-    /// <summary>
-    /// Beschreibt die Zeiterfassung zu einer Aufgabe.
-    /// </summary>
-    [Serializable]
-    public class Zeiterfassung
-    {
-        private const int MaxLengthNotiz = 2048;
-        private const int MaxLengthUnterschriftname = 200;
-
-        private string _NOTIZ = string.Empty;
-        /// <summary>
-        /// Gets or sets die Notiz zur Zeiterfassung.
-        /// </summary>
-        public string NOTIZ
-        {
-            get
-            {
-                return _NOTIZ;
-            }
-            set
-            {
-                if (value != null && value.Length > MaxLengthNotiz)
-                    throw new ArgumentOutOfRangeException($"Die Notiz darf maximal {MaxLengthNotiz} Zeichen lang sein.");
-
-                _NOTIZ = value;
-            }
-        }
-
-        /// <summary>
-        /// Gets unique ID of the Zeiterfassung.
-        /// </summary>
-        public long Z_IDX
-        {
-            get;
-            internal set;
-        }
-
-        /// <summary>
-        /// Gets or sets wenn diese Zeiterfessung schon in der Datenbank existiert und upgedatet werden muss.
-        /// </summary>
-        public bool ZEITERFASSUNG_EXISTIERT
-        {
-            get;
-            internal set;
-        }
-
-        /// <summary>
-        /// Gets or sets wenn diese ZE schon abgelaufen ist, also eine Endzeit hat.
-        /// </summary>
-        public bool ZEITERFASSUNG_IST_AKTIV
-        {
-            get;
-            internal set;
-        }
-
-        private byte[] _UNTERSCHRIFT = new byte[0];
-        /// <summary>
-        /// Gets or sets die Unterschrift zu der Erfassten Zeit.
-        /// </summary>
-        public byte[] UNTERSCHRIFT
-        {
-            get
-            {
-                return _UNTERSCHRIFT;
-            }
-            set
-            {
-                _UNTERSCHRIFT = value;
-                UNTERSCHRIFTZEIT = DateTime.Now;
-            }
-        }
-
-        private string _UNTERSCHIRTNAME = string.Empty;
-        /// <summary>
-        /// Gets or sets the name der Unterschrift der Zeiterfassung.
-        /// </summary>
-        /// <value>
-        /// The unterschriftname.
-        /// </value>
-        public string UNTERSCHRIFTNAME
-        {
-            get
-            {
-                return _UNTERSCHIRTNAME;
-            }
-            set
-            {
-                if (value.Length > MaxLengthUnterschriftname)
-                    throw new ArgumentOutOfRangeException($"Der Unterschriftname darf maximal {MaxLengthUnterschriftname} Zeichen lang sein.");
-
-                _UNTERSCHIRTNAME = value;
-            }
-        }
-
-        /// <summary>
-        /// Gets die Zeit der Unterschrift.
-        /// </summary>
-        /// <value>
-        /// Die Unterschriftzeit.
-        /// </value>
-        public DateTime UNTERSCHRIFTZEIT { get; protected set; }
-
-        /// <summary>
-        /// Gets unique A_NR der ursprünglichen Aufgabe.
-        /// </summary>
-        public long A_NR
-        {
-            get;
-            internal set;
-        }
-
-        /// <summary>
-        /// Gets or sets die Id des Mitarbeiters, der die Zeiterfassung aktiviert hat.
-        /// </summary>
-        public int PERS_N_NR { get; set; }
-
-
-        /// <summary>
-        /// Gets die Endzeit der Zeiterfassung.
-        /// </summary>
-        public DateTime ENDZEIT { get; set; }
-
-        /// <summary>
-        /// Gets die Anfangszeit der Zeiterfassung.
-        /// </summary>
-        public DateTime ANFANGSZEIT { get; set; }
-
-        public Zeiterfassung() { }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Zeiterfassung"/> class.
-        /// </summary>
-        /// <param name="A_NR">Die A_NR der Aufgabe auf welches diese Zeiterfassung zutrifft.</param>
-        public Zeiterfassung(long A_NR)
-        {
-            this.A_NR = A_NR;
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Zeiterfassung"/> class.
-        /// </summary>
-        /// <param name="serverZeiterfassung">The SERVER zeiterfassung.</param>
-        public Zeiterfassung(Zeiterfassung serverZeiterfassung)
-        {
-            Z_IDX = serverZeiterfassung.Z_IDX;
-            A_NR = serverZeiterfassung.A_NR;
-            PERS_N_NR = serverZeiterfassung.PERS_N_NR;
-            ANFANGSZEIT = serverZeiterfassung.ANFANGSZEIT;
-            ENDZEIT = serverZeiterfassung.ENDZEIT;
-            UNTERSCHRIFT = serverZeiterfassung.UNTERSCHRIFT;
-            UNTERSCHRIFTNAME = serverZeiterfassung.UNTERSCHRIFTNAME;
-            UNTERSCHRIFTZEIT = serverZeiterfassung.UNTERSCHRIFTZEIT;
-            NOTIZ = serverZeiterfassung.NOTIZ;
-            ZEITERFASSUNG_EXISTIERT = serverZeiterfassung.ZEITERFASSUNG_EXISTIERT;
-            ZEITERFASSUNG_IST_AKTIV = serverZeiterfassung.ZEITERFASSUNG_IST_AKTIV;
-        }
-
-        /// <summary>
-        /// Performs an implicit conversion from Zeiterfassung to <see cref="bool"/>.
-        /// </summary>
-        /// <param name="zt">The Zt.</param>
-        /// <returns>
-        /// The result of the conversion.
-        /// </returns>
-        public static implicit operator bool(Zeiterfassung zt)
-        {
-            return (zt.ZEITERFASSUNG_IST_AKTIV && zt.ZEITERFASSUNG_EXISTIERT);
-        }
+        private static readonly DateTime MinBisdatum = new DateTime(2013, 1, 1);
     }
 }
