@@ -36,7 +36,6 @@ namespace AufgabenServer
         /// Connection IDs start at 1.
         /// </summary>
         internal static int verbindungsID = 1;
-        internal static byte delimiter = 0x13;
 
         internal static List<ServerThread> ClientThreads = new List<ServerThread>();
 

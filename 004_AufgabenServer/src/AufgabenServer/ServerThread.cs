@@ -1122,9 +1122,9 @@ namespace AufgabenServer
 				connected = !stop;
 
 
-				if (data.Contains(ServerHilfsklasse.delimiter))
+				if (data.Contains(GlobaleVariabeln.Delimiter))
 				{
-					int iPos = data.IndexOf(ServerHilfsklasse.delimiter);
+					int iPos = data.IndexOf(GlobaleVariabeln.Delimiter);
 					byte[] message = data.GetRange(0, iPos).ToArray();
 
 					data.RemoveRange(0, iPos + 1);
