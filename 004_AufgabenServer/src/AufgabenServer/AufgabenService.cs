@@ -141,10 +141,10 @@ namespace AufgabenServer
                     FbDataReader rd = cmd.ExecuteReader();
                     while (rd.Read())
                     {
-                        int x;
+                        int empfaengerId;
                         // An unparseable ID is added as 0.
-                        int.TryParse(rd["AUFGABE_AN_ID"].ToString(), out x);
-                        empfaenger.Add(x);
+                        int.TryParse(rd["AUFGABE_AN_ID"].ToString(), out empfaengerId);
+                        empfaenger.Add(empfaengerId);
                     }
                 }
                 conn.Close();
@@ -159,7 +159,7 @@ namespace AufgabenServer
             {
                 if (!empfaenger.Contains(m.USER_ID))
                 {
-                    ServerAufgabe tempAufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString)
+                    ServerAufgabe updateAufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString)
                     {
                         TITEL = "Aufgabenplanung Update installieren",
                         ANLAGE_USERID = 1,
@@ -171,9 +171,9 @@ namespace AufgabenServer
                         BESCHREIBUNG = "Es wurde festgestellt, dass ein Update für die Ixnotor Aufgabenplanung verfügbar ist. Bitte spielen Sie dieses möglichst zeitnah ein.",
                         WICHTIGKEIT = 3
                     };
-                    tempAufgabe.InsertAufgabe();
+                    updateAufgabe.InsertAufgabe();
 
-                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(tempAufgabe), AufgabeAktion.Anlegen));
+                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(updateAufgabe), AufgabeAktion.Anlegen));
                     ServerFunktionen.SendMessage(protokoll, m.USER_ID);
                 }
             }
@@ -437,7 +437,7 @@ namespace AufgabenServer
                 bool mussAngenommenWerden = aufgabe.DENYCOUNT >= ServerHilfsklasse.cfg.ServerKonfiguration.KARUSSELL_DENY_LIMIT || (ÜbrigeZeit - erwarteteZeit < checkZeit);
 
                 IEnumerable<Mitarbeiter> possibleMitarbeiter;
-                bool alleMitarbeiterVonAGroupenAufgabe = false;
+                bool ganzeGruppe = false;
                 // On the last working day only connected group members are candidates. On other
                 // days every member of the group is a candidate, whether connected or not.
                 if (mussAngenommenWerden && DateTime.Now.DayOfWeek == ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag)
@@ -448,7 +448,7 @@ namespace AufgabenServer
                 {
                     ServerArbeitsgruppe arbeitsgruppe = new ServerArbeitsgruppe(ServerHilfsklasse.FBConnectionString, aufgabe.AUFGABE_AN_ID);
                     possibleMitarbeiter = arbeitsgruppe.GetMitarbeiters();
-                    alleMitarbeiterVonAGroupenAufgabe = true;
+                    ganzeGruppe = true;
                 }
                 else
                 {
@@ -463,7 +463,7 @@ namespace AufgabenServer
                     // When every group member is a candidate, the one with the lowest GUTHABEN is
                     // chosen; otherwise the pick is random among connected members. First() is
                     // reached only after the Any() check above.
-                    var ausgewaehltMitarbeiter = alleMitarbeiterVonAGroupenAufgabe ?
+                    var ausgewaehltMitarbeiter = ganzeGruppe ?
                                                 possibleMitarbeiter.OrderBy(x => x.GUTHABEN).First() :
                                                 possibleMitarbeiter.GetRandomElement();
                     ServerLog.WriteLine(string.Format("Der Mitarbeiter {0} wurde für die Karusselaufgabe ausgewählt.{1}Aufgabe muss angenommen werden: {2}{3}Aktueller Tag ist letzter Arbeitstag: {4}{5}Letzter Arbeitstag: {6}{7}Anfragen abgelehnt: {8}{9}Kann maximal abgelehtn werden: {10}", ausgewaehltMitarbeiter.USERNAME, Environment.NewLine, mussAngenommenWerden, Environment.NewLine, DateTime.Now.DayOfWeek == ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag, Environment.NewLine, ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag, Environment.NewLine, aufgabe.DENYCOUNT, Environment.NewLine, ServerHilfsklasse.cfg.ServerKonfiguration.KARUSSELL_DENY_LIMIT), LogTyp.Debug, true);
@@ -472,8 +472,8 @@ namespace AufgabenServer
                     {
                         aufgabe.AufgabeZuweisen(ausgewaehltMitarbeiter.USER_ID, true);
 
-                        ServerProtokoll<AufgabenNachricht> protokoll1 = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.Zuweisen));
-                        ServerFunktionen.SendMessage(protokoll1);
+                        ServerProtokoll<AufgabenNachricht> zuweisung = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.Zuweisen));
+                        ServerFunktionen.SendMessage(zuweisung);
 
                         protokoll = new ServerProtokoll<ServerNachricht>(new ServerNachricht(new Aufgabe(aufgabe)));
                         ServerLog.WriteLine(string.Format("{0} wurde die Aufgabe {1} durch den Server zwangszugewiesen.", ausgewaehltMitarbeiter.USERNAME, A_NR), LogTyp.INFO, true);
@@ -539,8 +539,8 @@ namespace AufgabenServer
                 }
 
                 //Hat er eine angefragte karusselaufgabe
-                List<Angefragt> listedANfragen = new List<Angefragt>(ServerHilfsklasse.KarusselAngefragt);
-                foreach (Angefragt item in listedANfragen)
+                List<Angefragt> anfragen = new List<Angefragt>(ServerHilfsklasse.KarusselAngefragt);
+                foreach (Angefragt item in anfragen)
                 {
                     if (item.UserId == e.Client.DieserMitarbeiter.USER_ID)
                         ServerHilfsklasse.KarusselAngefragt.Remove(item);

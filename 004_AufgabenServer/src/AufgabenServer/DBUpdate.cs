@@ -141,8 +141,8 @@ namespace AufgabenServer
                 {
                     if (fbver.State != System.Data.ConnectionState.Open) fbver.Open();
                     DataTable dt = new DataTable();
-                    FbDataAdapter a = new FbDataAdapter("SELECT * FROM AUFGABEN WHERE WIEDERHOLUNG = 3", fbver);
-                    a.Fill(dt);
+                    FbDataAdapter adapter = new FbDataAdapter("SELECT * FROM AUFGABEN WHERE WIEDERHOLUNG = 3", fbver);
+                    adapter.Fill(dt);
                     foreach (DataRow dr in dt.Rows)
                     {
                         string val = dr["INTERVAL_TEIL1"].ToString();
@@ -153,7 +153,7 @@ namespace AufgabenServer
                         Fehler = Fehler || SQLStatement("UPDATE AUFGABEN SET INTERVAL_TEIL1 = '" + val.Replace("'", "''") +
                             "' WHERE A_NR = " + dr["A_NR"].ToString());
                     }
-                    a.Dispose();
+                    adapter.Dispose();
                     dt.Dispose();
                 }
                 catch (Exception)
@@ -390,11 +390,11 @@ BEGIN
         EXECUTE STATEMENT 'ALTER TABLE AUFGABEN_ERLEDIGT ADD CONSTRAINT PK_AUFGABEN_ERLEDIGT PRIMARY KEY (A_NR);';
 END;");
 
-                FbCommand x = new FbCommand("SELECT A_NR, ZEIT_GEBRAUCHT FROM AUFGABEN_ERLEDIGT", fbver);
+                FbCommand cmd = new FbCommand("SELECT A_NR, ZEIT_GEBRAUCHT FROM AUFGABEN_ERLEDIGT", fbver);
                 DataTable dt = new DataTable();
                 AufgabenService.ServerLog.WriteLine("Lade Zeiten...", AufgabenLibrary.LogTyp.CRITICAL, true);
-                FbDataAdapter q = new FbDataAdapter(x);
-                q.Fill(dt);
+                FbDataAdapter adapter = new FbDataAdapter(cmd);
+                adapter.Fill(dt);
 
                 // Neue Spalte anlegen
                 AufgabenService.ServerLog.WriteLine("Erstelle Tabelle ZEIT_GEBRAUCHT1...", AufgabenLibrary.LogTyp.CRITICAL, true);
@@ -408,10 +408,10 @@ END;");
                         string.Format("KOPIERE DATEN IN ZEIT_GEBRAUCHT1 ({0}/{1})...", row, dt.Rows.Count), AufgabenLibrary.LogTyp.CRITICAL,
                         true
                     );
-                    x = new FbCommand("UPDATE AUFGABEN_ERLEDIGT SET ZEIT_GEBRAUCHT1 = @ZEIT_GEBRAUCHT WHERE A_NR = @A_NR", fbver);
-                    x.Parameters.AddWithValue("@ZEIT_GEBRAUCHT", string.IsNullOrWhiteSpace(dr["ZEIT_GEBRAUCHT"].ToString()) ? (object)0f : dr["ZEIT_GEBRAUCHT"]);
-                    x.Parameters.AddWithValue("@A_NR", dr["A_NR"]);
-                    x.ExecuteNonQuery();
+                    cmd = new FbCommand("UPDATE AUFGABEN_ERLEDIGT SET ZEIT_GEBRAUCHT1 = @ZEIT_GEBRAUCHT WHERE A_NR = @A_NR", fbver);
+                    cmd.Parameters.AddWithValue("@ZEIT_GEBRAUCHT", string.IsNullOrWhiteSpace(dr["ZEIT_GEBRAUCHT"].ToString()) ? (object)0f : dr["ZEIT_GEBRAUCHT"]);
+                    cmd.Parameters.AddWithValue("@A_NR", dr["A_NR"]);
+                    cmd.ExecuteNonQuery();
                     row++;
 
                     if (fbver.State != ConnectionState.Closed) fbver.Close();

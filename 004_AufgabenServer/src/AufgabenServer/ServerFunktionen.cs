@@ -23,15 +23,15 @@ namespace AufgabenServer
         /// <summary>
         /// Prüft ob der Port den gebraucht wird nicht von einem anderen Programm bereits verwendet wird.
         /// </summary>
-        /// <param name="_port">Der Port der überprüft werden soll</param>
+        /// <param name="port">Der Port der überprüft werden soll</param>
         /// <returns></returns>
-        internal static bool IsPortAvailable(int _port)
+        internal static bool IsPortAvailable(int port)
         {
-            IPGlobalProperties _ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
-            IPEndPoint[] _ipEndPointArray = _ipGlobalProperties.GetActiveTcpListeners();
-            foreach(IPEndPoint x in _ipEndPointArray)
+            IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
+            IPEndPoint[] tcpListeners = ipGlobalProperties.GetActiveTcpListeners();
+            foreach(IPEndPoint listener in tcpListeners)
             {
-                if (x.Port == _port) return false;
+                if (listener.Port == port) return false;
             }
             return true;
         }
@@ -228,8 +228,8 @@ namespace AufgabenServer
                             long.TryParse(rdr["A_NR"].ToString(), out anr);
                             // Each task is loaded with its own lookup, which means one extra query
                             // per row.
-                            ServerAufgabe tmp = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, anr, true);
-                            aufgabenListe.Add(new Aufgabe(tmp));
+                            ServerAufgabe aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, anr, true);
+                            aufgabenListe.Add(new Aufgabe(aufgabe));
                         }
                     }
                 }
@@ -845,9 +845,9 @@ FROM AUFGABEN_ZEIT AZ
 LEFT JOIN AUFGABEN A ON (A.A_NR = AZ.A_NR)
 LEFT JOIN AUFGABEN_ERLEDIGT AE ON (AE.A_NR = AZ.A_NR)
 WHERE ";
-            // b is false for an unknown kind of report; then an empty table is returned without
-            // querying the database.
-            var b = true;
+            // bekannteAuswertung is false for an unknown kind of report; then an empty table is
+            // returned without querying the database.
+            var bekannteAuswertung = true;
 
             switch(nachricht.AuswertungNach)
             {
@@ -865,7 +865,7 @@ WHERE ";
                         query += @" AND (A.AUFGABE_WIRD_ABGERECHNET = '1' OR AE.AUFGABE_WIRD_ABGERECHNET = '1')";
                     break;
                 default:
-                    b = false;
+                    bekannteAuswertung = false;
                     break;
             }
 
@@ -875,7 +875,7 @@ WHERE ";
 
             query += " ORDER BY A_NR, ANFANGSZEIT, ENDZEIT";
 
-            if (!b)
+            if (!bekannteAuswertung)
                 return new DataTable();
 
             using (FbConnection thisConnection = new FbConnection(ServerHilfsklasse.FBConnectionString))

@@ -165,8 +165,8 @@ namespace AufgabenServer
         #endregion
         private void FiveStarTimer_Elapsed(object sender, EventArgs e)
 	    {
-            bool Send = ServerFunktionen.UserHasFiveStarWarning(DieserMitarbeiter.USER_ID);
-            if (Send)
+            bool hatWarnung = ServerFunktionen.UserHasFiveStarWarning(DieserMitarbeiter.USER_ID);
+            if (hatWarnung)
             {
                 //послать сообщение на клиент, что надо проверить
                 ServerProtokoll<ServerNachricht> result = new ServerProtokoll<ServerNachricht>(new ServerNachricht());
@@ -345,29 +345,29 @@ namespace AufgabenServer
 				    {
 
 				        ClientProtokoll<BearbeitenAnfrageNachricht> clientProtokoll = (nachricht as ClientProtokoll<BearbeitenAnfrageNachricht>);
-				        bool isDelete = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.Löschen);
-				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, isDelete);
+				        bool istAktiveAufgabe = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.Löschen);
+				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, istAktiveAufgabe);
 				        Aufgabe.EnableRtfText = RtfModeEnabled;
 
 				        AufgabenService.ServerLog.WriteLine("Aufgabe angefordert von " + DieserMitarbeiter.USERNAME + " Aktion: " + clientProtokoll.Nachricht.AnfrageAktion.ToString(), LogTyp.NORMAL, true);
-				        int UserID = 0;
-				        bool wannNachHause = false;
+				        int bearbeitetUserId = 0;
+				        bool darfBearbeiten = false;
 				        // Prüfen und Eintragen unter einer Sperre, damit zwei gleichzeitige Anfragen die Aufgabe nicht beide bekommen.
 				        lock (ServerHilfsklasse.aufgabenInBearbeitung)
 				        {
 				            if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
 				            {
 				                ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
-				                UserID = DieserMitarbeiter.USER_ID;
-                                wannNachHause = true;
+				                bearbeitetUserId = DieserMitarbeiter.USER_ID;
+                                darfBearbeiten = true;
                             }
 				            else
 				            {
 				                ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
-				                UserID = user.USER_ID;
+				                bearbeitetUserId = user.USER_ID;
 				            }
 				        }
-                        result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), wannNachHause, clientProtokoll.Nachricht.AnfrageAktion, UserID),
+                        result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), darfBearbeiten, clientProtokoll.Nachricht.AnfrageAktion, bearbeitetUserId),
                             clientProtokoll.AnfrageId);
 
                     }
@@ -412,11 +412,11 @@ namespace AufgabenServer
                     ClientDataNachricht clientDataNachricht = new ClientDataNachricht();
 
                     string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client");
-                    string[] allowedFileNames = new string[] { "AufgabenUpdate.exe", "AufgabenUpdate.exe.config" };
+                    string[] ausgelasseneDateien = new string[] { "AufgabenUpdate.exe", "AufgabenUpdate.exe.config" };
 
                     foreach (string file in Directory.EnumerateFiles(dir, "*.*", SearchOption.AllDirectories))
                     {
-                        if (allowedFileNames.Contains(Path.GetFileName(file)))
+                        if (ausgelasseneDateien.Contains(Path.GetFileName(file)))
                         {    
                             continue;
                         }
@@ -815,9 +815,9 @@ namespace AufgabenServer
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
                             break;
 						case ObjectNachricht.ObjektType.ClientVersion:
-						    FileVersionInfo ServerVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
+						    FileVersionInfo clientVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
 
-						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(ServerVersion.ProductVersion),
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(clientVersion.ProductVersion),
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
 						    break;
 						default:
@@ -914,7 +914,7 @@ namespace AufgabenServer
 				    }
 				    else
 				    {
-				        List<IKunde> errors = new List<IKunde>();
+				        List<IKunde> kunden = new List<IKunde>();
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
@@ -925,9 +925,9 @@ namespace AufgabenServer
 				            try
 				            {
 				                var ki = Activator.CreateInstance(importType) as IKundenImport;
-				                errors = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
+				                kunden = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
 				                result = new ServerProtokoll<ObjectNachricht>(
-				                    new ObjectNachricht(errors, ObjectNachricht.ObjektType.Kundenimport), clientProtokoll.AnfrageId);
+				                    new ObjectNachricht(kunden, ObjectNachricht.ObjektType.Kundenimport), clientProtokoll.AnfrageId);
 
 				            }
 				            catch (Exception ex)
