@@ -182,9 +182,9 @@ namespace GalbeNia.Library
             using (FbConnection conn = new FbConnection(FbConnectionString))
             {
                 conn.Open();
-                string sqlInsert = @"UPDATE PERSONALGRUPPEN SET PG_NAME = @GRUPPEN_NAME, PG_N_NR_CHEFF = @GRUPPENCHEF_ID
+                string sqlUpdate = @"UPDATE PERSONALGRUPPEN SET PG_NAME = @GRUPPEN_NAME, PG_N_NR_CHEFF = @GRUPPENCHEF_ID
                                     WHERE PG_ID = @GRUPPEN_ID";
-                using (FbCommand cmd = new FbCommand(sqlInsert, conn))
+                using (FbCommand cmd = new FbCommand(sqlUpdate, conn))
                 {
                     cmd.Parameters.AddWithValue("@GRUPPEN_NAME", this.GRUPPEN_NAME);
                     cmd.Parameters.AddWithValue("@GRUPPENCHEF_ID", this.GRUPPENCHEF_ID);
@@ -243,8 +243,8 @@ namespace GalbeNia.Library
                 conn.Open();
                 // Same lookup as GetGruppenaufgaben, but in AUFGABEN_ERLEDIGT, which holds the
                 // completed tasks.
-                string sqlGetUnerledigt = @"SELECT A_NR FROM AUFGABEN_ERLEDIGT WHERE AUFGABE_AN_G_ODER_U='G' AND AUFGABE_AN_ID = @GRUPPEN_ID";
-                using (FbCommand cmd = new FbCommand(sqlGetUnerledigt, conn))
+                string sqlGetErledigt = @"SELECT A_NR FROM AUFGABEN_ERLEDIGT WHERE AUFGABE_AN_G_ODER_U='G' AND AUFGABE_AN_ID = @GRUPPEN_ID";
+                using (FbCommand cmd = new FbCommand(sqlGetErledigt, conn))
                 {
                     cmd.Parameters.AddWithValue("@GRUPPEN_ID", this.GRUPPEN_ID);
                     FbDataAdapter dataAdapter = new FbDataAdapter(cmd);

@@ -45,8 +45,8 @@ namespace GalbeNia.Library
 
                 while (reader.Read())
                 {
-                    var AufgabeVideDB = new ServerAufgabe(FbConnectionString, reader.GetInt64(0), true);
-                    AufgabenListe.Add(new AufgabenLibrary.Library.Aufgabe(AufgabeVideDB));
+                    var aufgabe = new ServerAufgabe(FbConnectionString, reader.GetInt64(0), true);
+                    AufgabenListe.Add(new AufgabenLibrary.Library.Aufgabe(aufgabe));
                 }
                 FbCon.Close();
             }
@@ -149,18 +149,18 @@ namespace GalbeNia.Library
             {
                 conn.Open();
 
-                string selectCommand = "INSERT INTO PERSONAL (" +
+                string insertCommand = "INSERT INTO PERSONAL (" +
                     "PERS_A_USERNAME, PERS_A_PASSWORD, PERS_A_EMAIL, PERS_L_ADMIN, PERS_L_STATUS" +
                     ") VALUES (" +
                     "@USERNAME, @PASSWORD, @EMAIL, @ISADMIN, '1') RETURNING PERS_N_NR";
 
-                var selectCmd = new FbCommand(selectCommand, conn);
-                selectCmd.Parameters.AddWithValue("@USERNAME", USERNAME);
-                selectCmd.Parameters.AddWithValue("@PASSWORD", PASSWORD);
-                selectCmd.Parameters.AddWithValue("@EMAIL", EMAIL);
-                selectCmd.Parameters.AddWithValue("@ISADMIN", IsAdmin ? "1" : "0");
+                var insertCmd = new FbCommand(insertCommand, conn);
+                insertCmd.Parameters.AddWithValue("@USERNAME", USERNAME);
+                insertCmd.Parameters.AddWithValue("@PASSWORD", PASSWORD);
+                insertCmd.Parameters.AddWithValue("@EMAIL", EMAIL);
+                insertCmd.Parameters.AddWithValue("@ISADMIN", IsAdmin ? "1" : "0");
 
-                var newMaxAutoNrResult = selectCmd.ExecuteScalar();
+                var newMaxAutoNrResult = insertCmd.ExecuteScalar();
                 int newMaxAutoNr = Convert.ToInt32(newMaxAutoNrResult);
                 USER_ID = newMaxAutoNr;
 
@@ -177,23 +177,23 @@ namespace GalbeNia.Library
             {
                 conn.Open();
 
-                string selectCommand = "UPDATE PERSONAL SET PERS_A_USERNAME = @USERNAME, PERS_A_PASSWORD = @PASSWORD, PERS_A_EMAIL = @EMAIL, PERS_L_ADMIN = @IsAdmin, \r\n" +
+                string updateCommand = "UPDATE PERSONAL SET PERS_A_USERNAME = @USERNAME, PERS_A_PASSWORD = @PASSWORD, PERS_A_EMAIL = @EMAIL, PERS_L_ADMIN = @IsAdmin, \r\n" +
                     "PERS_L_STATUS = @IsActive, LASTONLINE = @LASTONLINE, STUNDENLOHN = @STUNDENLOHN, MAX_STUNDEN = @MAX_STUNDEN, MAX_AUFGABEN = @MAX_AUFGABEN, GUTHABEN = @GUTHABEN WHERE PERS_N_NR = @USER_ID";
 
-                var selectCmd = new FbCommand(selectCommand, conn);
-                selectCmd.Parameters.AddWithValue("@USERNAME", USERNAME);
-                selectCmd.Parameters.AddWithValue("@PASSWORD", PASSWORD);
-                selectCmd.Parameters.AddWithValue("@EMAIL", EMAIL);
-                selectCmd.Parameters.AddWithValue("@IsAdmin", IsAdmin ? "1" : "0");
-                selectCmd.Parameters.AddWithValue("@IsActive", IsActive ? "1" : "0");
-                selectCmd.Parameters.AddWithValue("@LASTONLINE", LASTONLINE);
-                selectCmd.Parameters.AddWithValue("@STUNDENLOHN", STUNDENLOHN);
-                selectCmd.Parameters.AddWithValue("@MAX_STUNDEN", MAX_STUNDEN);
-                selectCmd.Parameters.AddWithValue("@MAX_AUFGABEN", MAX_AUFGABEN);
-                selectCmd.Parameters.AddWithValue("@GUTHABEN", GUTHABEN);
-                selectCmd.Parameters.AddWithValue("@USER_ID", USER_ID);
-                selectCmd.ExecuteNonQuery();
-                selectCmd.Dispose();
+                var updateCmd = new FbCommand(updateCommand, conn);
+                updateCmd.Parameters.AddWithValue("@USERNAME", USERNAME);
+                updateCmd.Parameters.AddWithValue("@PASSWORD", PASSWORD);
+                updateCmd.Parameters.AddWithValue("@EMAIL", EMAIL);
+                updateCmd.Parameters.AddWithValue("@IsAdmin", IsAdmin ? "1" : "0");
+                updateCmd.Parameters.AddWithValue("@IsActive", IsActive ? "1" : "0");
+                updateCmd.Parameters.AddWithValue("@LASTONLINE", LASTONLINE);
+                updateCmd.Parameters.AddWithValue("@STUNDENLOHN", STUNDENLOHN);
+                updateCmd.Parameters.AddWithValue("@MAX_STUNDEN", MAX_STUNDEN);
+                updateCmd.Parameters.AddWithValue("@MAX_AUFGABEN", MAX_AUFGABEN);
+                updateCmd.Parameters.AddWithValue("@GUTHABEN", GUTHABEN);
+                updateCmd.Parameters.AddWithValue("@USER_ID", USER_ID);
+                updateCmd.ExecuteNonQuery();
+                updateCmd.Dispose();
 
                 conn.Close();
             }
@@ -291,12 +291,12 @@ namespace GalbeNia.Library
                 conn.Open();
 
                 base.LASTONLINE = DateTime.Now;
-                string selectCommand = "UPDATE PERSONAL SET LASTONLINE = current_timestamp WHERE PERS_N_NR = @USER_ID";
-                var selectCmd = new FbCommand(selectCommand, conn);
-                selectCmd.Parameters.AddWithValue("@USER_ID", USER_ID);
+                string updateCommand = "UPDATE PERSONAL SET LASTONLINE = current_timestamp WHERE PERS_N_NR = @USER_ID";
+                var updateCmd = new FbCommand(updateCommand, conn);
+                updateCmd.Parameters.AddWithValue("@USER_ID", USER_ID);
                 try
                 {
-                    selectCmd.ExecuteNonQuery();
+                    updateCmd.ExecuteNonQuery();
                 }
                 catch (FbException ex) when (ex.ErrorCode == 335544336)
                 {
