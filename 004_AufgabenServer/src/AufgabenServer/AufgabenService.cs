@@ -5,7 +5,6 @@ using AufgabenLibrary.ServerLibrary;
 using FirebirdSql.Data.FirebirdClient;
 using GalbeNia.Library;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -313,11 +312,9 @@ namespace AufgabenServer
             if (listener != null)
                 listener.Stop();
             // A copy is used because disconnecting clients remove themselves from ClientThreads.
-            List<ServerThread> Connections = new List<ServerThread>(ServerHilfsklasse.ClientThreads); ;
-            IEnumerator enumerator = Connections.GetEnumerator();
-            while (enumerator.MoveNext())
+            List<ServerThread> Connections = new List<ServerThread>(ServerHilfsklasse.ClientThreads);
+            foreach (ServerThread current in Connections)
             {
-                ServerThread current = (ServerThread)enumerator.Current;
                 Console.WriteLine("Trenne Verbindung: {0} - {1}", current.IP, current.DieserMitarbeiter.USERNAME);
                 current.stop = true;
                 while (current.isSendingData || current.isReceivingData)
@@ -367,7 +364,7 @@ namespace AufgabenServer
                     Socket[] UserSockets = ServerHilfsklasse.ClientThreads.Where(x => x.DieserMitarbeiter != null && x.IstEingeloggt && x.DieserMitarbeiter.USER_ID == angefragt.UserId).Select(x => x.Connection).ToArray();
 
                     //Sende Message: Absage
-                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht(angefragt.A_NR, AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht.ObjektType.KarussellAnfrageExpired));
+                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(angefragt.A_NR, ObjectNachricht.ObjektType.KarussellAnfrageExpired));
                     ServerLog.WriteLine(string.Format("Karusselanfrage für die Aufgabe {0} an User {1} ist abgelaufen. Anfragezeitpunkt: {2}", angefragt.A_NR, angefragt.UserId, angefragt.Zeitpunkt), LogTyp.Debug, true);
                     foreach (Socket s in UserSockets)
                     {

@@ -42,8 +42,7 @@ namespace AufgabenServer
         /// <returns>True - Netzwerkkarte gefunden falls false es nicht gefunden wurde</returns>
         internal static bool HatNetzwerkKarte()
         {
-            bool hasNetwork = NetworkInterface.GetIsNetworkAvailable();
-            if (hasNetwork){ return true; } else { return false; }
+            return NetworkInterface.GetIsNetworkAvailable();
         }
 
         /// <summary>
@@ -492,11 +491,9 @@ ORDER BY AUFGABE_FAELLIG DESC";
         {
             string whereAnweisung;
             whereAnweisung = "UPPER(TITEL) LIKE @TITLE";
-            int x;
             // A numeric search term also matches task numbers, e.g. "123" also finds A_NR 123,
             // 1230 or 5123, because of the LIKE with wildcards on both sides.
-            bool isInt = int.TryParse(aufgabenTitle, out x);
-            if (isInt)
+            if (int.TryParse(aufgabenTitle, out _))
                 whereAnweisung = "(UPPER(TITEL) LIKE @TITLE OR A_NR LIKE @TITLE)";
 
             // Open and finished tasks are merged with UNION, so a task in both tables shows up
@@ -534,7 +531,7 @@ ORDER BY AUFGABE_FAELLIG DESC";
         /// <returns></returns>
         internal static bool IsConfigured()
         {
-            var value = new object();
+            object value;
             using (FbConnection thisConnection = new FbConnection(ServerHilfsklasse.FBConnectionString))
             {
                 thisConnection.Open();
@@ -555,19 +552,19 @@ ORDER BY AUFGABE_FAELLIG DESC";
         /// </summary>
         internal static void LadeEinstellungen()
         {
-            Einstellungen e;
-            int anz = ServerHilfsklasse.cfg.ServerKonfiguration.ANZEIGE_ERLEDIGTE_AUFGABEN_LIMIT;
-            string ddu = ServerHilfsklasse.cfg.ServerKonfiguration.DynDNSUrl;
-            EmailHandler.EmailDienst em = ServerHilfsklasse.cfg.ServerKonfiguration.MAIL_VERFAHREN;
-            string sae = ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_ABSENDE_EMAIL;
-            string san = ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_ABSENDE_NAME;
-            string sh = ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_HOST;
-            string sp = ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_PASSWORT;
-            int sP = ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_PORT;            
-            e = new Einstellungen(sh, ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_USER, sp, sP, ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_USE_SSL, sae, san, em, ddu, anz);
             // The settings are built from the server configuration and replace the global settings
             // as a whole.
-            GlobaleVariabeln.Einstellungen = e;
+            GlobaleVariabeln.Einstellungen = new Einstellungen(
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_HOST,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_USER,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_PASSWORT,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_PORT,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_USE_SSL,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_ABSENDE_EMAIL,
+                ServerHilfsklasse.cfg.ServerKonfiguration.SMTP_ABSENDE_NAME,
+                ServerHilfsklasse.cfg.ServerKonfiguration.MAIL_VERFAHREN,
+                ServerHilfsklasse.cfg.ServerKonfiguration.DynDNSUrl,
+                ServerHilfsklasse.cfg.ServerKonfiguration.ANZEIGE_ERLEDIGTE_AUFGABEN_LIMIT);
         }
 
         /// <summary>
@@ -775,7 +772,7 @@ ORDER BY AUFGABE_FAELLIG DESC";
         /// <returns></returns>
         internal static DataTable GetKunden(Zeitraum zeitraum, bool nurAbzurechnende)
         {
-            var returnValue = new DataTable();;
+            var returnValue = new DataTable();
             string query = @"SELECT  
     CASE WHEN A.KUNDENNUMMER IS NOT NULL THEN
          A.KUNDENNUMMER

@@ -18,7 +18,7 @@ namespace AufgabenServer
         {
             // Equality compares A_NR and UserId, so Contains or Remove on KarusselAngefragt match
             // only the request of that task to that user.
-            return obj == null || !GetType().Equals(obj.GetType()) ? false : ((Angefragt)obj).A_NR == A_NR && ((Angefragt)obj).UserId == UserId ? true : false;
+            return obj != null && GetType().Equals(obj.GetType()) && ((Angefragt)obj).A_NR == A_NR && ((Angefragt)obj).UserId == UserId;
         }
 
         public override int GetHashCode()

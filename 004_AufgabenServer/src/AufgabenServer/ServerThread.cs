@@ -240,8 +240,7 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    string s = "#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
+                                    AufgabenService.ServerLog.WriteLine("#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
 
@@ -264,10 +263,9 @@ namespace AufgabenServer
                                 if (Aufgabe.AUFGABE_EXISTIERT) DarfGelöschtWerden = Aufgabe.AufgabeDarfGelöschtWerden();
                                 if (DarfGelöschtWerden)
                                 {
-                                    bool deleted = false;
                                     try
                                     {
-                                        deleted = Aufgabe.DeleteAufgabe();
+                                        Aufgabe.DeleteAufgabe();
                                         result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
                                     }
                                     catch (FbException ex)
@@ -282,10 +280,9 @@ namespace AufgabenServer
                                 }
                                 break;
                             case AufgabeAktion.Erledigen:
-                                bool erledigt = false;
                                 try
                                 {
-                                    erledigt = Aufgabe.AufgabeErledigt();
+                                    Aufgabe.AufgabeErledigt();
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
                                 }
                                 catch (FbException ex)
@@ -578,8 +575,7 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    string s = "#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
+                                    AufgabenService.ServerLog.WriteLine("#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;

@@ -68,8 +68,8 @@ namespace GalbeNia.Library
                     USERNAME = reader["PERS_A_USERNAME"].ToString();
                     _PASSWORD = reader["PERS_A_PASSWORD"].ToString();
                     EMAIL = reader["PERS_A_EMAIL"].ToString();
-                    IsAdmin = (reader["PERS_L_ADMIN"].ToString() == "1") ? true : false;
-                    IsActive = (reader["PERS_L_STATUS"].ToString() == "1") ? true : false;
+                    IsAdmin = reader["PERS_L_ADMIN"].ToString() == "1";
+                    IsActive = reader["PERS_L_STATUS"].ToString() == "1";
                     DateTime.TryParse(reader["LASTONLINE"].ToString(), out DateTime tryLastonline);
                     LASTONLINE = tryLastonline;
                     float.TryParse(reader["STUNDENLOHN"].ToString(), out float tryStundenlohn);
@@ -160,9 +160,7 @@ namespace GalbeNia.Library
                 insertCmd.Parameters.AddWithValue("@EMAIL", EMAIL);
                 insertCmd.Parameters.AddWithValue("@ISADMIN", IsAdmin ? "1" : "0");
 
-                var newMaxAutoNrResult = insertCmd.ExecuteScalar();
-                int newMaxAutoNr = Convert.ToInt32(newMaxAutoNrResult);
-                USER_ID = newMaxAutoNr;
+                USER_ID = Convert.ToInt32(insertCmd.ExecuteScalar());
 
                 conn.Close();
             }

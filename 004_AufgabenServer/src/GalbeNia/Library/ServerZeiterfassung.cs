@@ -30,7 +30,7 @@ namespace GalbeNia.Library
 				using (FbCommand fbcom = new FbCommand())
 				{
 					fbcom.Connection = fbcon;
-					fbcom.CommandText = $"SELECT * FROM AUFGABEN_ZEIT WHERE Z_IDX = @ZEITID";
+					fbcom.CommandText = "SELECT * FROM AUFGABEN_ZEIT WHERE Z_IDX = @ZEITID";
 					fbcom.Parameters.AddWithValue("@ZEITID", Z_IDX);
 
 					fbcon.Open();
