@@ -17,13 +17,13 @@ namespace KundenImport
             var kunden = new List<IKunde>();
             foreach (var zeile in File.ReadAllLines(datei))
             {
-                var f = (zeile + ";;;;;;;").Split(';');
-                if (f[0].Trim().Length == 0)
+                var felder = (zeile + ";;;;;;;").Split(';');
+                if (felder[0].Trim().Length == 0)
                     continue;
                 var kunde = new Kunde
                 {
-                    Kundennummer = f[0].Trim(), Kundenname = f[1].Trim(), Ansprechpartner = f[2].Trim(), Strasse = f[3].Trim(),
-                    Postleitzahl = f[4].Trim(), Ort = f[5].Trim(), Land = f[6].Trim(), Telefonnummer = f[7].Trim(),
+                    Kundennummer = felder[0].Trim(), Kundenname = felder[1].Trim(), Ansprechpartner = felder[2].Trim(), Strasse = felder[3].Trim(),
+                    Postleitzahl = felder[4].Trim(), Ort = felder[5].Trim(), Land = felder[6].Trim(), Telefonnummer = felder[7].Trim(),
                 };
                 if (string.IsNullOrEmpty(filter)
                     || kunde.Kundennummer.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0
