@@ -15,7 +15,6 @@ using AufgabenLibrary.ServerLibrary;
 using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using FirebirdSql.Data.FirebirdClient;
 using GalbeNia.Library;
-using timer = System.Timers.Timer;
 
 namespace AufgabenServer
 {
@@ -127,7 +126,7 @@ namespace AufgabenServer
 
 		#region Konstruktor und Variabeln
 	    private bool _connected = true;
-	    internal System.Timers.Timer FiveStarTimer = new timer();
+	    internal System.Timers.Timer FiveStarTimer = new System.Timers.Timer();
 	    public bool IstEingeloggt
 	    {
 	        get { return istEingeloggt; }

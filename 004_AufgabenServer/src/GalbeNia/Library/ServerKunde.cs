@@ -1,7 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
-using System.ServiceProcess;
-using System.Net.Sockets;
 using FirebirdSql.Data.FirebirdClient;
 using AufgabenLibrary;
 using AufgabenLibrary.Library;
