@@ -5,7 +5,6 @@ using AufgabenLibrary.ServerLibrary;
 using FirebirdSql.Data.FirebirdClient;
 using GalbeNia.Library;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -141,10 +140,10 @@ namespace AufgabenServer
                     FbDataReader rd = cmd.ExecuteReader();
                     while (rd.Read())
                     {
-                        int x;
+                        int empfaengerId;
                         // An unparseable ID is added as 0.
-                        int.TryParse(rd["AUFGABE_AN_ID"].ToString(), out x);
-                        empfaenger.Add(x);
+                        int.TryParse(rd["AUFGABE_AN_ID"].ToString(), out empfaengerId);
+                        empfaenger.Add(empfaengerId);
                     }
                 }
                 conn.Close();
@@ -159,7 +158,7 @@ namespace AufgabenServer
             {
                 if (!empfaenger.Contains(m.USER_ID))
                 {
-                    ServerAufgabe tempAufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString)
+                    ServerAufgabe updateAufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString)
                     {
                         TITEL = "Aufgabenplanung Update installieren",
                         ANLAGE_USERID = 1,
@@ -171,9 +170,9 @@ namespace AufgabenServer
                         BESCHREIBUNG = "Es wurde festgestellt, dass ein Update für die Ixnotor Aufgabenplanung verfügbar ist. Bitte spielen Sie dieses möglichst zeitnah ein.",
                         WICHTIGKEIT = 3
                     };
-                    tempAufgabe.InsertAufgabe();
+                    updateAufgabe.InsertAufgabe();
 
-                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(tempAufgabe), AufgabeAktion.Anlegen));
+                    ServerProtokoll<AufgabenNachricht> protokoll = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(updateAufgabe), AufgabeAktion.Anlegen));
                     ServerFunktionen.SendMessage(protokoll, m.USER_ID);
                 }
             }
@@ -313,11 +312,9 @@ namespace AufgabenServer
             if (listener != null)
                 listener.Stop();
             // A copy is used because disconnecting clients remove themselves from ClientThreads.
-            List<ServerThread> Connections = new List<ServerThread>(ServerHilfsklasse.ClientThreads); ;
-            IEnumerator enumerator = Connections.GetEnumerator();
-            while (enumerator.MoveNext())
+            List<ServerThread> Connections = new List<ServerThread>(ServerHilfsklasse.ClientThreads);
+            foreach (ServerThread current in Connections)
             {
-                ServerThread current = (ServerThread)enumerator.Current;
                 Console.WriteLine("Trenne Verbindung: {0} - {1}", current.IP, current.DieserMitarbeiter.USERNAME);
                 current.stop = true;
                 while (current.isSendingData || current.isReceivingData)
@@ -367,7 +364,7 @@ namespace AufgabenServer
                     Socket[] UserSockets = ServerHilfsklasse.ClientThreads.Where(x => x.DieserMitarbeiter != null && x.IstEingeloggt && x.DieserMitarbeiter.USER_ID == angefragt.UserId).Select(x => x.Connection).ToArray();
 
                     //Sende Message: Absage
-                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht(angefragt.A_NR, AufgabenLibrary.ServerLibrary.NachrichtenTypen.ObjectNachricht.ObjektType.KarussellAnfrageExpired));
+                    ServerProtokoll<ObjectNachricht> protokoll = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(angefragt.A_NR, ObjectNachricht.ObjektType.KarussellAnfrageExpired));
                     ServerLog.WriteLine(string.Format("Karusselanfrage für die Aufgabe {0} an User {1} ist abgelaufen. Anfragezeitpunkt: {2}", angefragt.A_NR, angefragt.UserId, angefragt.Zeitpunkt), LogTyp.Debug, true);
                     foreach (Socket s in UserSockets)
                     {
@@ -437,7 +434,7 @@ namespace AufgabenServer
                 bool mussAngenommenWerden = aufgabe.DENYCOUNT >= ServerHilfsklasse.cfg.ServerKonfiguration.KARUSSELL_DENY_LIMIT || (ÜbrigeZeit - erwarteteZeit < checkZeit);
 
                 IEnumerable<Mitarbeiter> possibleMitarbeiter;
-                bool alleMitarbeiterVonAGroupenAufgabe = false;
+                bool ganzeGruppe = false;
                 // On the last working day only connected group members are candidates. On other
                 // days every member of the group is a candidate, whether connected or not.
                 if (mussAngenommenWerden && DateTime.Now.DayOfWeek == ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag)
@@ -448,7 +445,7 @@ namespace AufgabenServer
                 {
                     ServerArbeitsgruppe arbeitsgruppe = new ServerArbeitsgruppe(ServerHilfsklasse.FBConnectionString, aufgabe.AUFGABE_AN_ID);
                     possibleMitarbeiter = arbeitsgruppe.GetMitarbeiters();
-                    alleMitarbeiterVonAGroupenAufgabe = true;
+                    ganzeGruppe = true;
                 }
                 else
                 {
@@ -463,7 +460,7 @@ namespace AufgabenServer
                     // When every group member is a candidate, the one with the lowest GUTHABEN is
                     // chosen; otherwise the pick is random among connected members. First() is
                     // reached only after the Any() check above.
-                    var ausgewaehltMitarbeiter = alleMitarbeiterVonAGroupenAufgabe ?
+                    var ausgewaehltMitarbeiter = ganzeGruppe ?
                                                 possibleMitarbeiter.OrderBy(x => x.GUTHABEN).First() :
                                                 possibleMitarbeiter.GetRandomElement();
                     ServerLog.WriteLine(string.Format("Der Mitarbeiter {0} wurde für die Karusselaufgabe ausgewählt.{1}Aufgabe muss angenommen werden: {2}{3}Aktueller Tag ist letzter Arbeitstag: {4}{5}Letzter Arbeitstag: {6}{7}Anfragen abgelehnt: {8}{9}Kann maximal abgelehtn werden: {10}", ausgewaehltMitarbeiter.USERNAME, Environment.NewLine, mussAngenommenWerden, Environment.NewLine, DateTime.Now.DayOfWeek == ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag, Environment.NewLine, ServerHilfsklasse.cfg.ServerKonfiguration.LetzterArbeitsTag, Environment.NewLine, aufgabe.DENYCOUNT, Environment.NewLine, ServerHilfsklasse.cfg.ServerKonfiguration.KARUSSELL_DENY_LIMIT), LogTyp.Debug, true);
@@ -472,8 +469,8 @@ namespace AufgabenServer
                     {
                         aufgabe.AufgabeZuweisen(ausgewaehltMitarbeiter.USER_ID, true);
 
-                        ServerProtokoll<AufgabenNachricht> protokoll1 = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.Zuweisen));
-                        ServerFunktionen.SendMessage(protokoll1);
+                        ServerProtokoll<AufgabenNachricht> zuweisung = new ServerProtokoll<AufgabenNachricht>(new AufgabenNachricht(new Aufgabe(aufgabe), AufgabeAktion.Zuweisen));
+                        ServerFunktionen.SendMessage(zuweisung);
 
                         protokoll = new ServerProtokoll<ServerNachricht>(new ServerNachricht(new Aufgabe(aufgabe)));
                         ServerLog.WriteLine(string.Format("{0} wurde die Aufgabe {1} durch den Server zwangszugewiesen.", ausgewaehltMitarbeiter.USERNAME, A_NR), LogTyp.INFO, true);
@@ -539,8 +536,8 @@ namespace AufgabenServer
                 }
 
                 //Hat er eine angefragte karusselaufgabe
-                List<Angefragt> listedANfragen = new List<Angefragt>(ServerHilfsklasse.KarusselAngefragt);
-                foreach (Angefragt item in listedANfragen)
+                List<Angefragt> anfragen = new List<Angefragt>(ServerHilfsklasse.KarusselAngefragt);
+                foreach (Angefragt item in anfragen)
                 {
                     if (item.UserId == e.Client.DieserMitarbeiter.USER_ID)
                         ServerHilfsklasse.KarusselAngefragt.Remove(item);

@@ -18,7 +18,7 @@ namespace AufgabenServer
         {
             // Equality compares A_NR and UserId, so Contains or Remove on KarusselAngefragt match
             // only the request of that task to that user.
-            return obj == null || !GetType().Equals(obj.GetType()) ? false : ((Angefragt)obj).A_NR == A_NR && ((Angefragt)obj).UserId == UserId ? true : false;
+            return obj != null && GetType().Equals(obj.GetType()) && ((Angefragt)obj).A_NR == A_NR && ((Angefragt)obj).UserId == UserId;
         }
 
         public override int GetHashCode()
@@ -36,7 +36,6 @@ namespace AufgabenServer
         /// Connection IDs start at 1.
         /// </summary>
         internal static int verbindungsID = 1;
-        internal static byte delimiter = 0x13;
 
         internal static List<ServerThread> ClientThreads = new List<ServerThread>();
 

@@ -15,7 +15,6 @@ using AufgabenLibrary.ServerLibrary;
 using AufgabenLibrary.ServerLibrary.NachrichtenTypen;
 using FirebirdSql.Data.FirebirdClient;
 using GalbeNia.Library;
-using timer = System.Timers.Timer;
 
 namespace AufgabenServer
 {
@@ -127,7 +126,7 @@ namespace AufgabenServer
 
 		#region Konstruktor und Variabeln
 	    private bool _connected = true;
-	    internal System.Timers.Timer FiveStarTimer = new timer();
+	    internal System.Timers.Timer FiveStarTimer = new System.Timers.Timer();
 	    public bool IstEingeloggt
 	    {
 	        get { return istEingeloggt; }
@@ -165,8 +164,8 @@ namespace AufgabenServer
         #endregion
         private void FiveStarTimer_Elapsed(object sender, EventArgs e)
 	    {
-            bool Send = ServerFunktionen.UserHasFiveStarWarning(DieserMitarbeiter.USER_ID);
-            if (Send)
+            bool hatWarnung = ServerFunktionen.UserHasFiveStarWarning(DieserMitarbeiter.USER_ID);
+            if (hatWarnung)
             {
                 //послать сообщение на клиент, что надо проверить
                 ServerProtokoll<ServerNachricht> result = new ServerProtokoll<ServerNachricht>(new ServerNachricht());
@@ -240,8 +239,7 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    string s = "#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
+                                    AufgabenService.ServerLog.WriteLine("#InsertAufgabe1 - Die Aufgabe konnte nicht angelegt werden " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
 
@@ -264,10 +262,9 @@ namespace AufgabenServer
                                 if (Aufgabe.AUFGABE_EXISTIERT) DarfGelöschtWerden = Aufgabe.AufgabeDarfGelöschtWerden();
                                 if (DarfGelöschtWerden)
                                 {
-                                    bool deleted = false;
                                     try
                                     {
-                                        deleted = Aufgabe.DeleteAufgabe();
+                                        Aufgabe.DeleteAufgabe();
                                         result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
                                     }
                                     catch (FbException ex)
@@ -282,10 +279,9 @@ namespace AufgabenServer
                                 }
                                 break;
                             case AufgabeAktion.Erledigen:
-                                bool erledigt = false;
                                 try
                                 {
-                                    erledigt = Aufgabe.AufgabeErledigt();
+                                    Aufgabe.AufgabeErledigt();
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(), clientProtokoll.AnfrageId);
                                 }
                                 catch (FbException ex)
@@ -345,29 +341,29 @@ namespace AufgabenServer
 				    {
 
 				        ClientProtokoll<BearbeitenAnfrageNachricht> clientProtokoll = (nachricht as ClientProtokoll<BearbeitenAnfrageNachricht>);
-				        bool isDelete = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.Löschen);
-				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, isDelete);
+				        bool istAktiveAufgabe = !clientProtokoll.Nachricht.AnfrageAktion.Equals(BearbeitenAktion.Löschen);
+				        ServerAufgabe Aufgabe = new ServerAufgabe(ServerHilfsklasse.FBConnectionString, clientProtokoll.Nachricht.A_NR, istAktiveAufgabe);
 				        Aufgabe.EnableRtfText = RtfModeEnabled;
 
 				        AufgabenService.ServerLog.WriteLine("Aufgabe angefordert von " + DieserMitarbeiter.USERNAME + " Aktion: " + clientProtokoll.Nachricht.AnfrageAktion.ToString(), LogTyp.NORMAL, true);
-				        int UserID = 0;
-				        bool wannNachHause = false;
+				        int bearbeitetUserId = 0;
+				        bool darfBearbeiten = false;
 				        // Prüfen und Eintragen unter einer Sperre, damit zwei gleichzeitige Anfragen die Aufgabe nicht beide bekommen.
 				        lock (ServerHilfsklasse.aufgabenInBearbeitung)
 				        {
 				            if (!ServerHilfsklasse.aufgabenInBearbeitung.ContainsKey(clientProtokoll.Nachricht.A_NR))
 				            {
 				                ServerHilfsklasse.aufgabenInBearbeitung.Add(clientProtokoll.Nachricht.A_NR,DieserMitarbeiter);
-				                UserID = DieserMitarbeiter.USER_ID;
-                                wannNachHause = true;
+				                bearbeitetUserId = DieserMitarbeiter.USER_ID;
+                                darfBearbeiten = true;
                             }
 				            else
 				            {
 				                ServerHilfsklasse.aufgabenInBearbeitung.TryGetValue(clientProtokoll.Nachricht.A_NR, out ServerMitarbeiter user);
-				                UserID = user.USER_ID;
+				                bearbeitetUserId = user.USER_ID;
 				            }
 				        }
-                        result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), wannNachHause, clientProtokoll.Nachricht.AnfrageAktion, UserID),
+                        result = new ServerProtokoll<BearbeitenStatusNachricht>(new BearbeitenStatusNachricht(new Aufgabe(Aufgabe), darfBearbeiten, clientProtokoll.Nachricht.AnfrageAktion, bearbeitetUserId),
                             clientProtokoll.AnfrageId);
 
                     }
@@ -412,11 +408,11 @@ namespace AufgabenServer
                     ClientDataNachricht clientDataNachricht = new ClientDataNachricht();
 
                     string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client");
-                    string[] allowedFileNames = new string[] { "AufgabenUpdate.exe", "AufgabenUpdate.exe.config" };
+                    string[] ausgelasseneDateien = new string[] { "AufgabenUpdate.exe", "AufgabenUpdate.exe.config" };
 
                     foreach (string file in Directory.EnumerateFiles(dir, "*.*", SearchOption.AllDirectories))
                     {
-                        if (allowedFileNames.Contains(Path.GetFileName(file)))
+                        if (ausgelasseneDateien.Contains(Path.GetFileName(file)))
                         {    
                             continue;
                         }
@@ -578,8 +574,7 @@ namespace AufgabenServer
                                 }
                                 catch (FbException ex)
                                 {
-                                    string s = "#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message;
-                                    AufgabenService.ServerLog.WriteLine(s, LogTyp.FEHLER);
+                                    AufgabenService.ServerLog.WriteLine("#DeleteKommentar3 - Der Kommentar konnte nicht gelöscht werden " + Environment.NewLine + " " + ex.Message, LogTyp.FEHLER);
                                     result = new ServerProtokoll<StatusNachricht>(new StatusNachricht(ex), clientProtokoll.AnfrageId);
                                 }
                                 break;
@@ -815,9 +810,9 @@ namespace AufgabenServer
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
                             break;
 						case ObjectNachricht.ObjektType.ClientVersion:
-						    FileVersionInfo ServerVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
+						    FileVersionInfo clientVersion = FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client","AufgabenPlanung.exe"));
 
-						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(ServerVersion.ProductVersion),
+						    result = new ServerProtokoll<ObjectNachricht>(new ObjectNachricht(new Version(clientVersion.ProductVersion),
 						        clientProtokoll.Nachricht.Type), clientProtokoll.AnfrageId);
 						    break;
 						default:
@@ -914,7 +909,7 @@ namespace AufgabenServer
 				    }
 				    else
 				    {
-				        List<IKunde> errors = new List<IKunde>();
+				        List<IKunde> kunden = new List<IKunde>();
 				        string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KundenImport.dll");
 				        Assembly assembly = Assembly.LoadFrom(fileName);
 
@@ -925,9 +920,9 @@ namespace AufgabenServer
 				            try
 				            {
 				                var ki = Activator.CreateInstance(importType) as IKundenImport;
-				                errors = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
+				                kunden = ki.GetKundenListe(clientProtokoll.Nachricht.Filter);
 				                result = new ServerProtokoll<ObjectNachricht>(
-				                    new ObjectNachricht(errors, ObjectNachricht.ObjektType.Kundenimport), clientProtokoll.AnfrageId);
+				                    new ObjectNachricht(kunden, ObjectNachricht.ObjektType.Kundenimport), clientProtokoll.AnfrageId);
 
 				            }
 				            catch (Exception ex)
@@ -1122,9 +1117,9 @@ namespace AufgabenServer
 				connected = !stop;
 
 
-				if (data.Contains(ServerHilfsklasse.delimiter))
+				if (data.Contains(GlobaleVariabeln.Delimiter))
 				{
-					int iPos = data.IndexOf(ServerHilfsklasse.delimiter);
+					int iPos = data.IndexOf(GlobaleVariabeln.Delimiter);
 					byte[] message = data.GetRange(0, iPos).ToArray();
 
 					data.RemoveRange(0, iPos + 1);
